@@ -1,0 +1,170 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions {
+    [ActionCategory(ActionCategory.ScriptControl)]
+    public class PMDataClassIntTest : FsmStateAction {
+        FsmObject behaviour;
+
+        [Tooltip("Name of the method to call on the component")]
+        public FsmString methodName;
+
+        [Tooltip("Method paramters. NOTE: these must match the method's signature!")]
+        public FsmVar[] parameters;
+
+        [CompoundArray("Int Switches", "Compare Int", "Send Event")]
+        public FsmInt[] compareTo;
+        public FsmEvent[] sendEvent;
+
+        [Tooltip("Repeat every frame.")]
+        public bool everyFrame;
+
+        Object cachedBehaviour;
+        System.Type cachedType;
+        System.Reflection.MethodInfo cachedMethodInfo;
+        System.Reflection.ParameterInfo[] cachedParameterInfo;
+
+        object[] parametersArray;
+
+        string errorString;
+
+        public override void OnEnter()
+        {
+            parametersArray = new object[parameters.Length];
+            DoMethodCall();
+
+            if (!everyFrame)
+            {
+                Finish();
+            }
+        }
+
+        public override void OnUpdate()
+        {
+            DoMethodCall();
+        }
+
+        //Do the method call
+        void DoMethodCall()
+        {
+            if (cachedBehaviour != DataClass.Instance)
+            {
+                errorString = string.Empty;
+
+                if (!DoCache())
+                {
+                    Debug.LogError(errorString);
+                    Finish();
+                    return;
+                }
+            }
+
+            object returnValue = null;
+
+            if (cachedParameterInfo.Length == 0)
+            {
+                returnValue = cachedMethodInfo.Invoke(cachedBehaviour, null);
+
+            }
+            else {
+
+                for (int i = 0; i < parameters.Length; i++)
+                {
+                    var fsmVar = parameters[i];
+
+                    fsmVar.UpdateValue();
+                    parametersArray[i] = fsmVar.GetValue();
+                }
+
+                returnValue = cachedMethodInfo.Invoke(cachedBehaviour, parametersArray);
+            }
+
+            int intReturnValue = (int)returnValue;
+
+            for (int i = 0; i < compareTo.Length; i++)
+            {
+                if (compareTo[i].Value == intReturnValue)
+                    Fsm.Event(sendEvent[i]);
+            }
+
+        }
+
+        bool DoCache()
+        {
+
+            if (DataClass.Instance == null)
+            {
+                cachedBehaviour = FindObjectOfType(typeof(DataClass));
+            }
+            else {
+                cachedBehaviour = DataClass.Instance;
+            }
+
+            if (cachedBehaviour == null)
+            {
+                errorString += "Behaviour is invalid!\n";
+
+                Finish();
+                return false;
+            }
+
+            cachedType = cachedBehaviour.GetType();
+            cachedMethodInfo = cachedType.GetMethod(methodName.Value);
+
+            if (cachedMethodInfo == null)
+            {
+                errorString += "Method Name is invalid: " + methodName.Value + "\n";
+                Finish();
+                return false;
+            }
+
+            cachedParameterInfo = cachedMethodInfo.GetParameters();
+
+            return true;
+        }
+
+        //Check for errors
+        public override string ErrorCheck()
+        {
+            errorString = string.Empty;
+
+            DoCache();
+
+            if (!string.IsNullOrEmpty(errorString))
+            {
+                return errorString;
+            }
+
+            //Check the # of parameters
+            if (parameters.Length != cachedParameterInfo.Length)
+            {
+                return string.Concat("Parameter count does not match method.",
+                    "\nMethod has ", cachedParameterInfo.Length, " parameters.",
+                    "\nYou specified ", parameters.Length, " paramaters.");
+            }
+
+            //Check that the parameter arguments match the method's signature
+            for (int i = 0; i < parameters.Length; i++)
+            {
+                var fsmVar = parameters[i];
+                System.Type fsmType = fsmVar.RealType;
+                System.Type argType = cachedParameterInfo[i].ParameterType;
+
+                if (!(ReferenceEquals(fsmType, argType)))
+                {
+                    return string.Concat("Parameters do not match method signature.",
+                        "\nParameter ", (i + 1), " (", fsmType, ") should be of type: ",
+                        argType);
+                }
+            }
+
+            if (!(ReferenceEquals(cachedMethodInfo.ReturnType, typeof(int))))
+            {
+                return string.Concat("Store Result is of the wrong type.",
+                    "\nIt should be of type: ", cachedMethodInfo.ReturnType);
+            }
+
+            return string.Empty;
+        }
+    }
+
+}

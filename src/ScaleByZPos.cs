@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class ScaleByZPos : MonoBehaviour {
+	public Transform uiCam;
+	public Vector3 rotOffset;
+	public float multiplier;
+	
+	private Transform trans;
+	
+	void OnEnable() {
+		if(uiCam == null) {
+			GameObject uiCamera = GameObject.FindGameObjectWithTag("UICamera");
+			
+			if(uiCamera != null) {
+				uiCam = uiCamera.transform;
+			}
+		}
+		
+		trans = transform;
+	}
+	
+	void Update () {
+		if(uiCam == null) {
+			return;
+		}
+		
+		if(trans.position.z <= uiCam.position.z) {
+			return;
+		}
+		
+		float scale = (trans.position.z - uiCam.position.z) / (-uiCam.position.z);
+		
+		trans.localScale = Vector3.one * scale * multiplier;
+		
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIVsStartInfo : MonoBehaviour
+{
+    public void ButtonAct_Back()
+    {
+        
+    }
+}
