@@ -18,7 +18,11 @@ public class ItemOption
 		fastBullet, 
 		TimeScale2, 
 		Zoom2, 
-		WindPierce
+		WindPierce,
+		Distance,
+		Precision,
+		WindShieldDis,
+		WindShieldPre
 	}
 	
 	// Option Type.

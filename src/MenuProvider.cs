@@ -286,7 +286,7 @@ public class MenuProvider : MonoBehaviour
              menuDict.Add(newMenu.name, menuTm);
         }
 
-        if (menuList.Contains(menuTm)) {
+        if (!menuList.Contains(menuTm)) {
             menuList.Add(menuTm);
         }
 
@@ -533,7 +533,7 @@ public class MenuProvider : MonoBehaviour
     /// Spawns a new copy under anchorName on every call. The copy joins the active list but not
     /// menuDict, so it is reachable only through the returned Transform.
     /// </summary>
-    public Transform InstanceMenu(string name, string anchorName) {
+    public Transform InstanceMenu(string name, string anchorName = "UIAnchor") {
         GameObject menuPrefab = null;
 
         if (!menuPrefabDict.ContainsKey(name)) {

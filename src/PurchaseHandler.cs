@@ -261,6 +261,7 @@ public class PurchaseHandler : MonoBehaviour, IStoreListener
         priceCost[5] = (int)controller.products.WithID(kProductIDGold6).metadata.localizedPrice;
         priceCost[6] = (int)controller.products.WithID(kProductIDGold7).metadata.localizedPrice;
         priceCost[7] = (int)controller.products.WithID(kProductIDGold8).metadata.localizedPrice;
+        CheckNonConsumable();
     }
 
 

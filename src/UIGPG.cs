@@ -26,7 +26,7 @@ public class UIGPG : MonoBehaviour
 			// For a banned account, pressing OK quits the app.
 			if (isBann) {
 				Transform box = MenuProvider.Instance.InstanceMenu("MenuDialogueSimple", "UIAnchor");
-				box.GetComponent<UIDialogueOneBtn>().Init("bannedUser", "bannedUserDesc", "ok", delegate (int select) {
+				box.GetComponent<UIDialogueOneBtn>().Init(Localization.Get("bannedUser"), Localization.Get("bannedUserDesc"), Localization.Get("ok"), delegate (int select) {
 					if (select == 0) {
 						Application.Quit();
 					}

@@ -144,7 +144,7 @@ public class UIOption : MonoBehaviour
             if (isBann)
             {
                 var mMenu = MenuProvider.Instance.InstanceMenu("MenuDialogueSimple");
-                mMenu.GetComponent<UIDialogueOneBtn>().Init("bannedUser", "bannedUserDesc", "ok", (select) =>
+                mMenu.GetComponent<UIDialogueOneBtn>().Init(Localization.Get("bannedUser"), Localization.Get("bannedUserDesc"), Localization.Get("ok"), (select) =>
                 {
                     if (select == 0)
                     {

@@ -26,7 +26,7 @@ public class UIOptionDisaply : MonoBehaviour {
 			float valueFromOption =  user.GetEquippedItemOptionOf(optionType, game.selectedGameMode);
 
 			// 부스트
-			if (optionType == (game.selectedGameMode == GameData.GameMode.distance ? ItemOption.OptionType.Distance : ItemOption.OptionType.Precision))
+			if (optionType == (game.selectedGameMode == DCGameMode.Rifle ? ItemOption.OptionType.Distance : ItemOption.OptionType.Precision))
 			{
 				// In distance mode zoom adds to Distance, otherwise to Precision. Level 0 adds
 				// nothing, and level n reads boostValue[n - 1].
@@ -35,7 +35,7 @@ public class UIOptionDisaply : MonoBehaviour {
 				// shows as "+15%".
 				valueFromOption += isPercent ? value / 100f : value;
 			}
-			else if (optionType == (game.selectedGameMode == GameData.GameMode.distance ? ItemOption.OptionType.WindShieldDis : ItemOption.OptionType.WindShieldPre))
+			else if (optionType == (game.selectedGameMode == DCGameMode.Rifle ? ItemOption.OptionType.WindShieldDis : ItemOption.OptionType.WindShieldPre))
 			{
 				// The slow boost adds to the wind shield of the selected mode.
 				int value = game.GetBoostLevel("slow") > 0 ? BoostStatic.dict["slow"].boostValue[game.GetBoostLevel("slow") - 1] : 0;

@@ -107,7 +107,7 @@ public class UIShop : MonoBehaviour
             int j = iList.Count - 1;
             for (int k = 0; k < iList.Count; k++)
             {
-                if (!uData.purchasedItemList.Contains(iList[k].name))
+                if (!uData.purchasedItemList.Contains(iList[k].itemName))
                 {
                     j = k;
                     break;
@@ -457,7 +457,7 @@ public class UIShop : MonoBehaviour
                     uData.purchasedItemList.Add(itemStatic.itemName);
                     uData.EquipItem(itemStatic);
                     var buyItem = MenuProvider.Instance.InstanceMenu("MsgBuyItem", "UIAnchor");
-                    buyItem.GetComponent<MsgBuyItem>().Init(itemStatic);
+                    buyItem.GetComponent<MsgBuyItem>().Init(itemStatic, null);
                     if (itemStatic.itemType == DCItemType.Shotgun ||
                         itemStatic.itemType == DCItemType.Glove)
                     {

@@ -76,7 +76,7 @@ public class UISimpleShare : MonoBehaviour {
         this.facebookBtnObj.SetActive(false);
 
         Transform mMenu = MenuProvider.Instance.OpenMenu("MsgGetRewardBucks");
-        mMenu.GetComponent<MsgGetRewardBucks>().Init(100);
+        mMenu.GetComponent<MsgGetRewardBucks>().Init(100, null);
     }
 
     IEnumerator OpenURL(string url)

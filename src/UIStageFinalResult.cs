@@ -224,24 +224,24 @@ public class UIStageFinalResult : MonoBehaviour {
 		if (_showMedal) {
 			_showMedal = false;
 			
-			var showMedal = (MenuProvider.Instance.OpenMenu("MsgGetMedal") as MenuGetMedal).GetComponent<MsgGetMedal>();
+			var showMedal = MenuProvider.Instance.OpenMenu("MsgGetMedal").GetComponent<MsgGetMedal>();
 			showMedal.Init(2 - _playerRank, 
 				               ButtonAct_EventStart, 
 				               _showLevelUp || _showTimeAttackUnlock || _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 		}
 		else if (_showLevelUp) {
 			_showLevelUp = false;
-			var award = (MenuProvider.Instance.OpenMenu("MsgLevelUpEvent") as MenuLevelUpAward).GetComponent<MsgLevelUpEvent>();
+			var award = MenuProvider.Instance.OpenMenu("MsgLevelUpEvent").GetComponent<MsgLevelUpEvent>();
 			award.Init(ButtonAct_EventStart, _showTimeAttackUnlock || _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);	//메달상하고 같이뜨는메뉴라 바로다음 안뜨도록 메달상먼저 출력
 		}
 		else if (_showTimeAttackUnlock) {
 			_showTimeAttackUnlock = false;
-			var s2 = (MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack") as MenuUnlockTimeAttack).GetComponent<MsgUnlockTimeAttack>();
+			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
 			s2.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 		}
 		else if (_showVsUnlock) {
 			_showVsUnlock = false;
-			var s2 = (MenuProvider.Instance.OpenMenu("MsgUnlockVsGame") as MenuUnlockVsGame).GetComponent<MsgUnlockVsGame>();
+			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
 			s2.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
 		}
 		else {

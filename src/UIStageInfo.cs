@@ -22,7 +22,7 @@ public class UIStageInfo : MonoBehaviour {
         // stageNum is zero-based.
         this.stageText.text = (sData.stageNum + 1).ToString();
         this.targetScoreText.text = (gData.currentSeasonStatic.GetTargetScore(sData.stageNum)).ToString();
-        // Battle mode gets the rifle icon and every other mode the pistol icon.
-        this.typeSprite.sprite = SpriteProvider.GetSprite(gData.selectedGameMode == GameMode.BattleMode ? "iconRifle-big" : "iconPistol-big");
+        // Rifle mode gets the rifle icon and every other mode the pistol icon.
+        this.typeSprite.sprite = SpriteProvider.GetSprite(gData.selectedGameMode == DCGameMode.Rifle ? "iconRifle-big" : "iconPistol-big");
     }
 }

@@ -191,7 +191,7 @@ public class UIStageResult : MonoBehaviour {
 	public void ButtonAct_EventStart() {
 		if (_showLevelUp) {
 			_showLevelUp = false;
-			var award = (MenuProvider.Instance.OpenMenu("MsgLevelUpEvent") as MenuLevelUpAward).GetComponent<MsgLevelUpEvent>();
+			var award = MenuProvider.Instance.OpenMenu("MsgLevelUpEvent").GetComponent<MsgLevelUpEvent>();
 			award.Init(ButtonAct_EventStart, _showTimeAttackUnlock || _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 			
 			Debug.Log("Level : " + ud.level.Level);
@@ -225,12 +225,12 @@ public class UIStageResult : MonoBehaviour {
 		
 		else if (_showTimeAttackUnlock) {
 			_showTimeAttackUnlock = false;
-			var s2 = (MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack") as MenuUnlockTimeAttack).GetComponent<MsgUnlockTimeAttack>();
+			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
 			s2.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 		}
 		else if (_showVsUnlock) {
 			_showVsUnlock = false;
-			var s2 = (MenuProvider.Instance.OpenMenu("MsgUnlockVsGame") as MenuUnlockVsGame).GetComponent<MsgUnlockVsGame>();
+			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
 			s2.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
 		}
 		else {

@@ -66,7 +66,7 @@ public class UITimeAttackSlot : MonoBehaviour {
 	public void ButtonAct_Select() {
 		// A locked slot only explains the unlock condition and starts nothing.
 		if (_isPlayable == false) {
-			var msgDlg = (MenuProvider.Instance.InstanceMenu("MenuDialogueSimple", "UIAnchor") as MenuDialogueOneBtn).GetComponent<UIDialogueOneBtn>();
+			var msgDlg = MenuProvider.Instance.InstanceMenu("MenuDialogueSimple", "UIAnchor").GetComponent<UIDialogueOneBtn>();
 			msgDlg.Init(Localization.Get("timeAttack"), Localization.Get("unlockTimeAttackCond"), Localization.Get("ok"));
 			return;
 		}
