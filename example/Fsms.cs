@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
+using UnityEngine;
+
+/// <summary>
+/// The FSM entity prefabs (GameControl.fsmEntityPrefabs, also under "fsm/&lt;name&gt;"), with
+/// graphs only as large as the events the game sends: the root (layer 0) runs DataInit and the
+/// main screen, screens sit on layer 1, games on 2 and the in-game credit shop on 3. A player's
+/// button that only moves the FSM is "press fsmMain SendEvent SHOP".
+/// </summary>
+public static class Fsms
+{
+	public static readonly List<FsmEntity> Prefabs = new List<FsmEntity>();
+
+	// Root events and the screen FSM each pushes.
+	public static readonly string[][] Screens =
+	{
+		new[] { "SHOP", "fsmShop", "MenuShop" }, new[] { "CREDIT_SHOP", "fsmCreditShop", "MenuCreditShop" },
+		new[] { "OPTION", "fsmOption", "MenuOption" }, new[] { "GPG", "fsmGPG", "MenuGPG" },
+		new[] { "LANGUAGE", "fsmLangSelect", "MenuLangSelect" }, new[] { "FLAG", "fsmFlagSelect", "MenuFlagSelect" },
+		new[] { "HELP", "fsmHelp", "MenuHelp" }, new[] { "FREE_BUCKS", "fsmRewardAds", "MenuRewardAds" },
+		new[] { "TIME_ATTACK", "fsmTimeAttackSelect", "MenuTimeAttackSelect" }, new[] { "VS", "fsmVsSelect", "MenuVsSelect" },
+		new[] { "STAGE", "fsmStage", null }, new[] { "CLAY", "fsmClay", "MenuClay" },
+	};
+
+	const string TopBar = "MenuTopBar";
+
+	static Fsm Entity(string name, int layer, string[] staticMenus, params Type[] extra)
+	{
+		GameObject go = Maker.Obj(name, null, typeof(PlayMakerFSM), typeof(FsmEntity));
+		foreach (Type t in extra)
+			go.AddComponent(t);
+		FsmEntity e = go.GetComponent<FsmEntity>();
+		e.layerNum = layer;
+		e.fsm = go.GetComponent<PlayMakerFSM>();
+		e.staticMenuNames = new List<string>(staticMenus);
+		Prefabs.Add(e);
+		Maker.Register("fsm/" + name, go);
+		return e.fsm.Fsm;
+	}
+
+	static FsmStateAction Open(params string[] menus)
+	{
+		return new MenuAction("open", menus);
+	}
+
+	static FsmStateAction Close(params string[] menus)
+	{
+		return new MenuAction("close", menus);
+	}
+
+	static FsmStateAction Call(string method, object arg = null)
+	{
+		return arg == null ? new SendMessage(method) : new SendMessage(method, arg);
+	}
+
+	static FsmStateAction Game(string member, params string[] args)
+	{
+		return new DataCall("DataClass.gameData", member, args);
+	}
+
+	static FsmStateAction Test(string method, string yes, string no)
+	{
+		return new PMDataClassBoolTest { methodName = method, parameters = new FsmVar[0], trueEvent = new FsmEvent(yes), falseEvent = new FsmEvent(no) };
+	}
+
+	public static void Register()
+	{
+		Prefabs.Clear();
+		Root();
+		foreach (string[] s in Screens)
+		{
+			if (s[2] != null && s[1] != "fsmClay")
+				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
+		}
+		TimeAttackSelect();
+		VsSelect();
+		Stage();
+		TimeAttack();
+		Vs();
+		Clay();
+	}
+
+	static void Root()
+	{
+		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime")).AddTransition("FINISHED", "main");
+		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "init");
+		foreach (string[] s in Screens)
+		{
+			main.AddTransition(s[0], s[1]);
+			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "init");
+		}
+	}
+
+	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
+	static FsmState Screen(string name, string menu, int layer)
+	{
+		Fsm f = Entity(name, layer, new[] { TopBar });
+		FsmState open = f.AddState("open", Open(TopBar, menu));
+		open.AddTransition("BACK", "close").AddTransition("SHOP", "shop").AddTransition("CREDIT_SHOP", "creditShop");
+		f.AddState("close", new PMPopFSM { eventName = "" });
+		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
+		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");
+		return open;
+	}
+
+	static void TimeAttackSelect()
+	{
+		Fsm f = Find("fsmTimeAttackSelect");
+		f.GetState("open").AddTransition("SELECT", "play");
+		f.AddState("play", new PMPushFSM { fsmName = "fsmTimeAttack" }).AddTransition("BACK", "open");
+	}
+
+	// Versus: select, start info (start, loading with a bot, match complete), then the game.
+	static void VsSelect()
+	{
+		Fsm f = Find("fsmVsSelect");
+		f.GetState("open").AddTransition("SELECT", "startInfo");
+		f.AddState("startInfo", Open("MenuVsStartInfo")).AddTransition("BACK", "back").AddTransition("START", "loading").AddTransition("SHOP", "shop");
+		f.AddState("back", Close("MenuVsStartInfo")).AddTransition("FINISHED", "open");
+		f.AddState("loading", new MenuAction("state:loading", "MenuVsStartInfo"), new Wait(1.5f)).AddTransition("FINISHED", "matched");
+		f.AddState("matched", new MenuAction("state:matchComplete", "MenuVsStartInfo"), new Wait(1f)).AddTransition("FINISHED", "play");
+		f.AddState("play", new PMPushFSM { fsmName = "fsmVs" }).AddTransition("BACK", "back");
+	}
+
+	static Fsm Find(string name)
+	{
+		return Prefabs.Find(p => p.name == name).fsm.Fsm;
+	}
+
+	// The shooting turn shared by the games: aim on TOUCH, shoot on FIRE, then the trace.
+	static void Turn(Fsm f, string ready, string next)
+	{
+		f.AddState("waitForTouch").AddTransition("TOUCH", "aim1");
+		f.AddState("aim1", Call("GameAim"), Call("AimAnimation"), Call("AimGaugeSTART")).AddTransition("FIRE", "fire").AddTransition("TOUCH", "aim2");
+		f.AddState("aim2", Call("ActiveFieldCam", 2)).AddTransition("FIRE", "fire");
+		f.AddState("fire", Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
+		f.AddState("traceEnd", Call("SetBulletTraceEnd"), Call("DestroyBulletTrace"), Call("ResetTarget")).AddTransition("FINISHED", next);
+	}
+
+	static void Exits(Fsm f)
+	{
+		foreach (FsmState s in f.States)
+		{
+			if (s.Name != "exit")
+				s.AddTransition("EXIT_GAME", "exit");
+		}
+	}
+
+	static FsmState Exit(Fsm f)
+	{
+		return f.AddState("exit", Call("DisableInGamePause"), Game("gameFlag", "0"), Call("ShowBanner"), new PMPopFSM { eventName = "" });
+	}
+
+	static void Stage()
+	{
+		Fsm f = Entity("fsmStage", 2, new string[0], typeof(LoadStageBGAdd));
+		f.AddState("init", Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"), Game("selectedGameMode", "@DataClass.userData.recentGameMode"),
+			Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"),
+			Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
+		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
+		Turn(f, "ready", "check");
+		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
+		f.AddState("end", Test("IsStageClear", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
+		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "ready").AddTransition("LOSE", "lose");
+		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "result");
+		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "result");
+		f.AddState("result", Test("SaveStageResult", "SAVED", "SAVED"), Close("MenuScoreboard", "MenuAim"), Open("MenuStageResult"));
+		Exit(f);
+		Exits(f);
+		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
+	}
+
+	static void TimeAttack()
+	{
+		Fsm f = Entity("fsmTimeAttack", 2, new string[0], typeof(LoadTimeAttackBGAdd));
+		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"),
+			Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
+		f.AddState("ready", Close("MenuTimeAttackInfo"), Open("MenuScoreboard-TimeAttack", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady"),
+			Call("BonusTargetStart"), Call("TimeGo")).AddTransition("FINISHED", "bonusAim");
+		f.AddState("bonusAim", Call("AimAnimation")).AddTransition("FIRE", "fire").AddTransition("TIMEOVER", "end");
+		f.AddState("fire", Call("GameFire"), new Wait(0.3f)).AddTransition("FINISHED", "bonusAim").AddTransition("TIMEOVER", "end");
+		f.AddState("end", Call("BonusTargetStop"), Test("SaveTimeAttackResult", "SAVED", "SAVED"), Call("ShowInterstitial"),
+			Close("MenuScoreboard-TimeAttack", "MenuAim"), Open("MenuTimeAttackResult")).AddTransition("BACK", "exit");
+		Exit(f);
+		Exits(f);
+	}
+
+	static void Vs()
+	{
+		Fsm f = Entity("fsmVs", 2, new string[0], typeof(VsFsm), typeof(LoadVsBGAdd));
+		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
+			Call("HideBanner"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
+		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
+		Turn(f, "ready", "check");
+		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
+		f.AddState("end", Test("SaveVsResult", "WIN", "LOSE")).AddTransition("WIN", "win").AddTransition("LOSE", "lose");
+		f.AddState("win", Call("GameWin"), new Wait(1f)).AddTransition("FINISHED", "result");
+		f.AddState("lose", Call("GameLose"), new Wait(1f)).AddTransition("FINISHED", "result");
+		f.AddState("result", Close("MenuScoreboardVS", "MenuAim"), Call("ShowInterstitial"), Open("MenuVsResult"));
+		Exit(f);
+		Exits(f);
+	}
+
+	static void Clay()
+	{
+		Fsm f = Entity("fsmClay", 2, new[] { TopBar }, typeof(LoadClayBGSceneAdd));
+		f.AddState("play", Open(TopBar, "MenuClay")).AddTransition("BACK", "exit").AddTransition("SHOP", "shop");
+		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
+		f.AddState("exit", new PMPopFSM { eventName = "" });
+		Prefabs[Prefabs.Count - 1].GetComponent<LoadClayBGSceneAdd>().bgName = new[] { "clay01" };
+	}
+}

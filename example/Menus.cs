@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using BelvodorEnum;
+using UnityEngine;
+
+/// <summary>
+/// The menu prefabs, registered under "menu/&lt;name&gt;" (MenuProvider's path): the root carries
+/// the tag MenuProvider and GameControl read and the components src gets from it; named parts
+/// are child objects with one widget each (the objects a player presses).
+/// </summary>
+public static class Menus
+{
+	public const string Backable = "UIBackable", Inst = "UIInstance", DontBack = "UIDontBack", Base = "UIBase", Cover = "UICover";
+
+	public static readonly List<string> Names = new List<string>();
+
+	static Type[] T(params Type[] t)
+	{
+		return t;
+	}
+
+	static (string, Type) P(string name, Type t)
+	{
+		return (name, t);
+	}
+
+	static GameObject M(string name, string tag, Type[] root, params (string name, Type type)[] parts)
+	{
+		GameObject go = Maker.Obj(name, null, root);
+		if (go.GetComponent<IMenu>() != null)
+		{
+			go.AddComponent<Animator>();
+			go.AddComponent<ClipPlayer>();
+		}
+		if (tag != null)
+			go.tag = tag;
+		Maker.Fill(go);
+		foreach ((string n, Type t) in parts)
+			Maker.Fill(Maker.Obj(n, go.transform, t));
+		if (go.GetComponent<MenuDialogue>() != null)
+			go.GetComponent<MenuDialogue>().isInstanceDlg = true;
+		Names.Add(name);
+		return Maker.Register("menu/" + name, go);
+	}
+
+	static GameObject Title(GameObject menu, string title)
+	{
+		Maker.Text<TextMesh>(menu.transform, "title", title);
+		return menu;
+	}
+
+	static void Texts(GameObject dlg, string contents, string yes, string no)
+	{
+		MenuDialogue d = dlg.GetComponent<MenuDialogue>();
+		d.contentsText.text = contents;
+		d.yesText.text = yes;
+		d.noText.text = no;
+	}
+
+	public static void Register()
+	{
+		Names.Clear();
+		Dictionary<string, int> len = Maker.Lengths;
+		len.Clear();
+		len["UIShop.tabPair"] = 10;
+		len["UIShop.showcaseAnchor"] = 2;
+		len["UICreditShop.busksCost"] = 6;
+		len["UICreditShop.bucksSlot"] = 6;
+		len["UICreditShop.coinSlot"] = 4;
+		len["UILangSelect.lanEntity"] = 3;
+		len["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
+		len["UIRewardAds.slots"] = 5;
+		len["UITimeAttackSelect.timeAttackSlot"] = 3;
+		len["UIVsSelect.selectSlot"] = 3;
+		len["MenuVsStartInfo.profilePos"] = 3;
+		len["MenuVsStartInfo.profileTrans"] = 2;
+		len["MenuVsStartInfo.backBtnPos"] = 2;
+		len["UIStageResult.newStar"] = 3;
+		len["MissionInfoUI.missionText"] = 3;
+		len["MissionInfoUI.missionStarMark"] = 3;
+		len["TrackingAimPoint.gaugeObj"] = 2;
+		len["TrackingAimPoint.aimImg"] = 2;
+		len["DragToAimPoint.pointer"] = 2;
+		len["UIScoreboard.scoreText"] = 10;
+		len["UIScoreboardVS.shotCountText"] = 16;
+		len["UIScoreboardVS.scoreText"] = 2;
+		len["UIScoreboardVS.shootOffModeMark"] = 2;
+		len["UIVsResult.scoreText"] = 2;
+		len["UIScoreboardFinal.nameText"] = 8;
+		len["UIScoreboardFinal.scoreText"] = 8;
+		len["UIScoreboardFinal.shotCountSpr"] = 16;
+		len["RankListUI.rankTrans"] = 8;
+		len["RankListUI.rankSlot"] = 8;
+		len["UIStageFinalResult.rankSlots"] = 8;
+		len["UIFinalInfo.bucksRewardTab"] = 3;
+		len["UIFinalInfo.bucksRewardCost"] = 3;
+		len["UIFinalInfo.rewardCost"] = 3;
+		len["AutoFireControl.RandomShotTime"] = 2;
+		len["AutoFireControl.launcherObj"] = 2;
+		len["UIVsSelectSlot.levelText"] = 2;
+		len["UIWindMeter.windTextPos"] = 2;
+
+		// Screens held by the FSMs (the top bar is static across the main screens).
+		M("MenuTopBar", null, T(), P("coinSlot", typeof(UICoinSlot)), P("buckSlot", typeof(UIBuckSlot)), P("playerLevel", typeof(UIPlayerLevel)),
+			P("creditShortcut", typeof(UICreditShopShortcut)), P("flagBtn", typeof(UIFlagBtn)), P("creditCollect", typeof(CreditCollectPos)));
+		M("MenuMain", Base, T(), P("upperSide", typeof(UIUpperSide)), P("freeBucksBtn", typeof(UIFreeBucksBtn)), P("rank", typeof(UISimpleRank)),
+			P("share", typeof(UISimpleShare)), P("shotgunBtn", typeof(UISwitchShotgun)), P("logo", typeof(RenderOrder)), P("banner", typeof(SpriteSizeFix)));
+		GameObject shop = M("MenuShop", Backable, T(typeof(UIShop), typeof(UIPackageShop), typeof(UIShopDragControl)), P("creditShop", typeof(UICreditShop)));
+		UIShop.TabPair[] tabs = shop.GetComponent<UIShop>().tabPair;
+		for (int i = 0; i < tabs.Length; i++)
+		{
+			tabs[i].mainCategoryTab = i < 7 ? 0 : 1;
+			tabs[i].categoryTab = i < 7 ? i % 5 : i - 7;
+			tabs[i].subTab = i == 5 || i == 6 || i == 8 ? 1 : 0;
+		}
+		// Item parts show on the item tabs, the credit shop on the credit tabs, packages on their own tab.
+		UIShop us = shop.GetComponent<UIShop>();
+		us.showcaseInterval = 10f;
+		foreach (Transform t in us.showcaseAnchor)
+			Maker.Obj("model", t);
+		Transform items = us.mainCategoryTab.tabs[0].transform;
+		foreach (Component c in new Component[] { us.itemNameText, us.costUI, us.optionUI, us.bulletCountAnchor.transform, us.bulletCountText })
+			c.transform.SetParent(items, false);
+		shop.transform.Find("creditShop").SetParent(us.mainCategoryTab.tabs[1].transform, false);
+		UIShopDragControl drag = shop.GetComponent<UIShopDragControl>();
+		OnClickCalls calls = shop.AddComponent<OnClickCalls>();
+		calls.buttons = new[] { drag.nextBTn, drag.prevBTn };
+		calls.targets = new[] { shop, shop };
+		calls.methods = new[] { "ButtonAct_Next", "ButtonAct_Prev" };
+		UIPackageShop pk = shop.GetComponent<UIPackageShop>();
+		foreach (Component c in new Component[] { pk.btnPackage1, pk.btnPackage2, pk.package1NameText, pk.package2NameText, pk.package1Text, pk.package2Text, pk.packageCost1Text, pk.packageCost2Text })
+			c.transform.SetParent(us.packageOptTab.transform, false);
+		Title(M("MenuCreditShop", Backable, T(typeof(UICreditShop))), "CREDIT SHOP");
+		GameObject pop = Maker.Prefab("fx/creditPop", "creditPop", null, typeof(CreditPopToTarget));
+		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), Resources.Load<GameObject>("menu/MenuCreditShop").GetComponent<UICreditShop>() })
+			cs.popPtc = pop;
+		M("MenuOption", Backable, T(typeof(UIOption)));
+		Title(M("MenuGPG", Backable, T(typeof(UIGPG))), "GAME SERVICE");
+		UILangSelect.LanEntity[] lans = Title(M("MenuLangSelect", Backable, T(typeof(UILangSelect))), "LANGUAGE").GetComponent<UILangSelect>().lanEntity;
+		string[] lanIds = { "english", "korean", "japanese" };
+		for (int i = 0; i < lans.Length; i++)
+			lans[i].id = lanIds[i];
+		M("MenuFlagSelect", Backable, T(typeof(UIFlagSelect)));
+		M("MenuHelp", Backable, T(typeof(UIHelp)));
+		M("MenuRewardAds", Backable, T(typeof(UIRewardAds)));
+		UITimeAttackSlot[] ta = M("MenuTimeAttackSelect", Backable, T(typeof(UITimeAttackSelect))).GetComponent<UITimeAttackSelect>().timeAttackSlot;
+		for (int i = 0; i < ta.Length; i++)
+			ta[i].timeAttackId = "ta0" + (i + 1);
+		UIVsSelectSlot[] vs = M("MenuVsSelect", Backable, T(typeof(UIVsSelect))).GetComponent<UIVsSelect>().selectSlot;
+		for (int i = 0; i < vs.Length; i++)
+			vs[i].vsGameId = "vs0" + (i + 1);
+		Title(M("MenuClay", Backable, T()), "CLAY RANGE");
+		M("MenuVsStartInfo", DontBack, T(typeof(MenuVsStartInfo), typeof(UIVsStartInfo)));
+
+		// Dialogs, instanced on every call.
+		M("MenuDialogue", Inst, T(typeof(UIDialogue), typeof(PauseUI)));
+		M("MenuDialogueNoPause", Inst, T(typeof(UIDialogue)));
+		M("MenuDialogueSimple", Inst, T(typeof(UIDialogueOneBtn)));
+		Texts(M("MenuDialogueExit", Inst, T(typeof(UISimpleDialogue))), "Do you want to exit the game?", "YES", "NO");
+		Texts(M("MenuDialogueGetHotTimeReward", Inst, T(typeof(UIDialogueGetHotTimeReward))), "Hot time! Take your free bucks.", "GET", "LATER");
+		M("MenuDialogueEnterCoupon", Inst, T(typeof(UIDialogueEnterCoupon)));
+		M("MenuDialogueBoost", Inst, T(typeof(UIDialogueBoost)));
+		Title(M("coverAnim", DontBack, T()), "LOADING");
+		Title(M("loadingCover", DontBack, T()), "LOADING");
+		M("MsgSimpleText", null, T(typeof(MsgSimpleText)));
+		M("ImgMsgText", null, T(typeof(ImgMsgText)));
+
+		// Pop-ups: they close by their animation's AnimEnd (the host calls it, as a clip event would).
+		foreach (Type t in new[] { typeof(MsgGetRewardBucks), typeof(MsgBuyItem), typeof(MsgGetMedal), typeof(MsgLevelUpEvent),
+			typeof(MsgUnlockTimeAttack), typeof(MsgUnlockVsGame), typeof(MsgGetHotTimeBucks), typeof(MenuLevelUpEvent) })
+			M(t.Name, DontBack, T(t, typeof(SoundPopInAnim)));
+		M("MenuStageResult", DontBack, T(typeof(MenuStageResult), typeof(UIStageResult)));
+		M("MenuStageFinalResult", DontBack, T(typeof(MenuStageFinalResult), typeof(UIStageFinalResult)), P("rankList", typeof(RankListUI)));
+
+		// In-game screens.
+		M("MenuStageRetry", DontBack, T(typeof(UIStageRetry), typeof(PauseUI)));
+		M("MenuShotgunWord", null, T(typeof(UIMenuShotgunWord)));
+		M("MenuScoreboard", null, T(typeof(UIScoreboard)), P("shotPhase", typeof(UIShotPhase)), P("pauseBtn", typeof(UIInGamePauseBtn)));
+		M("MenuStageInfo", DontBack, T(typeof(UIStageInfo)), P("mission", typeof(MissionInfoUI)));
+		M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
+			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore)));
+		M("MenuScoreboard-TimeAttack", null, T(typeof(UIScoreboardTimeAttack), typeof(BonusTimeUI)), P("pauseBtn", typeof(UIInGamePauseBtn)));
+		M("MenuTimeAttackInfo", DontBack, T(typeof(UITimeAttackInfo)));
+		M("MenuTimeAttackResult", DontBack, T(typeof(UITimeAttackResult)));
+		M("MenuVsInfo", DontBack, T(typeof(UIVsInfo)));
+		M("MenuScoreboardVS", null, T(typeof(UIScoreboardVS)), P("shotPhase", typeof(UIVsShotPhase)));
+		M("MenuVsResult", DontBack, T(typeof(UIVsResult)));
+		M("MenuFinalInfo", DontBack, T(typeof(UIFinalInfo)));
+		M("MenuScoreboardFinal", null, T(typeof(UIScoreboardFinal)));
+		M("MenuStageFinalFailed", DontBack, T(typeof(UIStageFinalFailed)));
+	}
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The onClick calls a prefab's author sets in the inspector: at Awake, buttons[i] gets a listener
+/// sending methods[i] to targets[i] (run-time listeners are not copied with the prefab).
+/// </summary>
+public class OnClickCalls : MonoBehaviour
+{
+	public Button[] buttons = new Button[0];
+	public GameObject[] targets = new GameObject[0];
+	public string[] methods = new string[0];
+
+	void Awake()
+	{
+		for (int i = 0; i < buttons.Length; i++)
+		{
+			GameObject target = targets[i];
+			string method = methods[i];
+			buttons[i].onClick.AddListener(() => target.SendMessage(method));
+		}
+	}
+}

@@ -1,0 +1,5 @@
+public enum DCCostType
+{
+	Coin,
+	Bucks
+}

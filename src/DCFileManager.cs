@@ -1,0 +1,75 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using UnityEngine;
+
+/// <summary>
+/// JSON files: the saved copy is Application.persistentDataPath/&lt;name&gt;.json, the bundled default
+/// is the TextAsset Resources/Data/&lt;name&gt;.
+/// </summary>
+public static class DCFileManager
+{
+	static readonly Dictionary<string, Type> fileTypes = new Dictionary<string, Type>
+	{
+		{ "userData", typeof(UserData) },
+		{ "settingData", typeof(SettingData) },
+	};
+
+	public static T StringToObject<T>(string text)
+	{
+		return JsonConvert.DeserializeObject<T>(text);
+	}
+
+	public static string ObjectToString(object body)
+	{
+		return JsonConvert.SerializeObject(body, Formatting.Indented);
+	}
+
+	static string SavePath(string name)
+	{
+		return Path.Combine(Application.persistentDataPath ?? string.Empty, name + ".json");
+	}
+
+	/// <summary>
+	/// The saved copy, else the bundled default. With load false only the entry is made, for a
+	/// caller that sets the body itself.
+	/// </summary>
+	public static DCFileData getFileData(string name, bool load = true)
+	{
+		if (!load)
+			return new DCFileData(name, null);
+
+		string path = SavePath(name);
+		if (File.Exists(path))
+		{
+			try
+			{
+				return new DCFileData(name, JsonConvert.DeserializeObject(File.ReadAllText(path), fileTypes[name]));
+			}
+			catch (Exception e)
+			{
+				// A damaged save falls back to the default rather than stopping the start.
+				DCLog.Log("file load failed : " + path + " " + e.Message);
+			}
+		}
+		return getFileFromResource(name);
+	}
+
+	public static DCFileData getFileFromResource(string name)
+	{
+		TextAsset text = Resources.Load<TextAsset>("Data/" + name);
+		return new DCFileData(name, JsonConvert.DeserializeObject(text.text, fileTypes[name]));
+	}
+
+	/// <summary>
+	/// Written to a temporary file first, so a failed write never leaves a half file behind.
+	/// </summary>
+	public static void SaveFile(string name, object body)
+	{
+		string path = SavePath(name);
+		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+		File.WriteAllText(path + ".tmp", ObjectToString(body));
+		File.Move(path + ".tmp", path, true);
+	}
+}

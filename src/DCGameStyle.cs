@@ -1,0 +1,6 @@
+public enum DCGameStyle
+{
+	Rifle,
+	Pistol,
+	Bonus
+}

@@ -1,0 +1,11 @@
+public enum DCItemType
+{
+	Rifle,
+	Shotgun,
+	Scope,
+	Bullet,
+	Glove,
+	License,
+	Pistol,
+	Goggle
+}

@@ -1,0 +1,212 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The current game's state that the screens read: mode, stage, scoreboard, boosts, wind and the
+/// play objects, with the events the screens listen to.
+/// </summary>
+public class GameData
+{
+	public enum GameType
+	{
+		stage,
+		timeAttack,
+		vsGame
+	}
+
+	public enum GameState
+	{
+		Ready,
+		Play,
+		End
+	}
+
+	/// <summary>
+	/// The player's records as they were when the game started.
+	/// </summary>
+	public class OldStat
+	{
+		public int finalRank;
+		public int level;
+		public float score;
+		public float totalScore;
+		public bool[] missionClearFlag = new bool[3];
+
+		public bool GetMission(int num)
+		{
+			return num >= 0 && num < missionClearFlag.Length && missionClearFlag[num];
+		}
+	}
+
+	static readonly string[] rivalNames = { "Alex", "Mina", "Kenji", "Sora", "Liam" };
+
+	public GameType gameType;
+	public GameState gameState;
+	public bool gamePlayIsConfirmed;
+	public DCGameMode selectedGameMode;
+
+	// [0] the target, [1] its TargetScore child.
+	public GameObject[] currentTargetObj = new GameObject[2];
+	public GameObject currentCharObj;
+	public GameObject current1stCharObj;
+	public CharOutfit currentCharOutfit;
+	public CharOutfit currentChat1stOutfit;
+	public Transform currentAimpoint1;
+	public ScopeAimTime scopeTime;
+	public Camera scopeCam;
+	public Camera mainCam;
+	public TriggerMachine triggerMachine;
+
+	public StageData currentStageData;
+	public SeasonData currentSeasonData;
+	public SeasonStatic currentSeasonStatic;
+	public TimeAttackConst currentTimeAttackConst;
+	public VsGameConst currentVsGameConst;
+	public OldStat oldStat = new OldStat();
+
+	// Entry 0 is the player.
+	public List<ScoreboardData> scoreboardList = new List<ScoreboardData>();
+	// Zero-based: the shots taken so far.
+	public int currentShotCount;
+	public bool secondPlay;
+	public bool newMedalAcquire;
+
+	public bool isFullScreenAdsDisplayed;
+	// Above 0 while the shop is reached from a game.
+	public int gameFlag;
+	// 0 not requested, 1 loading, 2 loaded.
+	public int loadeLeaderboard1;
+	public int loadeLeaderboard2;
+	public int loadeLeaderboard3;
+
+	public CharacterData playerData = new CharacterData(false);
+	public CharacterData vsPlayerData;
+	public bool isVSReady;
+	public bool isVSPlay;
+
+	public DCAction OnScoreDataChange = new DCAction();
+	// The scoreboard index that changed.
+	public DCAction<int> OnScoreDataFinalChange = new DCAction<int>();
+	public DCAction<bool> OnShootOffModeChange = new DCAction<bool>();
+	public DCAction<float> OnWindChange = new DCAction<float>();
+
+	Dictionary<string, int> boostLevel = new Dictionary<string, int>();
+	float wind;
+	bool isShootOffMode;
+
+	// Metres; the sign gives the direction.
+	public float Wind
+	{
+		get { return wind; }
+		set { wind = value; OnWindChange.doAction(wind); }
+	}
+
+	public bool IsShootOffMode
+	{
+		get { return isShootOffMode; }
+		set { isShootOffMode = value; OnShootOffModeChange.doAction(isShootOffMode); }
+	}
+
+	/// <summary>
+	/// Starts a new game on the user's recent season and stage: the records as they stand become
+	/// oldStat, and the scoreboard, shots and boosts start empty.
+	/// </summary>
+	public void ResetGame(UserData user)
+	{
+		gameState = GameState.Ready;
+		gamePlayIsConfirmed = false;
+		currentShotCount = 0;
+		secondPlay = false;
+		newMedalAcquire = false;
+		isShootOffMode = false;
+		wind = 0f;
+		boostLevel.Clear();
+
+		scoreboardList = new List<ScoreboardData> { new ScoreboardData("PLAYER") };
+		foreach (string n in rivalNames)
+			scoreboardList.Add(new ScoreboardData(n));
+
+		if (user.GetSeasonData().Count > 0)
+		{
+			currentSeasonData = user.GetSeasonData()[user.GetRecentSeasonNum()];
+			currentStageData = currentSeasonData.stageList[user.GetRecentStageNum()];
+			currentSeasonStatic = ConstData<SeasonStatic>.list[user.GetRecentSeasonNum()];
+		}
+
+		oldStat = new OldStat();
+		oldStat.level = user.level.Level;
+		if (currentStageData != null)
+		{
+			oldStat.finalRank = currentStageData.finalRank;
+			oldStat.score = currentStageData.maxScore;
+			oldStat.missionClearFlag = (bool[])currentStageData.missionClearFlag.Clone();
+			oldStat.totalScore = currentSeasonData.GetTotalScore();
+		}
+		if (gameType == GameType.timeAttack && currentTimeAttackConst != null)
+			oldStat.totalScore = user.timeAttackData.GetBestScore(selectedGameMode, currentTimeAttackConst.id);
+	}
+
+	/// <summary>
+	/// The scoring hook: one shot of the player, raising the score events.
+	/// </summary>
+	public void AddPlayerScore(float score, bool perfect)
+	{
+		ScoreboardData player = scoreboardList[0];
+		player.scoreList.Add(score);
+		player.perfectList.Add(perfect);
+		player.shotCount++;
+		player.lastShotTime = Time.time;
+		currentShotCount++;
+		OnScoreDataChange.doAction();
+		OnScoreDataFinalChange.doAction(0);
+	}
+
+	public float GetTotalScore()
+	{
+		return scoreboardList.Count > 0 ? scoreboardList[0].GetTotalScore() : 0f;
+	}
+
+	/// <summary>
+	/// One exp per whole point scored.
+	/// </summary>
+	public int GetEarnedExp()
+	{
+		return (int)GetTotalScore();
+	}
+
+	/// <summary>
+	/// A paid continue: the shots so far stay as a bonus and a second play starts.
+	/// </summary>
+	public void ContinueGameBonusScore()
+	{
+		secondPlay = true;
+		currentShotCount = 0;
+		OnScoreDataChange.doAction();
+	}
+
+	/// <summary>
+	/// Every ten stages share a target; the target stands 10 to 28 metres away, further each stage.
+	/// </summary>
+	public string GetTargetIdForThisTurn()
+	{
+		int stage = currentStageData != null ? currentStageData.stageNum : 0;
+		return ConstData<TargetConst>.list[stage / 10 % ConstData<TargetConst>.list.Count].id;
+	}
+
+	public Vector3 GetTargetPosForThisTurn()
+	{
+		int stage = currentStageData != null ? currentStageData.stageNum : 0;
+		return new Vector3(0f, 0f, 10f + 2f * (stage % 10));
+	}
+
+	public int GetBoostLevel(string boostId)
+	{
+		int level;
+		return boostLevel.TryGetValue(boostId, out level) ? level : 0;
+	}
+
+	public void SetBoostLevel(string boostId, int level)
+	{
+		boostLevel[boostId] = level;
+	}
+}

@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class TargetConst
+{
+	public string id;
+	public DCResourceObject targetPrefabRsc;
+}

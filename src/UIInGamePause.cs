@@ -1,0 +1,19 @@
+/// <summary>
+/// In-game pause. isPause stays set while the pause dialog is up; GameControl.CallbackSelect
+/// clears it for either answer.
+/// </summary>
+public static class UIInGamePause
+{
+	public static bool isPause;
+
+	public static void PauseGame()
+	{
+		// Same guard as GameControl.PopInGamePause, so the flag is set only when the dialog opens.
+		if (isPause || GameControl.Instance == null || DataClass.Instance.gameData.isFullScreenAdsDisplayed)
+		{
+			return;
+		}
+		GameControl.Instance.PopInGamePause();
+		isPause = true;
+	}
+}

@@ -1,0 +1,240 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+
+/// <summary>
+/// The player's saved data ("userData"). Every field is saved except the [NonSerialized] events.
+/// </summary>
+[Serializable]
+public class UserData
+{
+	[JsonProperty]
+	int coin;
+	[JsonProperty]
+	int bucks;
+	[JsonProperty]
+	int bucksRewardCount;
+
+	// When the last free-bucks reward was claimed (OLE automation date).
+	public double LastFreeBucksTime;
+	public int bucksRewardPage;
+
+	public Dictionary<string, int> flags = new Dictionary<string, int>();
+
+	public List<string> purchasedItemList = new List<string>();
+	public List<string> equippedItemList = new List<string>();
+	// Indexed by DCBulletType, the page in the name-sorted bullet list.
+	public int[] bulletPurchaseCount = new int[5];
+
+	public LevelData level = new LevelData();
+	public TimeAttackData timeAttackData = new TimeAttackData();
+	public DCGameMode recentGameMode;
+
+	public List<SeasonData> seasonList = new List<SeasonData>();
+	public int recentSeasonNum;
+	public int recentStageNum;
+
+	public string igaworksUserId;
+	// 1 guest (new or reset data), 2 signed in.
+	public int isGuest = 1;
+
+	// Hot-time windows claimed today, and the US Pacific day they belong to.
+	public bool isHotTime1;
+	public bool isHotTime2;
+	public bool isHotTime3;
+	public DateTime pdtDay;
+
+	public int rifleVSTotalReward;
+	public int pistolVSTotalReward;
+
+	[NonSerialized]
+	public DCAction<int> OnCoinChange = new DCAction<int>();
+	[NonSerialized]
+	public DCAction<int> OnBucksChange = new DCAction<int>();
+	[NonSerialized]
+	public DCAction<int> OnBucksRewardCount = new DCAction<int>();
+
+	[JsonIgnore]
+	public int Coin
+	{
+		get { return coin; }
+		set { coin = value; OnCoinChange.doAction(coin); }
+	}
+
+	[JsonIgnore]
+	public int Bucks
+	{
+		get { return bucks; }
+		set { bucks = value; OnBucksChange.doAction(bucks); }
+	}
+
+	[JsonIgnore]
+	public int BucksRewardCount
+	{
+		get { return bucksRewardCount; }
+		set { bucksRewardCount = value; OnBucksRewardCount.doAction(bucksRewardCount); }
+	}
+
+	/// <summary>
+	/// Fills in what the saved copy lacks: the id, the season and stage records for the season
+	/// table (with their missions) and the bullet counts.
+	/// </summary>
+	public void DataInit()
+	{
+		GetUID();
+		int bullets = Math.Max(5, ItemStatic.bulletList != null ? ItemStatic.bulletList.Count : 0);
+		if (bulletPurchaseCount == null || bulletPurchaseCount.Length < bullets)
+			Array.Resize(ref bulletPurchaseCount, bullets);
+
+		List<SeasonStatic> seasons = ConstData<SeasonStatic>.list;
+		for (int s = 0; seasons != null && s < seasons.Count; s++)
+		{
+			if (seasonList.Count <= s)
+				seasonList.Add(new SeasonData());
+			List<StageData> stages = seasonList[s].stageList;
+			int[] target = seasons[s].targetScore;
+			for (int i = 0; i < target.Length; i++)
+			{
+				if (stages.Count <= i)
+					stages.Add(new StageData { stageNum = i, isPlayable = s == 0 && i == 0 });
+				stages[i].missionList = new List<MissionData> { new MissionData(0, 1 + i / 10), new MissionData(1, 9), new MissionData(2, target[i] + 10) };
+			}
+		}
+		recentSeasonNum = Math.Clamp(recentSeasonNum, 0, Math.Max(0, seasonList.Count - 1));
+		if (seasonList.Count > 0)
+			recentStageNum = Math.Clamp(recentStageNum, 0, Math.Max(0, seasonList[recentSeasonNum].stageList.Count - 1));
+	}
+
+	/// <summary>
+	/// -1 for a flag never set.
+	/// </summary>
+	public int GetFlag(string key)
+	{
+		int val;
+		return flags.TryGetValue(key, out val) ? val : -1;
+	}
+
+	public void SetFlag(string key, int val)
+	{
+		flags[key] = val;
+	}
+
+	public void AddCost(DCCostType type, int amount)
+	{
+		if (type == DCCostType.Coin)
+			Coin += amount;
+		else if (type == DCCostType.Bucks)
+			Bucks += amount;
+	}
+
+	public void AddCost(DCCost cost)
+	{
+		AddCost(cost.type, cost.amount);
+	}
+
+	public bool IsExistCost(DCCost cost)
+	{
+		if (cost == null || cost.amount <= 0)
+			return true;
+		return (cost.type == DCCostType.Coin ? coin : cost.type == DCCostType.Bucks ? bucks : 0) >= cost.amount;
+	}
+
+	/// <summary>
+	/// Spends only when affordable; false leaves the balance untouched.
+	/// </summary>
+	public bool ConsumeCost(DCCost cost)
+	{
+		if (!IsExistCost(cost))
+			return false;
+		if (cost != null && cost.amount > 0)
+			AddCost(cost.type, -cost.amount);
+		return true;
+	}
+
+	static ItemStatic FindItem(string itemName)
+	{
+		return ItemStatic.list == null ? null : ItemStatic.list.Find(i => i.itemName == itemName);
+	}
+
+	/// <summary>
+	/// Replaces the equipped item of the same type.
+	/// </summary>
+	public void EquipItem(ItemStatic item)
+	{
+		equippedItemList.RemoveAll(n => { ItemStatic other = FindItem(n); return other != null && other.itemType == item.itemType; });
+		equippedItemList.Add(item.itemName);
+	}
+
+	public string GetEquippedItemOf(DCItemType type)
+	{
+		return equippedItemList.Find(n => { ItemStatic item = FindItem(n); return item != null && item.itemType == type; });
+	}
+
+	public float GetEquippedItemOptionOf(ItemOption.OptionType optionType)
+	{
+		float sum = 0f;
+		foreach (string n in equippedItemList)
+		{
+			ItemStatic item = FindItem(n);
+			if (item != null && item.itemOption != null && item.itemOption.optionType == optionType)
+				sum += item.itemOption.optionValue;
+		}
+		return sum;
+	}
+
+	/// <summary>
+	/// As above, leaving out the gun of the other mode.
+	/// </summary>
+	public float GetEquippedItemOptionOf(ItemOption.OptionType optionType, DCGameMode mode)
+	{
+		string other = GetEquippedItemOf(mode == DCGameMode.Rifle ? DCItemType.Pistol : DCItemType.Rifle);
+		ItemStatic item = other == null ? null : FindItem(other);
+		float skip = item != null && item.itemOption != null && item.itemOption.optionType == optionType ? item.itemOption.optionValue : 0f;
+		return GetEquippedItemOptionOf(optionType) - skip;
+	}
+
+	/// <summary>
+	/// An item is locked while the player owns fewer licenses than its limitLicense.
+	/// </summary>
+	public bool IsLockedItem(string itemName)
+	{
+		ItemStatic item = FindItem(itemName);
+		if (item == null || item.limitLicense <= 0)
+			return false;
+		int licenses = purchasedItemList.FindAll(n => { ItemStatic l = FindItem(n); return l != null && l.itemType == DCItemType.License; }).Count;
+		return licenses < item.limitLicense;
+	}
+
+	public List<SeasonData> GetSeasonData()
+	{
+		return seasonList;
+	}
+
+	public int GetRecentSeasonNum()
+	{
+		return recentSeasonNum;
+	}
+
+	public int GetRecentStageNum()
+	{
+		return recentStageNum;
+	}
+
+	/// <summary>
+	/// The highest playable stage of the recent season, -1 if none.
+	/// </summary>
+	public int GetLastPlayableStageNum()
+	{
+		return seasonList.Count == 0 ? -1 : seasonList[recentSeasonNum].stageList.FindLastIndex(s => s.isPlayable);
+	}
+
+	/// <summary>
+	/// The player id; a new guest gets a random 20-character one.
+	/// </summary>
+	public string GetUID()
+	{
+		if (string.IsNullOrEmpty(igaworksUserId))
+			igaworksUserId = IgaworksHandler.GenerateRandomString(20);
+		return igaworksUserId;
+	}
+}

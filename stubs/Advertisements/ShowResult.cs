@@ -1,0 +1,10 @@
+// Stand-in for Unity Ads' show results.
+namespace UnityEngine.Advertisements
+{
+	public enum ShowResult
+	{
+		Failed,
+		Skipped,
+		Finished
+	}
+}

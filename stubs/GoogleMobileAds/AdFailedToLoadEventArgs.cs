@@ -1,0 +1,8 @@
+// Stand-in for AdMob's load-failure event arguments (the stand-in never fails a load).
+namespace GoogleMobileAds.Api
+{
+	public class AdFailedToLoadEventArgs : System.EventArgs
+	{
+		public string Message { get; set; }
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for AdMob's banner positions.
+namespace GoogleMobileAds.Api
+{
+	public enum AdPosition
+	{
+		Top,
+		Bottom
+	}
+}

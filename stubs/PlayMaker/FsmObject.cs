@@ -1,0 +1,11 @@
+// Stand-in for PlayMaker's FsmObject variable.
+using System;
+
+namespace HutongGames.PlayMaker
+{
+	[Serializable]
+	public class FsmObject
+	{
+		public UnityEngine.Object Value;
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity IAP's product types.
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType
+	{
+		Consumable,
+		NonConsumable,
+		Subscription
+	}
+}

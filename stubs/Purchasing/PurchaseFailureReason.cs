@@ -1,0 +1,12 @@
+// Stand-in for Unity IAP's purchase failure reasons.
+namespace UnityEngine.Purchasing
+{
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable,
+		ProductUnavailable,
+		PaymentDeclined,
+		UserCancelled,
+		Unknown
+	}
+}

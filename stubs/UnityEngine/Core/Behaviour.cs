@@ -1,0 +1,26 @@
+// Stand-in for Unity's Behaviour: a component that can be enabled and disabled.
+namespace UnityEngine
+{
+	public class Behaviour : Component
+	{
+		internal bool m_Enabled = true;
+
+		public bool enabled
+		{
+			get => m_Enabled;
+			set
+			{
+				if (m_Enabled == value)
+					return;
+				m_Enabled = value;
+				if (this is MonoBehaviour mb && m_GameObject != null && m_GameObject.activeInHierarchy)
+				{
+					if (value)
+						mb.Activate();
+					else
+						mb.Disable();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's KeyCode: only the keys the game reads (Escape is the Android back key).
+namespace UnityEngine
+{
+	public enum KeyCode
+	{
+		None = 0,
+		Escape = 27
+	}
+}

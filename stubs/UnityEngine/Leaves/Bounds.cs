@@ -1,0 +1,20 @@
+// Stand-in for Unity's Bounds: an axis-aligned box given by centre and size.
+using System;
+
+namespace UnityEngine
+{
+	[Serializable]
+	public struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 size;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			this.center = center;
+			this.size = size;
+		}
+
+		public Vector3 extents => size * 0.5f;
+	}
+}
