@@ -2,30 +2,26 @@ using UnityEngine;
 
 /// <summary>
 /// The host's animation clips for a pop-up's Animator: clipLength seconds (real time) after the
-/// "close" state starts, the clip's event AnimEnd is sent to the object, as the clip would.
+/// "close" state starts, the clip's event AnimEnd is sent, the clip leaves the menu hidden and the
+/// Animator returns to its default state.
 /// </summary>
 public class ClipPlayer : MonoBehaviour
 {
 	public float clipLength = 0.3f;
-	string state;
-	float startTime;
-	bool fired;
+	float startTime = -1f;
 
 	void Update()
 	{
 		Animator anim = GetComponent<Animator>();
-		if (anim == null)
+		if (anim == null || anim.currentState != "close")
 			return;
-		if (anim.currentState != state)
-		{
-			state = anim.currentState;
+		if (startTime < 0f)
 			startTime = Time.realtimeSinceStartup;
-			fired = false;
-		}
-		if (!fired && state == "close" && Time.realtimeSinceStartup - startTime >= clipLength)
-		{
-			fired = true;
-			SendMessage("AnimEnd", SendMessageOptions.DontRequireReceiver);
-		}
+		if (Time.realtimeSinceStartup - startTime < clipLength)
+			return;
+		startTime = -1f;
+		anim.Play("default");
+		SendMessage("AnimEnd", SendMessageOptions.DontRequireReceiver);
+		gameObject.SetActive(false);
 	}
 }

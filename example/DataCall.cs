@@ -8,7 +8,7 @@ using UnityEngine;
 /// FSM action in the manner of PlayMaker's SetProperty/CallMethod: on the object at target (a
 /// scene component type, then fields, e.g. "DataClass.gameData") it sets the field or property
 /// member to args[0], or calls the method member with args. An argument is a literal converted to
-/// the parameter's type, or "@path" for a value read the same way.
+/// the parameter's type, "null", or "@path" for a value read the same way.
 /// </summary>
 [Serializable]
 public class DataCall : FsmStateAction
@@ -64,6 +64,8 @@ public class DataCall : FsmStateAction
 
 	static object Convert(string s, Type t)
 	{
+		if (s == "null")
+			return null;
 		if (s.StartsWith("@"))
 			return Resolve(s.Substring(1));
 		if (t.IsEnum)

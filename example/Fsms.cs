@@ -96,7 +96,7 @@ public static class Fsms
 	}
 
 	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
-	static FsmState Screen(string name, string menu, int layer)
+	static void Screen(string name, string menu, int layer)
 	{
 		Fsm f = Entity(name, layer, new[] { TopBar });
 		FsmState open = f.AddState("open", Open(TopBar, menu));
@@ -104,7 +104,6 @@ public static class Fsms
 		f.AddState("close", new PMPopFSM { eventName = "" });
 		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");
-		return open;
 	}
 
 	static void TimeAttackSelect()
@@ -119,7 +118,13 @@ public static class Fsms
 	{
 		Fsm f = Find("fsmVsSelect");
 		f.GetState("open").AddTransition("SELECT", "startInfo");
-		f.AddState("startInfo", Open("MenuVsStartInfo")).AddTransition("BACK", "back").AddTransition("START", "loading").AddTransition("SHOP", "shop");
+		FsmState info = f.AddState("startInfo", Open("MenuVsStartInfo")).AddTransition("BACK", "back").AddTransition("START", "loading").AddTransition("SHOP", "shop");
+		// The boost buttons under the start info's boost anchor: BOOST_ZOOM and BOOST_SLOW open the boost dialog.
+		foreach (string boost in new[] { "zoom", "slow" })
+		{
+			info.AddTransition("BOOST_" + boost.ToUpper(), boost);
+			f.AddState(boost, new MenuAction("instance", "MenuDialogueBoost"), new DataCall("UIDialogueBoost", "Init", boost, "null")).AddTransition("FINISHED", "startInfo");
+		}
 		f.AddState("back", Close("MenuVsStartInfo")).AddTransition("FINISHED", "open");
 		f.AddState("loading", new MenuAction("state:loading", "MenuVsStartInfo"), new Wait(1.5f)).AddTransition("FINISHED", "matched");
 		f.AddState("matched", new MenuAction("state:matchComplete", "MenuVsStartInfo"), new Wait(1f)).AddTransition("FINISHED", "play");
@@ -132,7 +137,7 @@ public static class Fsms
 	}
 
 	// The shooting turn shared by the games: aim on TOUCH, shoot on FIRE, then the trace.
-	static void Turn(Fsm f, string ready, string next)
+	static void Turn(Fsm f, string next)
 	{
 		f.AddState("waitForTouch").AddTransition("TOUCH", "aim1");
 		f.AddState("aim1", Call("GameAim"), Call("AimAnimation"), Call("AimGaugeSTART")).AddTransition("FIRE", "fire").AddTransition("TOUCH", "aim2");
@@ -141,13 +146,15 @@ public static class Fsms
 		f.AddState("traceEnd", Call("SetBulletTraceEnd"), Call("DestroyBulletTrace"), Call("ResetTarget")).AddTransition("FINISHED", next);
 	}
 
+	// Every in-game state may exit, or open the credit shop over the game (back returns to that state).
 	static void Exits(Fsm f)
 	{
 		foreach (FsmState s in f.States)
 		{
 			if (s.Name != "exit")
-				s.AddTransition("EXIT_GAME", "exit");
+				s.AddTransition("EXIT_GAME", "exit").AddTransition("CREDIT_SHOP", "creditShop");
 		}
+		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" });
 	}
 
 	static FsmState Exit(Fsm f)
@@ -162,13 +169,22 @@ public static class Fsms
 			Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"),
 			Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "ready", "check");
+		Turn(f, "check");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
 		f.AddState("end", Test("IsStageClear", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
 		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "ready").AddTransition("LOSE", "lose");
-		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "result");
-		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "result");
-		f.AddState("result", Test("SaveStageResult", "SAVED", "SAVED"), Close("MenuScoreboard", "MenuAim"), Open("MenuStageResult"));
+		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "save");
+		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "save");
+		f.AddState("save", Close("MenuScoreboard", "MenuAim"), Test("SaveStageResult", "SAVED", "SAVED")).AddTransition("SAVED", "result");
+		f.AddState("result", Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "final").AddTransition("NORMAL", "stageResult");
+		f.AddState("stageResult", Open("MenuStageResult"));
+		f.AddState("final", Test("IsStageClear", "WIN", "FAIL")).AddTransition("WIN", "finalWin").AddTransition("FAIL", "finalFail");
+		f.AddState("finalWin", Open("MenuScoreboardFinal", "MenuFinalInfo", "MenuStageFinalResult"));
+		f.AddState("finalFail", Open("MenuScoreboardFinal", "MenuFinalInfo", "MenuStageFinalFailed")).AddTransition("BACK", "exit");
+		// The result screens' retry and next-stage buttons.
+		foreach (string s in new[] { "stageResult", "finalWin", "finalFail" })
+			f.GetState(s).AddTransition("RETRY", "init").AddTransition("NEXT", "next");
+		f.AddState("next", Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
 		Exit(f);
 		Exits(f);
 		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
@@ -177,7 +193,7 @@ public static class Fsms
 	static void TimeAttack()
 	{
 		Fsm f = Entity("fsmTimeAttack", 2, new string[0], typeof(LoadTimeAttackBGAdd));
-		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"),
+		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"),
 			Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("ready", Close("MenuTimeAttackInfo"), Open("MenuScoreboard-TimeAttack", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady"),
 			Call("BonusTargetStart"), Call("TimeGo")).AddTransition("FINISHED", "bonusAim");
@@ -193,9 +209,9 @@ public static class Fsms
 	{
 		Fsm f = Entity("fsmVs", 2, new string[0], typeof(VsFsm), typeof(LoadVsBGAdd));
 		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
-			Call("HideBanner"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
+			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "ready", "check");
+		Turn(f, "check");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
 		f.AddState("end", Test("SaveVsResult", "WIN", "LOSE")).AddTransition("WIN", "win").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), new Wait(1f)).AddTransition("FINISHED", "result");

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -36,12 +35,10 @@ public static class Maker
 		return go;
 	}
 
-	/// <summary>A filled prefab with a tag, registered as an asset under path.</summary>
-	public static GameObject Prefab(string path, string name, string tag, params Type[] comps)
+	/// <summary>A filled prefab, registered as an asset under path.</summary>
+	public static GameObject Prefab(string path, string name, params Type[] comps)
 	{
 		GameObject go = Obj(name, null, comps);
-		if (!string.IsNullOrEmpty(tag))
-			go.tag = tag;
 		Fill(go);
 		return Register(path, go);
 	}
@@ -54,14 +51,11 @@ public static class Maker
 		return go;
 	}
 
-	public static T Text<T>(Transform parent, string name, string text) where T : Component
+	public static TextMesh Text(Transform parent, string name, string text)
 	{
-		T c = Obj(name, parent, typeof(T)).GetComponent<T>();
-		if (c is TextMesh tm)
-			tm.text = text;
-		else if (c is UnityEngine.UI.Text tx)
-			tx.text = text;
-		return c;
+		TextMesh tm = Obj(name, parent, typeof(TextMesh)).GetComponent<TextMesh>();
+		tm.text = text;
+		return tm;
 	}
 
 	/// <summary>Fills every component on go (its children made here are filled as they are made).</summary>
@@ -79,7 +73,7 @@ public static class Maker
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
 			{
-				if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral)
+				if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.IsLiteral)
 					continue;
 				if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
 					continue;
@@ -129,7 +123,7 @@ public static class Maker
 			return cur == null ? Activator.CreateInstance(t) : null;
 		if (t == typeof(AnimationCurve))
 			return cur == null ? new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 1f)) : null;
-		if (t.IsPrimitive || t.IsEnum || t == typeof(string) || IsEngine(t) || !t.IsSerializable || typeof(Delegate).IsAssignableFrom(t))
+		if (t.IsPrimitive || t.IsEnum || t == typeof(string) || IsEngine(t) || !t.IsDefined(typeof(SerializableAttribute), false) || typeof(Delegate).IsAssignableFrom(t))
 			return null;
 		if (t.IsAbstract || t.IsInterface)
 			return null;

@@ -2,7 +2,7 @@ using System;
 using HutongGames.PlayMaker;
 
 /// <summary>
-/// FSM action for the menus a state shows: "open" (each name), "close", or "state:&lt;name&gt;"
+/// FSM action for the menus a state shows: "open" (each name), "instance", "close", or "state:&lt;name&gt;"
 /// (MenuProvider.StateChange), then finishes.
 /// </summary>
 [Serializable]
@@ -27,6 +27,8 @@ public class MenuAction : FsmStateAction
 		{
 			if (command == "open")
 				MenuProvider.Instance.OpenMenu(name);
+			else if (command == "instance")
+				MenuProvider.Instance.InstanceMenu(name, "UIAnchor");
 			else if (command == "close")
 				MenuProvider.Instance.CloseMenu(name);
 			else if (command.StartsWith("state:"))

@@ -45,7 +45,7 @@ public static class Menus
 
 	static GameObject Title(GameObject menu, string title)
 	{
-		Maker.Text<TextMesh>(menu.transform, "title", title);
+		Maker.Text(menu.transform, "title", title);
 		return menu;
 	}
 
@@ -60,45 +60,22 @@ public static class Menus
 	public static void Register()
 	{
 		Names.Clear();
-		Dictionary<string, int> len = Maker.Lengths;
-		len.Clear();
-		len["UIShop.tabPair"] = 10;
-		len["UIShop.showcaseAnchor"] = 2;
-		len["UICreditShop.busksCost"] = 6;
-		len["UICreditShop.bucksSlot"] = 6;
-		len["UICreditShop.coinSlot"] = 4;
-		len["UILangSelect.lanEntity"] = 3;
-		len["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
-		len["UIRewardAds.slots"] = 5;
-		len["UITimeAttackSelect.timeAttackSlot"] = 3;
-		len["UIVsSelect.selectSlot"] = 3;
-		len["MenuVsStartInfo.profilePos"] = 3;
-		len["MenuVsStartInfo.profileTrans"] = 2;
-		len["MenuVsStartInfo.backBtnPos"] = 2;
-		len["UIStageResult.newStar"] = 3;
-		len["MissionInfoUI.missionText"] = 3;
-		len["MissionInfoUI.missionStarMark"] = 3;
-		len["TrackingAimPoint.gaugeObj"] = 2;
-		len["TrackingAimPoint.aimImg"] = 2;
-		len["DragToAimPoint.pointer"] = 2;
-		len["UIScoreboard.scoreText"] = 10;
-		len["UIScoreboardVS.shotCountText"] = 16;
-		len["UIScoreboardVS.scoreText"] = 2;
-		len["UIScoreboardVS.shootOffModeMark"] = 2;
-		len["UIVsResult.scoreText"] = 2;
-		len["UIScoreboardFinal.nameText"] = 8;
-		len["UIScoreboardFinal.scoreText"] = 8;
-		len["UIScoreboardFinal.shotCountSpr"] = 16;
-		len["RankListUI.rankTrans"] = 8;
-		len["RankListUI.rankSlot"] = 8;
-		len["UIStageFinalResult.rankSlots"] = 8;
-		len["UIFinalInfo.bucksRewardTab"] = 3;
-		len["UIFinalInfo.bucksRewardCost"] = 3;
-		len["UIFinalInfo.rewardCost"] = 3;
-		len["AutoFireControl.RandomShotTime"] = 2;
-		len["AutoFireControl.launcherObj"] = 2;
-		len["UIVsSelectSlot.levelText"] = 2;
-		len["UIWindMeter.windTextPos"] = 2;
+		// Array lengths where the code indexes a fixed count (other unset arrays get Maker.DefaultLength).
+		Maker.Lengths.Clear();
+		string lengths = "UIShop.tabPair=10 UIShop.showcaseAnchor=2 UICreditShop.busksCost=6 UICreditShop.bucksSlot=6 "
+			+ "UICreditShop.coinSlot=4 UILangSelect.lanEntity=3 UIRewardAds.slots=5 UITimeAttackSelect.timeAttackSlot=3 "
+			+ "UIVsSelect.selectSlot=3 MenuVsStartInfo.profilePos=3 MenuVsStartInfo.profileTrans=2 "
+			+ "MenuVsStartInfo.backBtnPos=2 UIStageResult.newStar=3 MissionInfoUI.missionText=3 "
+			+ "MissionInfoUI.missionStarMark=3 TrackingAimPoint.gaugeObj=2 TrackingAimPoint.aimImg=2 DragToAimPoint.pointer=2 "
+			+ "UIScoreboard.scoreText=10 UIScoreboardVS.shotCountText=16 UIScoreboardVS.scoreText=2 "
+			+ "UIScoreboardVS.shootOffModeMark=2 UIVsResult.scoreText=2 UIScoreboardFinal.nameText=6 "
+			+ "UIScoreboardFinal.scoreText=6 UIScoreboardFinal.shotCountSpr=12 RankListUI.rankTrans=6 RankListUI.rankSlot=6 "
+			+ "UIStageFinalResult.rankSlots=6 UIFinalInfo.bucksRewardTab=3 UIFinalInfo.bucksRewardCost=3 "
+			+ "UIFinalInfo.rewardCost=3 AutoFireControl.RandomShotTime=2 AutoFireControl.launcherObj=2 "
+			+ "UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2";
+		foreach (string kv in lengths.Split(' '))
+			Maker.Lengths[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
+		Maker.Lengths["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
 
 		// Screens held by the FSMs (the top bar is static across the main screens).
 		M("MenuTopBar", null, T(), P("coinSlot", typeof(UICoinSlot)), P("buckSlot", typeof(UIBuckSlot)), P("playerLevel", typeof(UIPlayerLevel)),
@@ -131,7 +108,7 @@ public static class Menus
 		foreach (Component c in new Component[] { pk.btnPackage1, pk.btnPackage2, pk.package1NameText, pk.package2NameText, pk.package1Text, pk.package2Text, pk.packageCost1Text, pk.packageCost2Text })
 			c.transform.SetParent(us.packageOptTab.transform, false);
 		Title(M("MenuCreditShop", Backable, T(typeof(UICreditShop))), "CREDIT SHOP");
-		GameObject pop = Maker.Prefab("fx/creditPop", "creditPop", null, typeof(CreditPopToTarget));
+		GameObject pop = Maker.Prefab("fx/creditPop", "creditPop", typeof(CreditPopToTarget));
 		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), Resources.Load<GameObject>("menu/MenuCreditShop").GetComponent<UICreditShop>() })
 			cs.popPtc = pop;
 		M("MenuOption", Backable, T(typeof(UIOption)));
@@ -160,15 +137,15 @@ public static class Menus
 		Texts(M("MenuDialogueGetHotTimeReward", Inst, T(typeof(UIDialogueGetHotTimeReward))), "Hot time! Take your free bucks.", "GET", "LATER");
 		M("MenuDialogueEnterCoupon", Inst, T(typeof(UIDialogueEnterCoupon)));
 		M("MenuDialogueBoost", Inst, T(typeof(UIDialogueBoost)));
-		Title(M("coverAnim", DontBack, T()), "LOADING");
-		Title(M("loadingCover", DontBack, T()), "LOADING");
+		Title(M("coverAnim", Cover, T()), "LOADING");
+		Title(M("loadingCover", Cover, T()), "LOADING");
 		M("MsgSimpleText", null, T(typeof(MsgSimpleText)));
 		M("ImgMsgText", null, T(typeof(ImgMsgText)));
 
 		// Pop-ups: they close by their animation's AnimEnd (the host calls it, as a clip event would).
 		foreach (Type t in new[] { typeof(MsgGetRewardBucks), typeof(MsgBuyItem), typeof(MsgGetMedal), typeof(MsgLevelUpEvent),
 			typeof(MsgUnlockTimeAttack), typeof(MsgUnlockVsGame), typeof(MsgGetHotTimeBucks), typeof(MenuLevelUpEvent) })
-			M(t.Name, DontBack, T(t, typeof(SoundPopInAnim)));
+			M(t.Name, DontBack, T(t, typeof(SoundPopInAnim)), P("sound", typeof(SoundPop))).GetComponentInChildren<SoundPop>(true).sndName = "uiPop";
 		M("MenuStageResult", DontBack, T(typeof(MenuStageResult), typeof(UIStageResult)));
 		M("MenuStageFinalResult", DontBack, T(typeof(MenuStageFinalResult), typeof(UIStageFinalResult)), P("rankList", typeof(RankListUI)));
 
@@ -177,16 +154,21 @@ public static class Menus
 		M("MenuShotgunWord", null, T(typeof(UIMenuShotgunWord)));
 		M("MenuScoreboard", null, T(typeof(UIScoreboard)), P("shotPhase", typeof(UIShotPhase)), P("pauseBtn", typeof(UIInGamePauseBtn)));
 		M("MenuStageInfo", DontBack, T(typeof(UIStageInfo)), P("mission", typeof(MissionInfoUI)));
-		M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
-			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore)));
+		// The crosshair: its anchor 10 units before the UI camera, the aim point 15 units before the main camera.
+		TrackingAimPoint aim = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
+			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore))).GetComponentInChildren<TrackingAimPoint>(true);
+		aim.depth = 15f;
+		aim.anchor.localPosition = new Vector3(0f, 0f, 10f);
+		Maker.Fill(aim.gaugeObj[1].AddComponent<ScopeAimTime>().gameObject);
 		M("MenuScoreboard-TimeAttack", null, T(typeof(UIScoreboardTimeAttack), typeof(BonusTimeUI)), P("pauseBtn", typeof(UIInGamePauseBtn)));
 		M("MenuTimeAttackInfo", DontBack, T(typeof(UITimeAttackInfo)));
-		M("MenuTimeAttackResult", DontBack, T(typeof(UITimeAttackResult)));
+		M("MenuTimeAttackResult", Backable, T(typeof(UITimeAttackResult)));
 		M("MenuVsInfo", DontBack, T(typeof(UIVsInfo)));
 		M("MenuScoreboardVS", null, T(typeof(UIScoreboardVS)), P("shotPhase", typeof(UIVsShotPhase)));
-		M("MenuVsResult", DontBack, T(typeof(UIVsResult)));
+		foreach (GameObject tab in M("MenuVsResult", DontBack, T(typeof(UIVsResult))).GetComponent<UIVsResult>().winnerSelect.tabs)
+			tab.AddComponent<LocalScaleAnim>();
 		M("MenuFinalInfo", DontBack, T(typeof(UIFinalInfo)));
 		M("MenuScoreboardFinal", null, T(typeof(UIScoreboardFinal)));
-		M("MenuStageFinalFailed", DontBack, T(typeof(UIStageFinalFailed)));
+		M("MenuStageFinalFailed", Backable, T(typeof(UIStageFinalFailed)));
 	}
 }

@@ -87,94 +87,81 @@ public static class Scene
 		return go;
 	}
 
-	static GameObject Activate(GameObject go)
+	static GameObject Load(string path)
 	{
-		go.SetActive(true);
-		return go;
+		return Resources.Load<GameObject>(path);
+	}
+
+	/// <summary>The prefabs the scene and the game load by path: characters, traces, targets, clays and item showcases.</summary>
+	static void Prefabs()
+	{
+		foreach (string mode in new[] { "rifle", "pistol" })
+		{
+			Maker.Prefab("char/" + mode, mode, typeof(CharOutfit), typeof(Animator));
+			Maker.Obj("anchor", Maker.Prefab("char/" + mode + "1st", mode + "1st", typeof(CharOutfit), typeof(Animator)).transform);
+		}
+		Maker.Prefab("fx/trace01", "trace01", typeof(BulletTrace));
+		Maker.Prefab("fx/trace02", "traceSpecial01", typeof(BulletTrace));
+		Maker.Prefab("fx/traceEffect", "traceEffect");
+		Maker.Prefab("fx/bullet", "bullet", typeof(BulletMove));
+		foreach (object[] row in Items)
+			Maker.Prefab("showcase/" + row[0], row[0] + "Model");
+		foreach (string id in new[] { "target01", "target02" })
+		{
+			GameObject t = Maker.Obj(id, null, typeof(TargetControl));
+			Maker.Obj("face", t.transform, typeof(TargetScore), typeof(SphereCollider)).tag = "target";
+			Maker.Register("target/" + id, t);
+		}
+		GameObject cluster = Maker.Obj("cluster01", null, typeof(TargetBonusClusterControl));
+		for (int i = 0; i < 3; i++)
+			Maker.Obj("bonus" + i, cluster.transform, typeof(TargetControl), typeof(TargetScore)).transform.localPosition = new Vector3(i * 2f - 2f, 0f, 15f);
+		Maker.Register("target/cluster01", cluster);
+		GameObject clay = Maker.Obj("clay", null, typeof(ClayMove), typeof(SphereCollider));
+		clay.GetComponent<SphereCollider>().radius = 0.2f;
+		Maker.Register("clay", clay);
 	}
 
 	static readonly Type[] Handlers = { typeof(AdmobHandler), typeof(PurchaseHandler), typeof(RalvarenRestManager), typeof(GameServiceManager),
 		typeof(IgaworksHandler), typeof(UnityAdsHandler), typeof(ToasterMessage), typeof(SaveUserDataInterval) };
 
-	/// <summary>The main scene: cameras, data, handlers, the menu anchor and provider, the field, the item catalogue and GameControl last.</summary>
+	/// <summary>
+	/// The main scene: cameras, data (AppData with its inspector values), handlers, the menu anchor
+	/// and provider, the field, the item catalogue, and GameControl with its FSM entities last.
+	/// </summary>
 	public static void BuildMain()
 	{
 		int first = Roots.Count;
-		GameObject cam = Root("Main Camera", typeof(Camera));
-		cam.tag = "MainCamera";
+		Root("Main Camera", typeof(Camera)).tag = "MainCamera";
 		Root("UICamera", typeof(Camera), typeof(CamZPosControl)).tag = "UICamera";
 		Root("DataClass", typeof(DataClass));
 		AppData app = Root("AppData", typeof(AppData)).GetComponent<AppData>();
-		app.charObj = new[] { Res("char/rifle", "charRifle", typeof(CharOutfit), typeof(Animator)), Res("char/pistol", "charPistol", typeof(CharOutfit), typeof(Animator)) };
-		app.char1stObj = new[] { Char1st("char/rifle1st"), Char1st("char/pistol1st") };
+		app.charObj = new[] { Load("char/rifle"), Load("char/pistol") };
+		app.char1stObj = new[] { Load("char/rifle1st"), Load("char/pistol1st") };
 		app.targetCluster = new[] { new DCResourceObject { path = "target/cluster01" } };
-		app.bulletTrace = new[] { Res("fx/trace01", "trace01", typeof(BulletTrace)) };
-		app.bulletTraceSpecial = new[] { Res("fx/trace02", "traceSpecial01", typeof(BulletTrace)) };
-		app.bulletTraceEffectPrafab = Res("fx/traceEffect", "traceEffect");
-		int[] wait = { 0, 300, 600, 1800, 3600 };
-		int[] bucks = { 5, 10, 15, 20, 30 };
+		app.bulletTrace = new[] { Load("fx/trace01") };
+		app.bulletTraceSpecial = new[] { Load("fx/trace02") };
+		app.bulletTraceEffectPrafab = Load("fx/traceEffect");
+		int[] wait = { 0, 300, 600, 1800, 3600 }, bucks = { 5, 10, 15, 20, 30 };
 		app.adRewards = new AppData.RewardBucks[wait.Length];
 		for (int i = 0; i < wait.Length; i++)
 			app.adRewards[i] = new AppData.RewardBucks { waitTime = wait[i], reward = new DCCost(DCCostType.Bucks, bucks[i]) };
 		foreach (Type t in Handlers)
 			Root(t.Name, t);
 		PurchaseHandler ph = Roots.Find(r => r.name == "PurchaseHandler").GetComponent<PurchaseHandler>();
-		ph.price = new string[8];
+		ph.price = new[] { "", "", "", "", "", "", "", "" };
 		ph.priceCost = new int[8];
-		for (int i = 0; i < 8; i++)
-			ph.price[i] = string.Empty;
-		GameObject anchor = Root("UIAnchor", typeof(UIAnchor));
-		Maker.Fill(anchor);
-		GameObject menus = Root("MenuProvider", typeof(MenuProvider));
-		Maker.Fill(menus);
-		GameObject field = Root("FieldSpec", typeof(FieldSpec));
+		Maker.Fill(Root("UIAnchor", typeof(UIAnchor)));
+		Maker.Fill(Root("MenuProvider", typeof(MenuProvider)));
 		Maker.Lengths["FieldSpec.fieldCams"] = 3;
-		Maker.Fill(field);
+		Maker.Fill(Root("FieldSpec", typeof(FieldSpec)));
 		Root("GunControl", typeof(GunControl));
-		TriggerMachine trigger = Root("TriggerMachine", typeof(TriggerMachine)).GetComponent<TriggerMachine>();
-		trigger.bulletPrefab = Res("fx/bullet", "bullet", typeof(BulletMove));
+		Root("TriggerMachine", typeof(TriggerMachine)).GetComponent<TriggerMachine>().bulletPrefab = Load("fx/bullet");
 		Catalogue(Root("Catalogue").transform);
 		for (int i = first; i < Roots.Count; i++)
-			Activate(Roots[i]);
+			Roots[i].SetActive(true);
 		GameControl gc = Root("GameControl", typeof(GameControl)).GetComponent<GameControl>();
 		gc.fsmEntityPrefabs = Fsms.Prefabs;
-		Activate(gc.gameObject);
-	}
-
-	static GameObject Res(string path, string name, params Type[] comps)
-	{
-		GameObject go = Maker.Obj(name, null, comps);
-		Maker.Fill(go);
-		return Maker.Register(path, go);
-	}
-
-	static GameObject Char1st(string path)
-	{
-		GameObject go = Maker.Obj(Path.GetFileName(path), null, typeof(CharOutfit), typeof(Animator));
-		Maker.Obj("anchor", go.transform);
-		return Maker.Register(path, go);
-	}
-
-	/// <summary>Targets, clusters and item showcases loaded by path.</summary>
-	static void Prefabs()
-	{
-		foreach (string id in new[] { "target01", "target02" })
-		{
-			GameObject t = Maker.Obj(id, null, typeof(TargetControl));
-			GameObject face = Maker.Obj("face", t.transform, typeof(TargetScore), typeof(SphereCollider));
-			face.tag = "target";
-			Maker.Register("target/" + id, t);
-		}
-		GameObject cluster = Maker.Obj("cluster01", null, typeof(TargetBonusClusterControl));
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject t = Maker.Obj("bonus" + i, cluster.transform, typeof(TargetControl), typeof(TargetScore));
-			t.transform.localPosition = new Vector3(i * 2f - 2f, 0f, 0f);
-		}
-		Maker.Register("target/cluster01", cluster);
-		GameObject clay = Maker.Obj("clay", null, typeof(ClayMove), typeof(SphereCollider));
-		clay.GetComponent<SphereCollider>().radius = 0.2f;
-		Maker.Register("clay", clay);
+		gc.gameObject.SetActive(true);
 	}
 
 	// Shop catalogue: name, type, cost (negative = bucks), option, value, licences needed.
@@ -216,8 +203,7 @@ public static class Scene
 			it.limitLicense = (int)row[5];
 			it.showcasePrefabRsc = new DCResourceObject { path = "showcase/" + name };
 			it.playablePrefabRsc = new DCResourceObject { path = "showcase/" + name };
-			it.showcaseSprite = Resources.Load<Sprite>("showcase/" + name);
-			Res("showcase/" + name, name + "Model");
+			it.showcaseSprite = Resources.Load<Sprite>("sprite/" + name);
 		}
 		foreach (string boost in new[] { "zoom", "slow" })
 		{

@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts the game as the example does: a fresh host, its own save folder, the boot
+/// object and a second of frames. The log (standard output) is kept for the test to read.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly string SaveFolder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+	protected readonly StringWriter Log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected GameTest()
+	{
+		Console.SetOut(Log);
+		HostInput.Out = Log;
+		Start();
+	}
+
+	/// <summary>A cold start on the same save folder; game statics left by an earlier run are cleared as a new process would have them.</summary>
+	protected void Start()
+	{
+		Host.Reset();
+		GameControl.pauseDepth = 0;
+		UIInGamePause.isPause = false;
+		Scene.Start(SaveFolder);
+	}
+
+	protected static UserData User => DataClass.Instance.userData;
+
+	protected static GameData Game => DataClass.Instance.gameData;
+
+	protected static string State => GameControl.Instance.currentFsm.ActiveStateName;
+
+	protected static string Top => GameControl.Instance.currentFsm.name;
+
+	/// <summary>Host input lines, as the example reads them.</summary>
+	protected static void Do(params string[] lines)
+	{
+		foreach (string line in lines)
+			HostInput.Exec(line);
+	}
+
+	protected static string Screen()
+	{
+		return string.Join("\n", HostInput.ScreenTexts());
+	}
+
+	protected static bool Shown(string name)
+	{
+		return HostInput.Find(name) != null;
+	}
+
+	protected static T Menu<T>(string name) where T : Component
+	{
+		GameObject go = HostInput.Find(name);
+		return go == null ? null : go.GetComponent<T>();
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		HostInput.Out = console;
+		Host.Reset();
+		try
+		{
+			Directory.Delete(SaveFolder, true);
+		}
+		catch (IOException)
+		{
+		}
+	}
+}
