@@ -167,24 +167,31 @@ public static class Fsms
 		Fsm f = Entity("fsmStage", 2, new string[0], typeof(LoadStageBGAdd));
 		f.AddState("init", Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"), Game("selectedGameMode", "@DataClass.userData.recentGameMode"),
 			Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"),
-			Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
-		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
+			Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("NORMAL", "info").AddTransition("FINAL", "finalInfo");
+		// A final stage shows its reward info first and ranks six players on the final scoreboard.
+		f.AddState("info", Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
+		f.AddState("finalInfo", Open("MenuFinalInfo"), new Wait(2f)).AddTransition("FINISHED", "finalReady");
+		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim")).AddTransition("FINISHED", "turn");
+		f.AddState("finalReady", Close("MenuFinalInfo"), Open("MenuScoreboardFinal", "MenuAim")).AddTransition("FINISHED", "turn");
+		f.AddState("turn", Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
 		Turn(f, "check");
-		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
-		f.AddState("end", Test("IsStageClear", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
-		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "ready").AddTransition("LOSE", "lose");
-		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "save");
-		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "save");
-		f.AddState("save", Close("MenuScoreboard", "MenuAim"), Test("SaveStageResult", "SAVED", "SAVED")).AddTransition("SAVED", "result");
-		f.AddState("result", Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "final").AddTransition("NORMAL", "stageResult");
+		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "turn");
+		// The result is saved at every end, also before a continue is offered.
+		f.AddState("end", Test("SaveStageResult", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
+		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "turn").AddTransition("LOSE", "lose");
+		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "won");
+		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "lost");
+		f.AddState("won", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalWin").AddTransition("NORMAL", "stageResult");
+		f.AddState("lost", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalFail").AddTransition("NORMAL", "stageResult");
 		f.AddState("stageResult", Open("MenuStageResult"));
-		f.AddState("final", Test("IsStageClear", "WIN", "FAIL")).AddTransition("WIN", "finalWin").AddTransition("FAIL", "finalFail");
-		f.AddState("finalWin", Open("MenuScoreboardFinal", "MenuFinalInfo", "MenuStageFinalResult"));
-		f.AddState("finalFail", Open("MenuScoreboardFinal", "MenuFinalInfo", "MenuStageFinalFailed")).AddTransition("BACK", "exit");
-		// The result screens' retry and next-stage buttons.
+		f.AddState("finalWin", Open("MenuStageFinalResult"));
+		f.AddState("finalFail", Open("MenuStageFinalFailed")).AddTransition("BACK", "exit");
+		// The result screens' retry and next-stage buttons close the results and start over.
 		foreach (string s in new[] { "stageResult", "finalWin", "finalFail" })
-			f.GetState(s).AddTransition("RETRY", "init").AddTransition("NEXT", "next");
-		f.AddState("next", Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
+			f.GetState(s).AddTransition("RETRY", "retry").AddTransition("NEXT", "next");
+		string[] results = { "MenuStageResult", "MenuStageFinalResult", "MenuStageFinalFailed", "MenuScoreboardFinal" };
+		f.AddState("retry", Close(results)).AddTransition("FINISHED", "init");
+		f.AddState("next", Close(results), Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
 		Exit(f);
 		Exits(f);
 		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
@@ -216,7 +223,9 @@ public static class Fsms
 		f.AddState("end", Test("SaveVsResult", "WIN", "LOSE")).AddTransition("WIN", "win").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), new Wait(1f)).AddTransition("FINISHED", "result");
 		f.AddState("lose", Call("GameLose"), new Wait(1f)).AddTransition("FINISHED", "result");
-		f.AddState("result", Close("MenuScoreboardVS", "MenuAim"), Call("ShowInterstitial"), Open("MenuVsResult"));
+		// The boosts bought for this match are used up.
+		f.AddState("result", Close("MenuScoreboardVS", "MenuAim"), Game("SetBoostLevel", "zoom", "0"), Game("SetBoostLevel", "slow", "0"),
+			Call("ShowInterstitial"), Open("MenuVsResult"));
 		Exit(f);
 		Exits(f);
 	}

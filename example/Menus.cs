@@ -80,8 +80,11 @@ public static class Menus
 		// Screens held by the FSMs (the top bar is static across the main screens).
 		M("MenuTopBar", null, T(), P("coinSlot", typeof(UICoinSlot)), P("buckSlot", typeof(UIBuckSlot)), P("playerLevel", typeof(UIPlayerLevel)),
 			P("creditShortcut", typeof(UICreditShopShortcut)), P("flagBtn", typeof(UIFlagBtn)), P("creditCollect", typeof(CreditCollectPos)));
-		M("MenuMain", Base, T(), P("upperSide", typeof(UIUpperSide)), P("freeBucksBtn", typeof(UIFreeBucksBtn)), P("rank", typeof(UISimpleRank)),
-			P("share", typeof(UISimpleShare)), P("shotgunBtn", typeof(UISwitchShotgun)), P("logo", typeof(RenderOrder)), P("banner", typeof(SpriteSizeFix)));
+		SpriteSizeFix banner = M("MenuMain", Base, T(), P("upperSide", typeof(UIUpperSide)), P("freeBucksBtn", typeof(UIFreeBucksBtn)), P("rank", typeof(UISimpleRank)),
+			P("share", typeof(UISimpleShare)), P("shotgunBtn", typeof(UISwitchShotgun)), P("logo", typeof(RenderOrder)), P("banner", typeof(SpriteSizeFix)))
+			.GetComponentInChildren<SpriteSizeFix>(true);
+		banner.scaleAtDefautWidth = 1f;
+		banner.render.sprite = Resources.Load<Sprite>("sprite/banner");
 		GameObject shop = M("MenuShop", Backable, T(typeof(UIShop), typeof(UIPackageShop), typeof(UIShopDragControl)), P("creditShop", typeof(UICreditShop)));
 		UIShop.TabPair[] tabs = shop.GetComponent<UIShop>().tabPair;
 		for (int i = 0; i < tabs.Length; i++)
@@ -109,6 +112,10 @@ public static class Menus
 			c.transform.SetParent(us.packageOptTab.transform, false);
 		Title(M("MenuCreditShop", Backable, T(typeof(UICreditShop))), "CREDIT SHOP");
 		GameObject pop = Maker.Prefab("fx/creditPop", "creditPop", typeof(CreditPopToTarget));
+		// Credits are spawned for half a second and each flies for half a second.
+		CreditPopToTarget flight = pop.GetComponent<CreditPopToTarget>();
+		flight.lerpSpeed = 2f;
+		flight.spawnCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(0.5f, 0f));
 		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), Resources.Load<GameObject>("menu/MenuCreditShop").GetComponent<UICreditShop>() })
 			cs.popPtc = pop;
 		M("MenuOption", Backable, T(typeof(UIOption)));
@@ -143,9 +150,10 @@ public static class Menus
 		M("ImgMsgText", null, T(typeof(ImgMsgText)));
 
 		// Pop-ups: they close by their animation's AnimEnd (the host calls it, as a clip event would).
+		// SoundPopInAnim takes the clips' SoundPop event on those without their own SoundPop.
 		foreach (Type t in new[] { typeof(MsgGetRewardBucks), typeof(MsgBuyItem), typeof(MsgGetMedal), typeof(MsgLevelUpEvent),
 			typeof(MsgUnlockTimeAttack), typeof(MsgUnlockVsGame), typeof(MsgGetHotTimeBucks), typeof(MenuLevelUpEvent) })
-			M(t.Name, DontBack, T(t, typeof(SoundPopInAnim)), P("sound", typeof(SoundPop))).GetComponentInChildren<SoundPop>(true).sndName = "uiPop";
+			M(t.Name, DontBack, t.GetMethod("SoundPop") == null ? T(t, typeof(SoundPopInAnim)) : T(t), P("sound", typeof(SoundPop))).GetComponentInChildren<SoundPop>(true).sndName = "uiPop";
 		M("MenuStageResult", DontBack, T(typeof(MenuStageResult), typeof(UIStageResult)));
 		M("MenuStageFinalResult", DontBack, T(typeof(MenuStageFinalResult), typeof(UIStageFinalResult)), P("rankList", typeof(RankListUI)));
 

@@ -46,7 +46,9 @@ public static class Scene
 	static void Background(string name)
 	{
 		GameObject bg = Maker.Obj(name, null);
-		Maker.Obj("board", bg.transform, typeof(LookAtUICam), typeof(ScaleByZPos)).transform.localPosition = new Vector3(0f, 2f, 20f);
+		GameObject board = Maker.Obj("board", bg.transform, typeof(LookAtUICam), typeof(ScaleByZPos));
+		board.transform.localPosition = new Vector3(0f, 2f, 20f);
+		board.GetComponent<ScaleByZPos>().multiplier = 1f;
 		if (name == "BGClay01")
 		{
 			GameObject range = Maker.Obj("autoFire", bg.transform, typeof(AutoFireControl), typeof(SphereCollider));

@@ -42,17 +42,7 @@ public static class DCFileManager
 
 		string path = SavePath(name);
 		if (File.Exists(path))
-		{
-			try
-			{
-				return new DCFileData(name, JsonConvert.DeserializeObject(File.ReadAllText(path), fileTypes[name]));
-			}
-			catch (Exception e)
-			{
-				// A damaged save falls back to the default rather than stopping the start.
-				DCLog.Log("file load failed : " + path + " " + e.Message);
-			}
-		}
+			return new DCFileData(name, JsonConvert.DeserializeObject(File.ReadAllText(path), fileTypes[name]));
 		return getFileFromResource(name);
 	}
 
@@ -62,14 +52,8 @@ public static class DCFileManager
 		return new DCFileData(name, JsonConvert.DeserializeObject(text.text, fileTypes[name]));
 	}
 
-	/// <summary>
-	/// Written to a temporary file first, so a failed write never leaves a half file behind.
-	/// </summary>
 	public static void SaveFile(string name, object body)
 	{
-		string path = SavePath(name);
-		Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-		File.WriteAllText(path + ".tmp", ObjectToString(body));
-		File.Move(path + ".tmp", path, true);
+		File.WriteAllText(SavePath(name), ObjectToString(body));
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -76,15 +78,7 @@ public class DataClass : MonoBehaviour
 
 	static DateTime PacificNow()
 	{
-		try
-		{
-			return TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "America/Los_Angeles");
-		}
-		catch (Exception)
-		{
-			// Without time zone data, daylight time is assumed.
-			return DateTime.UtcNow.AddHours(-7);
-		}
+		return TimeZoneInfo.ConvertTimeBySystemTimeZoneId(DateTime.UtcNow, "America/Los_Angeles");
 	}
 
 	public void SaveUserData()
@@ -107,6 +101,112 @@ public class DataClass : MonoBehaviour
 		userData.isHotTime3 = false;
 		userData.bucksRewardPage = 0;
 		userData.BucksRewardCount = 0;
+	}
+
+	// Shots in one play: a stage (and a continue) or a versus match; a final stage has two.
+	const int PLAY_SHOTS = 6, FINAL_SHOTS = 2;
+
+	public bool IsShotEnd()
+	{
+		return gameData.currentShotCount >= (IsFinalStage() ? FINAL_SHOTS : PLAY_SHOTS);
+	}
+
+	/// <summary>
+	/// The last stage of every ten is a final, ranked against the scoreboard.
+	/// </summary>
+	public bool IsFinalStage()
+	{
+		return gameData.gameType == GameData.GameType.stage && gameData.currentStageData.stageNum % 10 == 9;
+	}
+
+	/// <summary>
+	/// Records the stage after a play and saves; true when cleared. The best score and missions
+	/// are kept on every play (it also runs before a continue); a clear adds the exp, pays the
+	/// clear reward (a final: the medal reward for the place, the first-medal one while no medal
+	/// was won) and opens the next stage.
+	/// </summary>
+	public bool SaveStageResult()
+	{
+		GameData gd = gameData;
+		StageData sd = gd.currentStageData;
+		ScoreboardData player = gd.scoreboardList[0];
+		float total = gd.GetTotalScore();
+		sd.maxScore = Math.Max(sd.maxScore, total);
+		for (int i = 0; i < sd.missionList.Count && i < sd.missionClearFlag.Length; i++)
+		{
+			MissionData m = sd.missionList[i];
+			float done = m.missionType == 0 ? player.perfectList.FindAll(p => p).Count : m.missionType == 1 ? player.scoreList.DefaultIfEmpty().Max() : total;
+			sd.missionClearFlag[i] |= done >= m.missionValue;
+		}
+		// Ranked as the final result screen ranks: higher score, then the earlier last shot.
+		int rank = gd.scoreboardList.Count(s => s.GetTotalScore() > total || s.GetTotalScore() == total && s.lastShotTime < player.lastShotTime);
+		bool final = IsFinalStage();
+		bool clear = final ? rank < 3 : total >= gd.currentSeasonStatic.GetTargetScore(sd.stageNum);
+		if (clear)
+		{
+			int tier = sd.stageNum / 100;
+			userData.level.AddExp(gd.GetEarnedExp());
+			if (final)
+			{
+				gd.newMedalAcquire = sd.finalRank == 0;
+				userData.AddCost((gd.newMedalAcquire ? gd.currentSeasonStatic.firstMedalReward : gd.currentSeasonStatic.finalRankReward)[tier].val[2 - rank]);
+				sd.finalRank = sd.finalRank == 0 ? rank + 1 : Math.Min(sd.finalRank, rank + 1);
+			}
+			else
+				userData.AddCost(gd.currentSeasonStatic.clearReward[tier]);
+			List<StageData> stages = gd.currentSeasonData.stageList;
+			if (stages.Count > sd.stageNum + 1)
+				stages[sd.stageNum + 1].isPlayable = true;
+		}
+		SaveUserData();
+		return clear;
+	}
+
+	/// <summary>
+	/// The result screens' next button: moves to the next stage when it is playable.
+	/// </summary>
+	public bool NextStage()
+	{
+		List<StageData> stages = userData.seasonList[userData.recentSeasonNum].stageList;
+		bool next = stages.Count > userData.recentStageNum + 1 && stages[userData.recentStageNum + 1].isPlayable;
+		if (next)
+		{
+			userData.recentStageNum++;
+			SaveUserData();
+		}
+		return next;
+	}
+
+	/// <summary>
+	/// Keeps the best score of this time attack and pays half the score in coins; true for a new best.
+	/// </summary>
+	public bool SaveTimeAttackResult()
+	{
+		int score = (int)gameData.GetTotalScore();
+		bool best = userData.timeAttackData.SetBestScore(gameData.selectedGameMode, gameData.currentTimeAttackConst.id, score);
+		userData.Coin += (int)(0.5f * score);
+		SaveUserData();
+		return best;
+	}
+
+	/// <summary>
+	/// A win (only a strictly higher score; a tie loses) pays the winner reward and adds it to the
+	/// mode's total prize; true for a win.
+	/// </summary>
+	public bool SaveVsResult()
+	{
+		bool win = gameData.scoreboardList[0].GetTotalScore() > gameData.scoreboardList[1].GetTotalScore();
+		if (win)
+		{
+			DCCost reward = gameData.currentVsGameConst.winnerReward;
+			userData.AddCost(reward);
+			if (gameData.selectedGameMode == DCGameMode.Pistol)
+				userData.pistolVSTotalReward += reward.amount;
+			else
+				userData.rifleVSTotalReward += reward.amount;
+		}
+		SaveUserData();
+		return win;
 	}
 
 	/// <summary>

@@ -109,7 +109,8 @@ public class GameData
 
 	/// <summary>
 	/// Starts a new game on the user's recent season and stage: the records as they stand become
-	/// oldStat, and the scoreboard, shots and boosts start empty.
+	/// oldStat, and the scoreboard and shots start empty. Boosts bought before a versus match
+	/// are kept for it (its end clears them).
 	/// </summary>
 	public void ResetGame(UserData user)
 	{
@@ -120,7 +121,6 @@ public class GameData
 		newMedalAcquire = false;
 		isShootOffMode = false;
 		wind = 0f;
-		boostLevel.Clear();
 
 		scoreboardList = new List<ScoreboardData> { new ScoreboardData("PLAYER") };
 		foreach (string n in rivalNames)

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Reflection;
 using Newtonsoft.Json;
 using UnityEngine;
 
@@ -36,14 +34,8 @@ public static class Localization
 			// An unknown language falls back to the first column.
 			_language = value;
 			column = Math.Max(0, table.columns.IndexOf(value));
-			// The engine finds one active object per type, so each receiver type is asked once.
-			foreach (Type t in typeof(Localization).Assembly.GetTypes().Where(t => typeof(MonoBehaviour).IsAssignableFrom(t)
-				&& t.GetMethod("OnLocalize", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
-			{
-				Component c = UnityEngine.Object.FindObjectOfType(t) as Component;
-				if (c != null)
-					c.SendMessage("OnLocalize", SendMessageOptions.DontRequireReceiver);
-			}
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+				go.SendMessage("OnLocalize", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

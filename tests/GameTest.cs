@@ -29,6 +29,10 @@ public abstract class GameTest : IDisposable
 		Host.Reset();
 		GameControl.pauseDepth = 0;
 		UIInGamePause.isPause = false;
+		ADSController.gameCount = 0;
+		MenuVsStartInfo._hasVsStartUIPop = false;
+		ItemStatic.dict = null;
+		BoostStatic.dict = null;
 		Scene.Start(SaveFolder);
 	}
 

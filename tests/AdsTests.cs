@@ -1,0 +1,77 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+public class AdsTests : GameTest
+{
+	public AdsTests()
+	{
+		ADSController.gameCount = 0;
+	}
+
+	int Count(string line) => Regex.Matches(Log.ToString(), line).Count;
+
+	// Plays stage stageNum to its end: six shots on the centre (a win) or off the target (a loss, given up).
+	static void Play(int stageNum, bool win)
+	{
+		User.recentStageNum = stageNum;
+		User.seasonList[0].stageList[stageNum].isPlayable = true;
+		Do("press fsmMain SendEvent STAGE", "wait 2.5");
+		Game.scopeCam.transform.localPosition = new Vector3(win ? 0f : 2f, 0f, 0f);
+		for (int i = 0; i < 6; i++)
+			Do("press fsmStage SendEvent TOUCH", "press fsmStage SendEvent FIRE", "wait 1");
+		if (!win)
+			Do("press MenuStageRetry ButtonAct_Forgive");
+		Do("wait 1.5");
+		Assert.Equal("stageResult", State);
+	}
+
+	[Fact]
+	public void BannerHidesInGamesAndInterstitialsShowAtAGameEndOrAWinFromStageThree()
+	{
+		Transform top = UIAnchor.anchor.topAnchor;
+		Assert.Equal(1, Count("banner shown"));
+		Assert.True(top.localPosition.y < 0f);
+		Play(0, false);
+		Assert.Equal(1, Count("banner hidden"));
+		Assert.Equal(0f, top.localPosition.y);
+		Assert.Equal(1, Count("interstitial shown"));
+		Do("back");
+		Assert.Equal("main", State);
+		Assert.Equal(2, Count("banner shown"));
+		Assert.True(top.localPosition.y < 0f);
+		Play(0, true);
+		Assert.Equal(1, Count("interstitial shown"));
+		Do("back");
+		Play(3, true);
+		Assert.Equal(2, Count("interstitial shown"));
+	}
+
+	[Fact]
+	public void AnAdFreePlayerNeverGetsABannerNorAnInterstitial()
+	{
+		User.SetFlag("InApp", 1);
+		DataClass.Instance.SaveUserData();
+		Start();
+		Log.GetStringBuilder().Clear();
+		Play(3, true);
+		Do("back");
+		Assert.Equal("main", State);
+		Play(0, false);
+		Assert.Equal(0, Count("(?i)banner"));
+		Assert.Equal(0, Count("interstitial shown"));
+	}
+
+	[Fact]
+	public void AnInterstitialIsShownOnlyOnceLoaded()
+	{
+		ADSController.EndGameShowAds();
+		Assert.Contains("Interstitial is not ready yet", Log.ToString());
+		ADSController.RequestAds();
+		Do("wait 0.1");
+		ADSController.ShowInterstitial();
+		ADSController.ShowInterstitial();
+		Assert.Equal(1, Count("interstitial shown"));
+		Assert.Equal(2, Count("Interstitial is not ready yet"));
+	}
+}

@@ -1,0 +1,170 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Stage play (job 19) and the retry offer (job 20).</summary>
+public class StageTests : GameTest
+{
+	public StageTests()
+	{
+		// Game ends counted by earlier tests would bring up the review prompt.
+		ADSController.gameCount = 0;
+	}
+
+	/// <summary>Starts stage stageNum (made playable) from the main screen and waits past its info screen.</summary>
+	internal static void StartStage(int stageNum = 0)
+	{
+		User.recentStageNum = stageNum;
+		User.seasonList[0].stageList[stageNum].isPlayable = true;
+		Do("press fsmMain SendEvent STAGE", "wait 2.5");
+	}
+
+	/// <summary>Shots with the scope moved off the centre by off: 0 hits the centre (10), 0.95 the outer ring (1), 2 misses.</summary>
+	internal static void Shoot(int shots, float off = 0f)
+	{
+		Game.scopeCam.transform.localPosition = new Vector3(off, 0f, 0f);
+		for (int i = 0; i < shots; i++)
+			Do("press fsmStage SendEvent TOUCH", "press fsmStage SendEvent FIRE", "wait 1");
+	}
+
+	[Fact]
+	public void StageShowsItsInfoThenScoresEachShotUpToTheWin()
+	{
+		Do("press fsmMain SendEvent STAGE", "wait 1");
+		string info = Screen();
+		Assert.Contains("MenuStageInfo/stageText: 1", info);
+		Assert.Contains("MenuStageInfo/targetScoreText: 20", info);
+		Assert.Contains("mission/missionText2: 3. Total score 30", info);
+		Assert.Equal("target01(Clone)", Game.currentTargetObj[0].name);
+		Do("wait 1.5");
+		Assert.Equal("waitForTouch", State);
+		Assert.False(Shown("MenuStageInfo"));
+		Assert.True(Game.current1stCharObj.activeSelf);
+		Assert.False(Game.currentCharObj.activeSelf);
+		Assert.Contains("shotPhase/shotCountText: 1", Screen());
+
+		Do("press fsmStage SendEvent TOUCH");
+		Assert.Equal("aim1", State);
+		Assert.Equal(GameData.GameState.Play, Game.gameState);
+		Assert.Equal("aim", Game.currentChat1stOutfit.anim.currentState);
+		GameObject target = Game.currentTargetObj[0];
+		Do("press fsmStage SendEvent FIRE", "wait 1");
+		Assert.Equal("waitForTouch", State);
+		Assert.Contains("MenuScoreboard/scoreText0: 10", Screen());
+		Assert.Contains("<size=32>10</size></color>/20", Screen());
+		Assert.Same(target, Game.currentTargetObj[0]);
+
+		Shoot(5);
+		Do("wait 1.5");
+		Assert.Equal("stageResult", State);
+		Assert.True(Game.currentCharObj.activeSelf);
+		Assert.Equal("win", Game.currentCharOutfit.anim.currentState);
+		Assert.False(Shown("MenuScoreboard"));
+		Assert.DoesNotContain("Exception", Log.ToString());
+	}
+
+	[Fact]
+	public void ShotsScoreByTheRingTheyLandInAndPerfectShotsShowYellow()
+	{
+		StartStage();
+		Shoot(1, 0f);
+		Shoot(1, 0.55f);
+		Shoot(1, 2f);
+		string s = Screen();
+		Assert.Contains("scoreText0: 10", s);
+		Assert.Contains("scoreText1: 5", s);
+		Assert.Contains("scoreText2: 0", s);
+		Assert.Equal(Color.yellow, Menu<TextMesh>("MenuScoreboard/scoreText0").color);
+		Assert.Equal(Color.white, Menu<TextMesh>("MenuScoreboard/scoreText1").color);
+		Assert.Equal(15f, Game.GetTotalScore());
+	}
+
+	[Fact]
+	public void PistolShootsThroughTheCrosshairWithTheAimGauge()
+	{
+		User.recentGameMode = DCGameMode.Pistol;
+		Do("press fsmMain SendEvent STAGE", "wait 1");
+		Assert.Equal("sprite/iconPistol-big", Menu<SpriteRenderer>("MenuStageInfo/typeSprite").sprite.name);
+		Do("wait 1.5", "press fsmStage SendEvent TOUCH");
+		Assert.Equal(DCGameStyle.Pistol, GunControl.Instance.gameStyle);
+		Assert.True(Shown("MenuAim/tracking/gaugeObj1"));
+		Do("press fsmStage SendEvent FIRE", "wait 1");
+		Assert.Equal(10f, Game.GetTotalScore());
+	}
+
+	[Theory]
+	[InlineData(0, 0, 4)]
+	[InlineData(2, 1, 3)]
+	[InlineData(3, -1, 3)]
+	public void WinAfterFiveGamesAsksForAReviewUntilThreeDeclines(int declines, int answer, int after)
+	{
+		User.SetFlag("Review", declines);
+		ADSController.gameCount = 5;
+		StartStage();
+		Shoot(6);
+		Do("wait 1.5");
+		Assert.Equal(answer >= 0, Shown("MenuDialogueNoPause"));
+		if (answer >= 0)
+		{
+			Assert.Equal(0, ADSController.gameCount);
+			Do("press MenuDialogueNoPause ButtonActSelect " + answer);
+		}
+		Assert.Equal(after, User.GetFlag("Review"));
+		Assert.Equal(answer == 0, Log.ToString().Contains("market://"));
+	}
+
+	[Theory]
+	[InlineData(2, false)]
+	[InlineData(3, true)]
+	public void WonStageShowsAnInterstitialFromStageFour(int stageNum, bool shown)
+	{
+		StartStage(stageNum);
+		Shoot(6);
+		Do("wait 1.5");
+		Assert.Equal("stageResult", State);
+		Assert.Equal(shown, Log.ToString().Contains("interstitial shown"));
+	}
+
+	[Theory]
+	[InlineData(0f, "<color=yellow>66</color>/20")]
+	[InlineData(2f, "<color=red>6</color>/20")]
+	public void RetryForHundredBucksKeepsTheFirstPlayAndIsOfferedOnce(float secondOff, string result)
+	{
+		StartStage();
+		Shoot(6, 0.95f);
+		Assert.Equal("continue", State);
+		Assert.True(Shown("MenuStageRetry"));
+		Do("press MenuStageRetry ButtonAct_Retry", "wait 0.5");
+		Assert.Equal(0, User.Bucks);
+		Assert.False(Shown("MenuStageRetry"));
+		Assert.Equal("waitForTouch", State);
+		Assert.True(Game.secondPlay);
+
+		Shoot(6, secondOff);
+		Do("wait 1.5");
+		Assert.False(Shown("MenuStageRetry"));
+		Assert.Equal("stageResult", State);
+		Assert.Contains("targetScoreText: " + result, Screen());
+		Start();
+		Assert.Equal(0, User.Bucks);
+	}
+
+	[Fact]
+	public void RetryWithoutBucksOffersTheCreditShopAndGivingUpLoses()
+	{
+		User.Bucks = 50;
+		StartStage();
+		Shoot(6, 2f);
+		Do("press MenuStageRetry ButtonAct_Retry");
+		Assert.True(Shown("MenuDialogue"));
+		Assert.Contains("Not enough bucks", Screen());
+		Assert.Equal(50, User.Bucks);
+		Assert.Equal("continue", State);
+		Assert.False(Game.secondPlay);
+
+		Do("press MenuDialogue ButtonActSelect 1", "press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
+		Assert.False(Shown("MenuStageRetry"));
+		Assert.Equal("stageResult", State);
+		Assert.Equal("lose", Game.currentCharOutfit.anim.currentState);
+		Assert.Contains("earnCoinText: 0", Screen());
+	}
+}
