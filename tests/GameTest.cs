@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using GameServer;
 using UnityEngine;
 using Xunit;
 
@@ -31,8 +32,15 @@ public abstract class GameTest : IDisposable
 		UIInGamePause.isPause = false;
 		ADSController.gameCount = 0;
 		MenuVsStartInfo._hasVsStartUIPop = false;
+		MenuVsStartInfo.OnVsStartUIPop = new DCAction<bool>();
 		ItemStatic.dict = null;
 		BoostStatic.dict = null;
+		ItemOptionStatic.dict = null;
+		UIShop._currentPageNum = null;
+		UICreditShop._currentTab = 0;
+		// The server's clock at 10:00 US Pacific, outside the hot-time windows, so no reward dialog opens at boot.
+		DateTime pacific = RestServer.PacificNow();
+		RestServer.ClockOffset = pacific.Date.AddHours(10) - pacific;
 		Scene.Start(SaveFolder);
 	}
 
