@@ -21,9 +21,5 @@ public class CharacterData
 			name = botNames[UnityEngine.Random.Range(0, botNames.Length)];
 			flagCode = ((FlagCodeEnum)UnityEngine.Random.Range(1, Enum.GetValues(typeof(FlagCodeEnum)).Length)).ToString();
 		}
-		else if (SettingData.Instance != null)
-		{
-			flagCode = SettingData.Instance.nationFlagCode;
-		}
 	}
 }

@@ -16,15 +16,8 @@ public class DCCostUI : MonoBehaviour
 		set
 		{
 			_cost = value;
-			if ((object)value == null)
-			{
-				return;
-			}
 			amountText.text = value.amount.ToString();
-			if (typeTab != null)
-			{
-				typeTab.TabSelect((int)value.type);
-			}
+			typeTab.TabSelect((int)value.type);
 		}
 	}
 }

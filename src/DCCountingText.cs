@@ -39,7 +39,7 @@ public class DCCountingText : MonoBehaviour
 		{
 			return;
 		}
-		float t = countTime <= 0f ? 1f : (Time.realtimeSinceStartup - _startTime) / countTime;
+		float t = (Time.realtimeSinceStartup - _startTime) / countTime;
 		Show(t >= 1f ? _to : (int)Mathf.Lerp(_from, _to, t));
 	}
 

@@ -27,27 +27,18 @@ public static class DCExtensions
 	/// </summary>
 	public static void Match(this RectTransform t, RectTransform source)
 	{
-		if (t == null || source == null)
-		{
-			return;
-		}
 		t.anchoredPosition = source.anchoredPosition;
 		t.sizeDelta = source.sizeDelta;
 	}
 
 	/// <summary>
-	/// Replaces the children of t with a new instance of prefab and returns it; a null prefab only
-	/// clears t and returns null.
+	/// Replaces the children of t with a new instance of prefab and returns it.
 	/// </summary>
 	public static Transform FillObject(this Transform t, GameObject prefab)
 	{
 		for (int i = 0; i < t.childCount; i++)
 		{
 			Object.Destroy(t.GetChild(i).gameObject);
-		}
-		if (prefab == null)
-		{
-			return null;
 		}
 		Transform obj = Object.Instantiate(prefab).transform;
 		obj.SetParentAndReset(t, true, true, true);

@@ -28,7 +28,7 @@ public static class DCFileManager
 
 	static string SavePath(string name)
 	{
-		return Path.Combine(Application.persistentDataPath ?? string.Empty, name + ".json");
+		return Path.Combine(Application.persistentDataPath, name + ".json");
 	}
 
 	/// <summary>
@@ -38,18 +38,18 @@ public static class DCFileManager
 	public static DCFileData getFileData(string name, bool load = true)
 	{
 		if (!load)
-			return new DCFileData(name, null);
+			return new DCFileData(null);
 
 		string path = SavePath(name);
 		if (File.Exists(path))
-			return new DCFileData(name, JsonConvert.DeserializeObject(File.ReadAllText(path), fileTypes[name]));
+			return new DCFileData(JsonConvert.DeserializeObject(File.ReadAllText(path), fileTypes[name]));
 		return getFileFromResource(name);
 	}
 
 	public static DCFileData getFileFromResource(string name)
 	{
 		TextAsset text = Resources.Load<TextAsset>("Data/" + name);
-		return new DCFileData(name, JsonConvert.DeserializeObject(text.text, fileTypes[name]));
+		return new DCFileData(JsonConvert.DeserializeObject(text.text, fileTypes[name]));
 	}
 
 	public static void SaveFile(string name, object body)

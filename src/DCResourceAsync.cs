@@ -32,10 +32,7 @@ public static class DCResourceAsync
 		{
 			obj = Resources.Load<Sprite>(path);
 		}
-		if (callback != null)
-		{
-			callback(path, obj == null ? null : obj);
-		}
+		callback(path, obj == null ? null : obj);
 	}
 
 	class Loader : MonoBehaviour

@@ -17,10 +17,7 @@ public class DCTab : MonoBehaviour
 	{
 		for (int i = 0; i < tabs.Length; i++)
 		{
-			if (tabs[i] != null)
-			{
-				tabs[i].SetActive(i == num);
-			}
+			tabs[i].SetActive(i == num);
 		}
 	}
 

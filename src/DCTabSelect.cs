@@ -13,10 +13,7 @@ public class DCTabSelect : DCTab
 		base.TabSelect(num);
 		for (int i = 0; i < unselectedTabs.Length; i++)
 		{
-			if (unselectedTabs[i] != null)
-			{
-				unselectedTabs[i].SetActive(i != num);
-			}
+			unselectedTabs[i].SetActive(i != num);
 		}
 	}
 }

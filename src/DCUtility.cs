@@ -9,7 +9,7 @@ public static class DCUtility
 	/// </summary>
 	public static void soundPopAtOrigin(string name, bool isOneShot = true)
 	{
-		float volume = SettingData.Instance == null ? 1f : (float)SettingData.Instance.effectVolume;
+		float volume = SettingData.Instance.effectVolume;
 		if (string.IsNullOrEmpty(name) || volume <= 0f)
 		{
 			return;

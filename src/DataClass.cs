@@ -49,7 +49,7 @@ public class DataClass : MonoBehaviour
 
 	/// <summary>
 	/// Loads the settings and applies their language, the const tables and the item lists, then
-	/// the user data (kept when already loaded or replaced by a restore), starts the day and
+	/// prepares the user data (loaded at Awake or replaced by a restore), starts the day and
 	/// sets up a new game.
 	/// </summary>
 	public void DataInit()
@@ -66,8 +66,6 @@ public class DataClass : MonoBehaviour
 		ItemStatic.MakeList();
 		BoostStatic.MakeList();
 
-		if (userData == null)
-			userData = DCFileManager.getFileData("userData").FileBody as UserData;
 		userData.DataInit();
 
 		if (timeDiffToPDT == TimeSpan.Zero)
@@ -83,8 +81,7 @@ public class DataClass : MonoBehaviour
 
 	public void SaveUserData()
 	{
-		if (userData != null)
-			DCFileManager.SaveFile("userData", userData);
+		DCFileManager.SaveFile("userData", userData);
 	}
 
 	/// <summary>

@@ -17,7 +17,7 @@ public class DotNavigator : MonoBehaviour
 			dots[i].SetActive(i < count);
 			dots[i].transform.localPosition = new Vector3((i - (count - 1) * 0.5f) * interval, 0f, 0f);
 		}
-		if (currentMark != null && currentIndex >= 0 && currentIndex < count && currentIndex < dots.Length)
+		if (currentIndex < dots.Length)
 		{
 			currentMark.localPosition = dots[currentIndex].transform.localPosition;
 		}

@@ -31,10 +31,8 @@ public class FieldSpec : MonoBehaviour
 		if (Instance != this)
 			return;
 		GameData gameData = DataClass.Instance.gameData;
-		if (mainCam != null)
-			gameData.mainCam = mainCam;
-		if (scopeCam != null)
-			gameData.scopeCam = scopeCam;
+		gameData.mainCam = mainCam;
+		gameData.scopeCam = scopeCam;
 	}
 
 	/// <summary>
@@ -45,8 +43,7 @@ public class FieldSpec : MonoBehaviour
 	{
 		for (int i = 0; i < fieldCams.Length; ++i)
 		{
-			if (fieldCams[i] != null)
-				fieldCams[i].SetActive(i == camNum);
+			fieldCams[i].SetActive(i == camNum);
 		}
 	}
 }

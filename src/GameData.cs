@@ -17,8 +17,7 @@ public class GameData
 	public enum GameState
 	{
 		Ready,
-		Play,
-		End
+		Play
 	}
 
 	/// <summary>
@@ -34,7 +33,7 @@ public class GameData
 
 		public bool GetMission(int num)
 		{
-			return num >= 0 && num < missionClearFlag.Length && missionClearFlag[num];
+			return missionClearFlag[num];
 		}
 	}
 
@@ -98,7 +97,6 @@ public class GameData
 	public float Wind
 	{
 		get { return wind; }
-		set { wind = value; OnWindChange.doAction(wind); }
 	}
 
 	public bool IsShootOffMode
@@ -120,29 +118,22 @@ public class GameData
 		secondPlay = false;
 		newMedalAcquire = false;
 		isShootOffMode = false;
-		wind = 0f;
 
 		scoreboardList = new List<ScoreboardData> { new ScoreboardData("PLAYER") };
 		foreach (string n in rivalNames)
 			scoreboardList.Add(new ScoreboardData(n));
 
-		if (user.GetSeasonData().Count > 0)
-		{
-			currentSeasonData = user.GetSeasonData()[user.GetRecentSeasonNum()];
-			currentStageData = currentSeasonData.stageList[user.GetRecentStageNum()];
-			currentSeasonStatic = ConstData<SeasonStatic>.list[user.GetRecentSeasonNum()];
-		}
+		currentSeasonData = user.GetSeasonData()[user.GetRecentSeasonNum()];
+		currentStageData = currentSeasonData.stageList[user.GetRecentStageNum()];
+		currentSeasonStatic = ConstData<SeasonStatic>.list[user.GetRecentSeasonNum()];
 
 		oldStat = new OldStat();
 		oldStat.level = user.level.Level;
-		if (currentStageData != null)
-		{
-			oldStat.finalRank = currentStageData.finalRank;
-			oldStat.score = currentStageData.maxScore;
-			oldStat.missionClearFlag = (bool[])currentStageData.missionClearFlag.Clone();
-			oldStat.totalScore = currentSeasonData.GetTotalScore();
-		}
-		if (gameType == GameType.timeAttack && currentTimeAttackConst != null)
+		oldStat.finalRank = currentStageData.finalRank;
+		oldStat.score = currentStageData.maxScore;
+		oldStat.missionClearFlag = (bool[])currentStageData.missionClearFlag.Clone();
+		oldStat.totalScore = currentSeasonData.GetTotalScore();
+		if (gameType == GameType.timeAttack)
 			oldStat.totalScore = user.timeAttackData.GetBestScore(selectedGameMode, currentTimeAttackConst.id);
 	}
 
@@ -163,7 +154,7 @@ public class GameData
 
 	public float GetTotalScore()
 	{
-		return scoreboardList.Count > 0 ? scoreboardList[0].GetTotalScore() : 0f;
+		return scoreboardList[0].GetTotalScore();
 	}
 
 	/// <summary>
@@ -189,13 +180,13 @@ public class GameData
 	/// </summary>
 	public string GetTargetIdForThisTurn()
 	{
-		int stage = currentStageData != null ? currentStageData.stageNum : 0;
+		int stage = currentStageData.stageNum;
 		return ConstData<TargetConst>.list[stage / 10 % ConstData<TargetConst>.list.Count].id;
 	}
 
 	public Vector3 GetTargetPosForThisTurn()
 	{
-		int stage = currentStageData != null ? currentStageData.stageNum : 0;
+		int stage = currentStageData.stageNum;
 		return new Vector3(0f, 0f, 10f + 2f * (stage % 10));
 	}
 

@@ -11,7 +11,7 @@ public class GameServiceManager : MonoBehaviour
 {
 	public static GameServiceManager Instance;
 	public PlayerInfo playerInfo = new PlayerInfo();
-	Dictionary<string, Sprite> profileIcons;
+	Dictionary<string, Sprite> profileIcons = new Dictionary<string, Sprite>();
 
 	void Awake()
 	{
@@ -117,21 +117,16 @@ public class GameServiceManager : MonoBehaviour
 		callback(rank, score);
 	}
 
-	Dictionary<string, Sprite> Icons
-	{
-		get { return profileIcons ?? (profileIcons = new Dictionary<string, Sprite>()); }
-	}
-
 	public bool IsProfileIcon(string url)
 	{
-		return !string.IsNullOrEmpty(url) && Icons.ContainsKey(url);
+		return !string.IsNullOrEmpty(url) && profileIcons.ContainsKey(url);
 	}
 
 	public void LoadProfileIcon(string url)
 	{
-		if (!string.IsNullOrEmpty(url) && !Icons.ContainsKey(url))
+		if (!string.IsNullOrEmpty(url) && !profileIcons.ContainsKey(url))
 		{
-			Icons[url] = Resources.Load<Sprite>(url);
+			profileIcons[url] = Resources.Load<Sprite>(url);
 		}
 	}
 
@@ -139,10 +134,10 @@ public class GameServiceManager : MonoBehaviour
 	public Sprite GetProfileIcon(string url, string defaultSpriteName)
 	{
 		Sprite icon;
-		return !string.IsNullOrEmpty(url) && Icons.TryGetValue(url, out icon) ? icon : SpriteProvider.GetSprite(defaultSpriteName);
+		return !string.IsNullOrEmpty(url) && profileIcons.TryGetValue(url, out icon) ? icon : SpriteProvider.GetSprite(defaultSpriteName);
 	}
 
-	// The player's own versus entry: the service name and avatar (empty while signed out) and the chosen flag.
+	// The player's own versus entry: the service name and avatar (empty while signed out).
 	public void SettingPlayerInfo()
 	{
 		DataClass.Instance.gameData.playerData = new CharacterData(false) { name = playerInfo.name, avatarURL = playerInfo.avatarURL };

@@ -5,8 +5,7 @@ public class GunControl : MonoBehaviour
 	public static GunControl Instance;
 
 	public DCGameStyle gameStyle;
-
-	// The two ends of the aim area in world space, set by DragToAimPoint.
+	// The two ends of the aim area in world space, from DragToAimPoint.
 	public Vector2[] limitArea;
 
 	void Awake()

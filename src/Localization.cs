@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -31,9 +30,8 @@ public static class Localization
 				table = JsonConvert.DeserializeObject<Table>(Resources.Load<TextAsset>("Data/localization").text);
 			if (value == _language)
 				return;
-			// An unknown language falls back to the first column.
 			_language = value;
-			column = Math.Max(0, table.columns.IndexOf(value));
+			column = table.columns.IndexOf(value);
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
 				go.SendMessage("OnLocalize", SendMessageOptions.DontRequireReceiver);
 		}
@@ -47,7 +45,7 @@ public static class Localization
 		if (table == null)
 			language = language;
 		string[] row;
-		if (key == null || !table.rows.TryGetValue(key, out row) || row.Length <= column || string.IsNullOrEmpty(row[column]))
+		if (key == null || !table.rows.TryGetValue(key, out row))
 			return key;
 		return row[column];
 	}

@@ -30,23 +30,17 @@ namespace DC
 
 		public void Open()
 		{
-			if (!gameObject.activeSelf)
-			{
-				gameObject.SetActive(true);
-			}
+			gameObject.SetActive(true);
 			_menuStateNum = 2;
 
 			if (animSeq != null)
 			{
 				animSeq.Kill();
 			}
-			if (anchor != null)
-			{
-				anchor.localScale = anchorStartScale;
-				animSeq = DOTween.Sequence();
-				animSeq.Append(anchor.DOScale(1f, animTime)).SetUpdate(true);
-				animSeq.Play();
-			}
+			anchor.localScale = anchorStartScale;
+			animSeq = DOTween.Sequence();
+			animSeq.Append(anchor.DOScale(1f, animTime)).SetUpdate(true);
+			animSeq.Play();
 			OnOpen();
 		}
 

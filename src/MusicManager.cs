@@ -1,15 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Background music. There is no audio device, so the volume is only kept and logged.
+/// Background music. There is no audio device, so the volume is only logged.
 /// </summary>
 public static class MusicManager
 {
-	public static float volume = 1f;
-
-	public static void setVolume(float vol, float fadeTime = 0f)
+	public static void setVolume(float vol, float fadeTime)
 	{
-		volume = vol;
 		Debug.Log("music volume " + vol);
 	}
 }

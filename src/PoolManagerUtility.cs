@@ -8,10 +8,7 @@ public static class PoolManagerUtility
 	public static Transform Spawn(string pool, GameObject prefab, Vector3 pos, Quaternion rot, Transform parent)
 	{
 		Transform t = Object.Instantiate(prefab).transform;
-		if (parent != null)
-		{
-			t.SetParent(parent);
-		}
+		t.SetParent(parent);
 		t.position = pos;
 		t.rotation = rot;
 		return t;

@@ -16,8 +16,7 @@ public class ScopeAimTime : MonoBehaviour
 	{
 		startTime = Time.time;
 		isAim = true;
-		if (gauge != null)
-			gauge.fillAmount = 1f;
+		gauge.fillAmount = 1f;
 	}
 
 	public void StopAim()
@@ -27,7 +26,7 @@ public class ScopeAimTime : MonoBehaviour
 
 	void Update()
 	{
-		if (isAim && gauge != null && aimTime > 0f)
+		if (isAim)
 			gauge.fillAmount = Mathf.Clamp(1f - (Time.time - startTime) / aimTime, 0f, 1f);
 	}
 }

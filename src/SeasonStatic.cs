@@ -15,6 +15,6 @@ public class SeasonStatic
 
 	public int GetTargetScore(int stageNum)
 	{
-		return targetScore[Math.Clamp(stageNum, 0, targetScore.Length - 1)];
+		return targetScore[stageNum];
 	}
 }

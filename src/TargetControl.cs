@@ -39,7 +39,7 @@ public class TargetControl : MonoBehaviour
 
 	void Update()
 	{
-		if (!isMove || movePeriod <= 0f)
+		if (!isMove)
 			return;
 		moveTime += Time.deltaTime;
 		float s = (float)System.Math.Sin(moveTime * 2.0 * System.Math.PI / movePeriod);

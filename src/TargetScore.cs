@@ -13,7 +13,7 @@ public class TargetScore : MonoBehaviour
 	public float GetScore(Vector3 hitPoint)
 	{
 		float d = Vector3.Distance(hitPoint, transform.position);
-		if (d >= radius || ringCount <= 0)
+		if (d >= radius)
 			return 0f;
 		int ring = (int)(d / radius * ringCount);
 		return maxScore - ring * (maxScore / ringCount);

@@ -28,20 +28,12 @@ public class ToasterMessage : MonoBehaviour
 
 	public void SetSimpleMessage(string msg, string sound)
 	{
-		Transform toast = Show("MsgSimpleText");
-		if (toast != null)
-		{
-			toast.GetComponent<MsgSimpleText>().Init(msg, sound);
-		}
+		Show("MsgSimpleText").GetComponent<MsgSimpleText>().Init(msg, sound);
 	}
 
 	public void SetImageMessage(Sprite spr, string msg, string sound)
 	{
-		Transform toast = Show("ImgMsgText");
-		if (toast != null)
-		{
-			toast.GetComponent<ImgMsgText>().Init(spr, msg, sound);
-		}
+		Show("ImgMsgText").GetComponent<ImgMsgText>().Init(spr, msg, sound);
 	}
 
 	Transform Show(string menuName)
@@ -50,11 +42,8 @@ public class ToasterMessage : MonoBehaviour
 		// Kept out of the active menu list, so toasts never take the back key or get cleared
 		// with the screen's menus.
 		Transform toast = MenuProvider.Instance.InstanceAndDontAssignMenu(menuName, "UIAnchor");
-		if (toast != null)
-		{
-			current = toast.gameObject;
-			endTime = Time.realtimeSinceStartup + showTime;
-		}
+		current = toast.gameObject;
+		endTime = Time.realtimeSinceStartup + showTime;
 		return toast;
 	}
 

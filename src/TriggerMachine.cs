@@ -9,13 +9,11 @@ using UnityEngine;
 public class TriggerMachine : MonoBehaviour
 {
 	public GameObject bulletPrefab;
-	public Transform muzzle;
 	public float range = 50f;
 
 	void Start()
 	{
-		if (DataClass.Instance != null)
-			DataClass.Instance.gameData.triggerMachine = this;
+		DataClass.Instance.gameData.triggerMachine = this;
 	}
 
 	public void Fire()
@@ -31,45 +29,35 @@ public class TriggerMachine : MonoBehaviour
 	void Shoot(bool scope)
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		Transform eye = transform;
-		if (scope && gameData.scopeCam != null)
-			eye = gameData.scopeCam.transform;
-		else if (gameData.mainCam != null)
-			eye = gameData.mainCam.transform;
+		Transform eye = (scope ? gameData.scopeCam : gameData.mainCam).transform;
 
 		Vector3 from = eye.position;
 		Vector3 dir = eye.forward;
-		if (!scope && gameData.currentAimpoint1 != null)
+		if (!scope)
 			dir = (gameData.currentAimpoint1.position - from).normalized;
 
 		Vector3 land = from + dir * range;
 		TargetScore hit = null;
 		float best = 0f;
-		GameObject targetObj = gameData.currentTargetObj != null ? gameData.currentTargetObj[0] : null;
-		if (targetObj != null)
+		foreach (TargetScore ts in gameData.currentTargetObj[0].GetComponentsInChildren<TargetScore>())
 		{
-			foreach (TargetScore ts in targetObj.GetComponentsInChildren<TargetScore>())
+			// Where the line passes the target's centre plane (the plane facing the shot).
+			float t = Vector3.Dot(ts.transform.position - from, dir);
+			Vector3 p = from + dir * t;
+			float score = ts.GetScore(p);
+			if (t > 0f && (hit == null || score > best))
 			{
-				// Where the line passes the target's centre plane (the plane facing the shot).
-				float t = Vector3.Dot(ts.transform.position - from, dir);
-				Vector3 p = from + dir * t;
-				float score = ts.GetScore(p);
-				if (t > 0f && (hit == null || score > best))
-				{
-					hit = ts;
-					best = score;
-					land = p;
-				}
+				hit = ts;
+				best = score;
+				land = p;
 			}
 		}
 
 		if (BulletMove.CurrentBullet != null)
 			Destroy(BulletMove.CurrentBullet.gameObject);
-		GameObject bullet = bulletPrefab != null ? (GameObject)Instantiate(bulletPrefab) : new GameObject("bullet");
+		GameObject bullet = (GameObject)Instantiate(bulletPrefab);
 		BulletMove move = bullet.GetComponent<BulletMove>();
-		if (move == null)
-			move = bullet.AddComponent<BulletMove>();
-		bullet.transform.position = muzzle != null ? muzzle.position : from;
+		bullet.transform.position = from;
 		move.Shoot(land, hit);
 	}
 }

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A named parent for menus, found by its object name. The anchor named "UIAnchor" (or the first
-/// one) is UIAnchor.anchor; its topAnchor moves down by the banner's height while a banner is
+/// A named parent for menus, found by its object name. The anchor named "UIAnchor" is
+/// UIAnchor.anchor; its topAnchor moves down by the banner's height while a banner is
 /// placed. screenHeightUnits is the world height the UI camera shows, used to turn the banner's
 /// pixels into units.
 /// </summary>
@@ -21,47 +21,31 @@ public class UIAnchor : MonoBehaviour
 	void Awake()
 	{
 		anchors[name] = this;
-		if (anchor == null || name == "UIAnchor")
+		if (name == "UIAnchor")
 		{
 			anchor = this;
 		}
-		if (topAnchor != null)
-		{
-			topStartPos = topAnchor.localPosition;
-		}
+		topStartPos = topAnchor.localPosition;
 	}
 
 	public static UIAnchor GetUIAnchor(string anchorName = "UIAnchor")
 	{
-		UIAnchor found;
-		if (anchors.TryGetValue(anchorName, out found) && found != null)
-		{
-			return found;
-		}
-		return null;
+		return anchors[anchorName];
 	}
 
 	public static Transform GetUIAnchorTranform(string anchorName)
 	{
-		UIAnchor found = GetUIAnchor(anchorName);
-		return found == null ? null : found.transform;
+		return GetUIAnchor(anchorName).transform;
 	}
 
 	public void SetTopOffset()
 	{
-		if (topAnchor == null || AdmobHandler.Instance == null || Screen.height <= 0)
-		{
-			return;
-		}
 		float offset = AdmobHandler.Instance.GetBannerViewHeght() * screenHeightUnits / Screen.height;
 		topAnchor.localPosition = topStartPos - new Vector3(0f, offset, 0f);
 	}
 
 	public void SetTopOffsetZero()
 	{
-		if (topAnchor != null)
-		{
-			topAnchor.localPosition = topStartPos;
-		}
+		topAnchor.localPosition = topStartPos;
 	}
 }

@@ -14,21 +14,12 @@ public class UIDialogueEnterCoupon : UIDialogue
 	public void Init(string title, string contents, string yes, string no, Action<int, string> callback)
 	{
 		InputText(string.Empty);
-		Init(title, contents, yes, no, (num) =>
-		{
-			if (callback != null)
-			{
-				callback(num, _couponText);
-			}
-		});
+		Init(title, contents, yes, no, (num) => callback(num, _couponText));
 	}
 
 	public void InputText(string text)
 	{
-		_couponText = text == null ? string.Empty : text.Trim();
-		if (inputText != null)
-		{
-			inputText.text = _couponText;
-		}
+		_couponText = text.Trim();
+		inputText.text = _couponText;
 	}
 }

@@ -33,10 +33,6 @@ public class UIDialogueGetHotTimeReward : MenuDialogue
 		}
 		DataClass.Instance.SaveUserData();
 
-		Transform msg = MenuProvider.Instance.InstanceMenu("MsgGetHotTimeBucks", "UIAnchor");
-		if (msg != null)
-		{
-			msg.GetComponent<MsgGetHotTimeBucks>().Init(rewardBucks, null);
-		}
+		MenuProvider.Instance.InstanceMenu("MsgGetHotTimeBucks", "UIAnchor").GetComponent<MsgGetHotTimeBucks>().Init(rewardBucks, null);
 	}
 }

@@ -9,7 +9,7 @@ public static class UIInGamePause
 	public static void PauseGame()
 	{
 		// Same guard as GameControl.PopInGamePause, so the flag is set only when the dialog opens.
-		if (isPause || GameControl.Instance == null || DataClass.Instance.gameData.isFullScreenAdsDisplayed)
+		if (isPause || DataClass.Instance.gameData.isFullScreenAdsDisplayed)
 		{
 			return;
 		}

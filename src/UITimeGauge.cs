@@ -28,14 +28,8 @@ public class UITimeGauge : MonoBehaviour
 	void UpdateUI()
 	{
 		double left = Math.Max(0d, _waitTime - (DateTime.Now - _start).TotalSeconds);
-		if (timeText != null)
-		{
-			timeText.text = DCUtility.GetTimeString(left);
-		}
-		if (gaugeBar != null)
-		{
-			float fill = _waitTime <= 0d ? 1f : (float)(1d - left / _waitTime);
-			gaugeBar.localScale = new Vector3(fill, 1f, 1f);
-		}
+		timeText.text = DCUtility.GetTimeString(left);
+		float fill = _waitTime <= 0d ? 1f : (float)(1d - left / _waitTime);
+		gaugeBar.localScale = new Vector3(fill, 1f, 1f);
 	}
 }

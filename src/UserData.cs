@@ -76,18 +76,15 @@ public class UserData
 	}
 
 	/// <summary>
-	/// Fills in what the saved copy lacks: the id, the season and stage records for the season
-	/// table (with their missions) and the bullet counts.
+	/// Fills in what the saved copy lacks: the id, and the season and stage records for the season
+	/// table (with their missions).
 	/// </summary>
 	public void DataInit()
 	{
 		GetUID();
-		int bullets = Math.Max(5, ItemStatic.bulletList != null ? ItemStatic.bulletList.Count : 0);
-		if (bulletPurchaseCount == null || bulletPurchaseCount.Length < bullets)
-			Array.Resize(ref bulletPurchaseCount, bullets);
 
 		List<SeasonStatic> seasons = ConstData<SeasonStatic>.list;
-		for (int s = 0; seasons != null && s < seasons.Count; s++)
+		for (int s = 0; s < seasons.Count; s++)
 		{
 			if (seasonList.Count <= s)
 				seasonList.Add(new SeasonData());
@@ -100,9 +97,6 @@ public class UserData
 				stages[i].missionList = new List<MissionData> { new MissionData(0, 1 + i / 10), new MissionData(1, 9), new MissionData(2, target[i] + 10) };
 			}
 		}
-		recentSeasonNum = Math.Clamp(recentSeasonNum, 0, Math.Max(0, seasonList.Count - 1));
-		if (seasonList.Count > 0)
-			recentStageNum = Math.Clamp(recentStageNum, 0, Math.Max(0, seasonList[recentSeasonNum].stageList.Count - 1));
 	}
 
 	/// <summary>
@@ -123,7 +117,7 @@ public class UserData
 	{
 		if (type == DCCostType.Coin)
 			Coin += amount;
-		else if (type == DCCostType.Bucks)
+		else
 			Bucks += amount;
 	}
 
@@ -134,9 +128,7 @@ public class UserData
 
 	public bool IsExistCost(DCCost cost)
 	{
-		if (cost == null || cost.amount <= 0)
-			return true;
-		return (cost.type == DCCostType.Coin ? coin : cost.type == DCCostType.Bucks ? bucks : 0) >= cost.amount;
+		return (cost.type == DCCostType.Coin ? coin : bucks) >= cost.amount;
 	}
 
 	/// <summary>
@@ -146,14 +138,13 @@ public class UserData
 	{
 		if (!IsExistCost(cost))
 			return false;
-		if (cost != null && cost.amount > 0)
-			AddCost(cost.type, -cost.amount);
+		AddCost(cost.type, -cost.amount);
 		return true;
 	}
 
 	static ItemStatic FindItem(string itemName)
 	{
-		return ItemStatic.list == null ? null : ItemStatic.list.Find(i => i.itemName == itemName);
+		return ItemStatic.list.Find(i => i.itemName == itemName);
 	}
 
 	/// <summary>
@@ -161,13 +152,13 @@ public class UserData
 	/// </summary>
 	public void EquipItem(ItemStatic item)
 	{
-		equippedItemList.RemoveAll(n => { ItemStatic other = FindItem(n); return other != null && other.itemType == item.itemType; });
+		equippedItemList.RemoveAll(n => FindItem(n).itemType == item.itemType);
 		equippedItemList.Add(item.itemName);
 	}
 
 	public string GetEquippedItemOf(DCItemType type)
 	{
-		return equippedItemList.Find(n => { ItemStatic item = FindItem(n); return item != null && item.itemType == type; });
+		return equippedItemList.Find(n => FindItem(n).itemType == type);
 	}
 
 	public float GetEquippedItemOptionOf(ItemOption.OptionType optionType)
@@ -175,9 +166,9 @@ public class UserData
 		float sum = 0f;
 		foreach (string n in equippedItemList)
 		{
-			ItemStatic item = FindItem(n);
-			if (item != null && item.itemOption != null && item.itemOption.optionType == optionType)
-				sum += item.itemOption.optionValue;
+			ItemOption option = FindItem(n).itemOption;
+			if (option.optionType == optionType)
+				sum += option.optionValue;
 		}
 		return sum;
 	}
@@ -189,7 +180,7 @@ public class UserData
 	{
 		string other = GetEquippedItemOf(mode == DCGameMode.Rifle ? DCItemType.Pistol : DCItemType.Rifle);
 		ItemStatic item = other == null ? null : FindItem(other);
-		float skip = item != null && item.itemOption != null && item.itemOption.optionType == optionType ? item.itemOption.optionValue : 0f;
+		float skip = item != null && item.itemOption.optionType == optionType ? item.itemOption.optionValue : 0f;
 		return GetEquippedItemOptionOf(optionType) - skip;
 	}
 
@@ -198,11 +189,8 @@ public class UserData
 	/// </summary>
 	public bool IsLockedItem(string itemName)
 	{
-		ItemStatic item = FindItem(itemName);
-		if (item == null || item.limitLicense <= 0)
-			return false;
-		int licenses = purchasedItemList.FindAll(n => { ItemStatic l = FindItem(n); return l != null && l.itemType == DCItemType.License; }).Count;
-		return licenses < item.limitLicense;
+		int licenses = purchasedItemList.FindAll(n => FindItem(n).itemType == DCItemType.License).Count;
+		return licenses < FindItem(itemName).limitLicense;
 	}
 
 	public List<SeasonData> GetSeasonData()
@@ -225,7 +213,7 @@ public class UserData
 	/// </summary>
 	public int GetLastPlayableStageNum()
 	{
-		return seasonList.Count == 0 ? -1 : seasonList[recentSeasonNum].stageList.FindLastIndex(s => s.isPlayable);
+		return seasonList[recentSeasonNum].stageList.FindLastIndex(s => s.isPlayable);
 	}
 
 	/// <summary>

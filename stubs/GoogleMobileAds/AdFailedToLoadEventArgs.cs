@@ -3,6 +3,5 @@ namespace GoogleMobileAds.Api
 {
 	public class AdFailedToLoadEventArgs : System.EventArgs
 	{
-		public string Message { get; set; }
 	}
 }

@@ -6,6 +6,5 @@ namespace HutongGames.PlayMaker
 	[Serializable]
 	public class FsmObject
 	{
-		public UnityEngine.Object Value;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for PlayMaker's Tooltip attribute (editor metadata only); inside the actions' namespace it wins over UnityEngine's.
+// Stand-in for PlayMaker's Tooltip attribute (editor metadata only).
 using System;
 
 namespace HutongGames.PlayMaker

@@ -3,10 +3,6 @@ namespace UnityEngine.Purchasing
 {
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
-		ProductUnavailable,
-		PaymentDeclined,
-		UserCancelled,
-		Unknown
+		PaymentDeclined = 2
 	}
 }

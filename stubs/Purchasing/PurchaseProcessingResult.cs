@@ -3,7 +3,6 @@ namespace UnityEngine.Purchasing
 {
 	public enum PurchaseProcessingResult
 	{
-		Complete,
-		Pending
+		Complete
 	}
 }

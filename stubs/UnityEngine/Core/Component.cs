@@ -1,6 +1,4 @@
 // Stand-in for Unity's Component: something attached to a GameObject.
-using System;
-
 namespace UnityEngine
 {
 	public class Component : Object
@@ -25,10 +23,6 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 
-		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-
-		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentInChildren<T>(includeInactive);
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
@@ -38,7 +32,5 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
 
 		public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
-
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
 	}
 }

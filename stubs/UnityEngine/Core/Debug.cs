@@ -7,8 +7,6 @@ namespace UnityEngine
 	{
 		public static void Log(object message) => Console.WriteLine(message);
 
-		public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-
 		public static void LogError(object message) => Console.WriteLine("Error: " + message);
 
 		public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);

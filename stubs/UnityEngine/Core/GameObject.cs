@@ -11,18 +11,8 @@ namespace UnityEngine
 		internal bool m_Active = true;
 		internal bool dontDestroy, asset, building;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name) : this(name, new Transform(), false)
 		{
-		}
-
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components)
-				AddComponent(t);
 		}
 
 		internal GameObject(string name, Transform t, bool building)
@@ -183,14 +173,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, SendMessageOptions options) => Messages.Send(this, methodName, null, false, options);
 
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => Messages.Send(this, methodName, value, true, options);
-
-		public static GameObject Find(string name)
-		{
-			foreach (GameObject go in Host.SceneObjects())
-				if (go.name == name && go.activeInHierarchy)
-					return go;
-			return null;
-		}
 
 		public static GameObject FindWithTag(string tag)
 		{

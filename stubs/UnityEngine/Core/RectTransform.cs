@@ -5,8 +5,6 @@ namespace UnityEngine
 	{
 		[SerializeField]
 		Vector2 m_SizeDelta;
-		[SerializeField]
-		Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_Pivot = new Vector2(0.5f, 0.5f);
 
 		public Vector2 anchoredPosition
 		{
@@ -18,24 +16,6 @@ namespace UnityEngine
 		{
 			get => m_SizeDelta;
 			set => m_SizeDelta = value;
-		}
-
-		public Vector2 anchorMin
-		{
-			get => m_AnchorMin;
-			set => m_AnchorMin = value;
-		}
-
-		public Vector2 anchorMax
-		{
-			get => m_AnchorMax;
-			set => m_AnchorMax = value;
-		}
-
-		public Vector2 pivot
-		{
-			get => m_Pivot;
-			set => m_Pivot = value;
 		}
 	}
 }

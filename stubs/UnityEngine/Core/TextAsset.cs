@@ -1,6 +1,4 @@
 // Stand-in for Unity's TextAsset: the text of a data file.
-using System.Text;
-
 namespace UnityEngine
 {
 	public class TextAsset : Object
@@ -11,7 +9,5 @@ namespace UnityEngine
 		}
 
 		public string text { get; }
-
-		public byte[] bytes => Encoding.UTF8.GetBytes(text);
 	}
 }

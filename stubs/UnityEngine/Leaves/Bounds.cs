@@ -14,7 +14,5 @@ namespace UnityEngine
 			this.center = center;
 			this.size = size;
 		}
-
-		public Vector3 extents => size * 0.5f;
 	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public const float PI = MathF.PI;
 		public const float Deg2Rad = MathF.PI / 180f;
 		public const float Rad2Deg = 180f / MathF.PI;
 		public const float Infinity = float.PositiveInfinity;
@@ -14,7 +13,6 @@ namespace UnityEngine
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Max(float a, float b) => a > b ? a : b;
-		public static float Min(float a, float b) => a < b ? a : b;
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Tan(float f) => MathF.Tan(f);
 		public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
