@@ -193,10 +193,12 @@ public static class Scene
 	/// <summary>The ItemStatic, BoostStatic and ItemOptionStatic objects: they register at Awake and hide.</summary>
 	static void Catalogue(Transform root)
 	{
-		foreach (object[] row in Items)
+		for (int i = 0; i < Items.Length; i++)
 		{
+			object[] row = Items[i];
 			string name = (string)row[0];
-			ItemStatic it = Maker.Obj(name, root, typeof(ItemStatic)).GetComponent<ItemStatic>();
+			// The lists are sorted by object name, so the objects carry their order; the game keeps item names.
+			ItemStatic it = Maker.Obj(i.ToString("00") + "_" + name, root, typeof(ItemStatic)).GetComponent<ItemStatic>();
 			int cost = (int)row[2];
 			it.itemType = (DCItemType)row[1];
 			it.itemName = name;

@@ -28,6 +28,7 @@ public abstract class GameTest : IDisposable
 	protected void Start()
 	{
 		Host.Reset();
+		StartFlag.isStart = false;
 		GameControl.pauseDepth = 0;
 		UIInGamePause.isPause = false;
 		ADSController.gameCount = 0;
