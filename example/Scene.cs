@@ -144,6 +144,7 @@ public static class Scene
 		app.bulletTraceSpecial = new[] { Load("fx/trace02") };
 		app.bulletTraceEffectPrafab = Load("fx/traceEffect");
 		int[] wait = { 0, 300, 600, 1800, 3600 }, bucks = { 5, 10, 15, 20, 30 };
+		app.clayHitReward = 10;
 		app.adRewards = new AppData.RewardBucks[wait.Length];
 		for (int i = 0; i < wait.Length; i++)
 			app.adRewards[i] = new AppData.RewardBucks { waitTime = wait[i], reward = new DCCost(DCCostType.Bucks, bucks[i]) };

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Inspector-set game assets: character prefabs per mode, bonus target clusters, bullet traces
-/// and the free-bucks reward tiers.
+/// the free-bucks reward tiers and the coins a broken clay pays.
 /// </summary>
 public class AppData : MonoBehaviour
 {
@@ -25,6 +25,7 @@ public class AppData : MonoBehaviour
 	public GameObject[] bulletTraceSpecial;
 	public GameObject bulletTraceEffectPrafab;
 	public RewardBucks[] adRewards;
+	public int clayHitReward;
 
 	void Awake()
 	{

@@ -211,6 +211,6 @@ public class DataClass : MonoBehaviour
 	/// </summary>
 	public int GetClayHitReward()
 	{
-		return 10;
+		return AppData.Instance.clayHitReward;
 	}
 }
