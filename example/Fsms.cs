@@ -14,7 +14,7 @@ public static class Fsms
 {
 	public static readonly List<FsmEntity> Prefabs = new List<FsmEntity>();
 
-	// Root events and the screen FSM each pushes.
+	// Root events, the screen FSM each pushes and, for a plain screen, its menu (the others are built below).
 	public static readonly string[][] Screens =
 	{
 		new[] { "SHOP", "fsmShop", "MenuShop" }, new[] { "CREDIT_SHOP", "fsmCreditShop", "MenuCreditShop" },
@@ -22,7 +22,7 @@ public static class Fsms
 		new[] { "LANGUAGE", "fsmLangSelect", "MenuLangSelect" }, new[] { "FLAG", "fsmFlagSelect", "MenuFlagSelect" },
 		new[] { "HELP", "fsmHelp", "MenuHelp" }, new[] { "FREE_BUCKS", "fsmRewardAds", "MenuRewardAds" },
 		new[] { "TIME_ATTACK", "fsmTimeAttackSelect", "MenuTimeAttackSelect" }, new[] { "VS", "fsmVsSelect", "MenuVsSelect" },
-		new[] { "STAGE", "fsmStage", null }, new[] { "CLAY", "fsmClay", "MenuClay" },
+		new[] { "STAGE", "fsmStage", null }, new[] { "CLAY", "fsmClay", null },
 	};
 
 	const string TopBar = "MenuTopBar";
@@ -72,7 +72,7 @@ public static class Fsms
 		Root();
 		foreach (string[] s in Screens)
 		{
-			if (s[2] != null && s[1] != "fsmClay")
+			if (s[2] != null)
 				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
 		}
 		TimeAttackSelect();
@@ -150,16 +150,9 @@ public static class Fsms
 	static void Exits(Fsm f)
 	{
 		foreach (FsmState s in f.States)
-		{
-			if (s.Name != "exit")
-				s.AddTransition("EXIT_GAME", "exit").AddTransition("CREDIT_SHOP", "creditShop");
-		}
+			s.AddTransition("EXIT_GAME", "exit").AddTransition("CREDIT_SHOP", "creditShop");
+		f.AddState("exit", Call("DisableInGamePause"), Game("gameFlag", "0"), Call("ShowBanner"), new PMPopFSM { eventName = "" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" });
-	}
-
-	static FsmState Exit(Fsm f)
-	{
-		return f.AddState("exit", Call("DisableInGamePause"), Game("gameFlag", "0"), Call("ShowBanner"), new PMPopFSM { eventName = "" });
 	}
 
 	static void Stage()
@@ -192,7 +185,6 @@ public static class Fsms
 		string[] results = { "MenuStageResult", "MenuStageFinalResult", "MenuStageFinalFailed", "MenuScoreboardFinal" };
 		f.AddState("retry", Close(results)).AddTransition("FINISHED", "init");
 		f.AddState("next", Close(results), Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
-		Exit(f);
 		Exits(f);
 		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
 	}
@@ -208,7 +200,6 @@ public static class Fsms
 		f.AddState("fire", Call("GameFire"), new Wait(0.3f)).AddTransition("FINISHED", "bonusAim").AddTransition("TIMEOVER", "end");
 		f.AddState("end", Call("BonusTargetStop"), Test("SaveTimeAttackResult", "SAVED", "SAVED"), Call("ShowInterstitial"),
 			Close("MenuScoreboard-TimeAttack", "MenuAim"), Open("MenuTimeAttackResult")).AddTransition("BACK", "exit");
-		Exit(f);
 		Exits(f);
 	}
 
@@ -226,7 +217,6 @@ public static class Fsms
 		// The boosts bought for this match are used up.
 		f.AddState("result", Close("MenuScoreboardVS", "MenuAim"), Game("SetBoostLevel", "zoom", "0"), Game("SetBoostLevel", "slow", "0"),
 			Call("ShowInterstitial"), Open("MenuVsResult"));
-		Exit(f);
 		Exits(f);
 	}
 

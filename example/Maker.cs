@@ -51,13 +51,6 @@ public static class Maker
 		return go;
 	}
 
-	public static TextMesh Text(Transform parent, string name, string text)
-	{
-		TextMesh tm = Obj(name, parent, typeof(TextMesh)).GetComponent<TextMesh>();
-		tm.text = text;
-		return tm;
-	}
-
 	/// <summary>Fills every component on go (its children made here are filled as they are made).</summary>
 	public static void Fill(GameObject go)
 	{

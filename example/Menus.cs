@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using BelvodorEnum;
 using UnityEngine;
 
@@ -11,8 +10,6 @@ using UnityEngine;
 public static class Menus
 {
 	public const string Backable = "UIBackable", Inst = "UIInstance", DontBack = "UIDontBack", Base = "UIBase", Cover = "UICover";
-
-	public static readonly List<string> Names = new List<string>();
 
 	static Type[] T(params Type[] t)
 	{
@@ -39,13 +36,12 @@ public static class Menus
 			Maker.Fill(Maker.Obj(n, go.transform, t));
 		if (go.GetComponent<MenuDialogue>() != null)
 			go.GetComponent<MenuDialogue>().isInstanceDlg = true;
-		Names.Add(name);
 		return Maker.Register("menu/" + name, go);
 	}
 
 	static GameObject Title(GameObject menu, string title)
 	{
-		Maker.Text(menu.transform, "title", title);
+		Maker.Obj("title", menu.transform, typeof(TextMesh)).GetComponent<TextMesh>().text = title;
 		return menu;
 	}
 
@@ -59,7 +55,6 @@ public static class Menus
 
 	public static void Register()
 	{
-		Names.Clear();
 		// Array lengths where the code indexes a fixed count (other unset arrays get Maker.DefaultLength).
 		Maker.Lengths.Clear();
 		string lengths = "UIShop.tabPair=10 UIShop.showcaseAnchor=2 UICreditShop.busksCost=6 UICreditShop.bucksSlot=6 "
@@ -71,8 +66,7 @@ public static class Menus
 			+ "UIScoreboardVS.shootOffModeMark=2 UIVsResult.scoreText=2 UIScoreboardFinal.nameText=6 "
 			+ "UIScoreboardFinal.scoreText=6 UIScoreboardFinal.shotCountSpr=12 RankListUI.rankTrans=6 RankListUI.rankSlot=6 "
 			+ "UIStageFinalResult.rankSlots=6 UIFinalInfo.bucksRewardTab=3 UIFinalInfo.bucksRewardCost=3 "
-			+ "UIFinalInfo.rewardCost=3 AutoFireControl.RandomShotTime=2 AutoFireControl.launcherObj=2 "
-			+ "UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2";
+			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2";
 		foreach (string kv in lengths.Split(' '))
 			Maker.Lengths[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
 		Maker.Lengths["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
@@ -86,7 +80,8 @@ public static class Menus
 		banner.scaleAtDefautWidth = 1f;
 		banner.render.sprite = Resources.Load<Sprite>("sprite/banner");
 		GameObject shop = M("MenuShop", Backable, T(typeof(UIShop), typeof(UIPackageShop), typeof(UIShopDragControl)), P("creditShop", typeof(UICreditShop)));
-		UIShop.TabPair[] tabs = shop.GetComponent<UIShop>().tabPair;
+		UIShop us = shop.GetComponent<UIShop>();
+		UIShop.TabPair[] tabs = us.tabPair;
 		for (int i = 0; i < tabs.Length; i++)
 		{
 			tabs[i].mainCategoryTab = i < 7 ? 0 : 1;
@@ -94,7 +89,6 @@ public static class Menus
 			tabs[i].subTab = i == 5 || i == 6 || i == 8 ? 1 : 0;
 		}
 		// Item parts show on the item tabs, the credit shop on the credit tabs, packages on their own tab.
-		UIShop us = shop.GetComponent<UIShop>();
 		us.showcaseInterval = 10f;
 		foreach (Transform t in us.showcaseAnchor)
 			Maker.Obj("model", t);
@@ -110,13 +104,13 @@ public static class Menus
 		UIPackageShop pk = shop.GetComponent<UIPackageShop>();
 		foreach (Component c in new Component[] { pk.btnPackage1, pk.btnPackage2, pk.package1NameText, pk.package2NameText, pk.package1Text, pk.package2Text, pk.packageCost1Text, pk.packageCost2Text })
 			c.transform.SetParent(us.packageOptTab.transform, false);
-		Title(M("MenuCreditShop", Backable, T(typeof(UICreditShop))), "CREDIT SHOP");
+		GameObject creditShop = Title(M("MenuCreditShop", Backable, T(typeof(UICreditShop))), "CREDIT SHOP");
 		GameObject pop = Maker.Prefab("fx/creditPop", "creditPop", typeof(CreditPopToTarget));
 		// Credits are spawned for half a second and each flies for half a second.
 		CreditPopToTarget flight = pop.GetComponent<CreditPopToTarget>();
 		flight.lerpSpeed = 2f;
 		flight.spawnCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(0.5f, 0f));
-		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), Resources.Load<GameObject>("menu/MenuCreditShop").GetComponent<UICreditShop>() })
+		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), creditShop.GetComponent<UICreditShop>() })
 			cs.popPtc = pop;
 		M("MenuOption", Backable, T(typeof(UIOption)));
 		Title(M("MenuGPG", Backable, T(typeof(UIGPG))), "GAME SERVICE");

@@ -13,8 +13,8 @@ public static class Scene
 {
 	public const string MainScene = "main";
 
-	// The root objects of the scenes built here, in build order (the host's view of the screen).
-	public static readonly List<GameObject> Roots = new List<GameObject>();
+	// The main scene's root objects, activated once all are built.
+	static readonly List<GameObject> Roots = new List<GameObject>();
 
 	/// <summary>Registers everything, boots through StartFlag and runs a second of frames.</summary>
 	public static void Start(string saveFolder)
@@ -30,7 +30,6 @@ public static class Scene
 		Screen.height = 1360;
 		Directory.CreateDirectory(saveFolder);
 		Application.persistentDataPath = Path.GetFullPath(saveFolder);
-		Roots.Clear();
 		Menus.Register();
 		Fsms.Register();
 		Prefabs();
@@ -66,11 +65,9 @@ public static class Scene
 			fire.launcherObj[1].localRotation = Quaternion.Euler(-10f, -90f, 0f);
 			Maker.Fill(range);
 		}
-		List<FsmEntity> stack = GameControl.Instance != null && GameControl.Instance.fsmStack != null ? new List<FsmEntity>(GameControl.Instance.fsmStack) : null;
-		if (stack != null && stack.Count > 0)
-			bg.transform.SetParent(stack[0].transform, false);
-		else
-			Roots.Add(bg);
+		GameControl gc = GameControl.Instance;
+		if (gc != null && gc.fsmStack != null && gc.fsmStack.Count > 0)
+			bg.transform.SetParent(gc.fsmStack.Peek().transform, false);
 		bg.SetActive(true);
 	}
 
@@ -132,7 +129,7 @@ public static class Scene
 	/// </summary>
 	public static void BuildMain()
 	{
-		int first = Roots.Count;
+		Roots.Clear();
 		Root("Main Camera", typeof(Camera)).tag = "MainCamera";
 		Root("UICamera", typeof(Camera), typeof(CamZPosControl)).tag = "UICamera";
 		Root("DataClass", typeof(DataClass));
@@ -160,8 +157,8 @@ public static class Scene
 		Root("GunControl", typeof(GunControl));
 		Root("TriggerMachine", typeof(TriggerMachine)).GetComponent<TriggerMachine>().bulletPrefab = Load("fx/bullet");
 		Catalogue(Root("Catalogue").transform);
-		for (int i = first; i < Roots.Count; i++)
-			Roots[i].SetActive(true);
+		foreach (GameObject root in Roots)
+			root.SetActive(true);
 		GameControl gc = Root("GameControl", typeof(GameControl)).GetComponent<GameControl>();
 		gc.fsmEntityPrefabs = Fsms.Prefabs;
 		gc.gameObject.SetActive(true);

@@ -29,7 +29,7 @@ public class DataClass : MonoBehaviour
 	/// <summary>
 	/// Keeps one live instance; a duplicate, or one created before StartFlag.isStart, destroys
 	/// itself. A new live instance reads the saved user data at once (the store may restore a
-	/// purchase before DataInit) and the settings again at DataInit.
+	/// purchase before DataInit).
 	/// </summary>
 	void Awake()
 	{
@@ -39,7 +39,6 @@ public class DataClass : MonoBehaviour
 			return;
 		}
 		Instance = this;
-		SettingData.Instance = null;
 		gameData = new GameData();
 		userData = DCFileManager.getFileData("userData").FileBody as UserData;
 		OnShotgunChange = new DCAction();

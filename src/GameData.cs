@@ -90,13 +90,12 @@ public class GameData
 	public DCAction<float> OnWindChange = new DCAction<float>();
 
 	Dictionary<string, int> boostLevel = new Dictionary<string, int>();
-	float wind;
 	bool isShootOffMode;
 
-	// Metres; the sign gives the direction.
+	// Metres; the sign gives the direction. There is no wind model, so it stays calm.
 	public float Wind
 	{
-		get { return wind; }
+		get { return 0f; }
 	}
 
 	public bool IsShootOffMode

@@ -81,9 +81,7 @@ public class GameServiceManager : MonoBehaviour
 			{
 				return;
 			}
-			DCFileData file = DCFileManager.getFileData("userData", false);
-			file.FileBody = DCFileManager.StringToObject<UserData>(data);
-			DataClass.Instance.userData = file.FileBody as UserData;
+			DataClass.Instance.userData = DCFileManager.StringToObject<UserData>(data);
 			DataClass.Instance.userData.igaworksUserId = playerInfo.id;
 			DataClass.Instance.userData.isGuest = 2;
 			DataClass.Instance.userData.DataInit();

@@ -26,12 +26,10 @@ public static class Localization
 		get { return _language ?? "english"; }
 		set
 		{
-			if (table == null)
-				table = JsonConvert.DeserializeObject<Table>(Resources.Load<TextAsset>("Data/localization").text);
 			if (value == _language)
 				return;
 			_language = value;
-			column = table.columns.IndexOf(value);
+			column = GetTable().columns.IndexOf(value);
 			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
 				go.SendMessage("OnLocalize", SendMessageOptions.DontRequireReceiver);
 		}
@@ -42,11 +40,19 @@ public static class Localization
 	/// </summary>
 	public static string Get(string key)
 	{
-		if (table == null)
-			language = language;
 		string[] row;
-		if (key == null || !table.rows.TryGetValue(key, out row))
+		if (key == null || !GetTable().rows.TryGetValue(key, out row))
 			return key;
 		return row[column];
+	}
+
+	static Table GetTable()
+	{
+		if (table == null)
+		{
+			table = JsonConvert.DeserializeObject<Table>(Resources.Load<TextAsset>("Data/localization").text);
+			column = table.columns.IndexOf(language);
+		}
+		return table;
 	}
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Hot-time reward dialog for window 1-3. Choosing 0 grants rewardBucks, marks the window claimed,
 /// saves and shows MsgGetHotTimeBucks; any other choice leaves the window unclaimed.
 /// </summary>
-public class UIDialogueGetHotTimeReward : MenuDialogue
+public class UIDialogueGetHotTimeReward : UISimpleDialogue
 {
 	public int rewardBucks = 50;
 
@@ -13,7 +13,7 @@ public class UIDialogueGetHotTimeReward : MenuDialogue
 	public void Init(int window)
 	{
 		_window = window;
-		Init(contentsText.text, yesText.text, noText.text, Claim);
+		Init(Claim);
 	}
 
 	void Claim(int selectNum)

@@ -4,22 +4,13 @@ using Xunit;
 
 public class AdsTests : GameTest
 {
-	public AdsTests()
-	{
-		ADSController.gameCount = 0;
-	}
-
 	int Count(string line) => Regex.Matches(Log.ToString(), line).Count;
 
 	// Plays stage stageNum to its end: six shots on the centre (a win) or off the target (a loss, given up).
 	static void Play(int stageNum, bool win)
 	{
-		User.recentStageNum = stageNum;
-		User.seasonList[0].stageList[stageNum].isPlayable = true;
-		Do("press fsmMain SendEvent STAGE", "wait 2.5");
-		Game.scopeCam.transform.localPosition = new Vector3(win ? 0f : 2f, 0f, 0f);
-		for (int i = 0; i < 6; i++)
-			Do("press fsmStage SendEvent TOUCH", "press fsmStage SendEvent FIRE", "wait 1");
+		StageTests.StartStage(stageNum);
+		StageTests.Shoot(6, win ? 0f : 2f);
 		if (!win)
 			Do("press MenuStageRetry ButtonAct_Forgive");
 		Do("wait 1.5");
@@ -40,7 +31,7 @@ public class AdsTests : GameTest
 		Assert.Equal("main", State);
 		Assert.Equal(2, Count("banner shown"));
 		Assert.True(top.localPosition.y < 0f);
-		Play(0, true);
+		Play(2, true);
 		Assert.Equal(1, Count("interstitial shown"));
 		Do("back");
 		Play(3, true);

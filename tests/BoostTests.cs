@@ -4,15 +4,10 @@ using Xunit;
 
 public class BoostTests : GameTest
 {
-	static void StartInfo()
-	{
-		Do("press fsmMain SendEvent VS", "press selectSlot0 ButtonAct_Select");
-	}
-
 	[Fact]
 	public void APaidBoostIsRaisedAndLastsIntoTheMatch()
 	{
-		StartInfo();
+		VersusTests.Select("selectSlot0");
 		Do("press fsmVsSelect SendEvent BOOST_ZOOM");
 		Assert.Contains("MenuDialogueBoost(Clone)/firstEffectText: +10<size=36>%</size>", Screen());
 		Assert.Contains("MenuDialogueBoost(Clone)/upgradeCost/amountText: 500", Screen());
@@ -32,7 +27,7 @@ public class BoostTests : GameTest
 	[Fact]
 	public void TheNextLevelCostsMoreAndAShortBalanceLeadsToTheShop()
 	{
-		StartInfo();
+		VersusTests.Select("selectSlot0");
 		Do("press fsmVsSelect SendEvent BOOST_ZOOM", "press MenuDialogueBoost ButtonAct_Upgrade", "press fsmVsSelect SendEvent BOOST_ZOOM");
 		Assert.Contains("prevEffectText: +10<size=32>%</size>", Screen());
 		Assert.Contains("nextEffectText: +20<size=36>%</size>", Screen());
@@ -51,7 +46,7 @@ public class BoostTests : GameTest
 	[Fact]
 	public void AWatchedAdRaisesTheBoostOnceAndNoAdRaisesNothing()
 	{
-		StartInfo();
+		VersusTests.Select("selectSlot0");
 		Do("press fsmVsSelect SendEvent BOOST_SLOW");
 		HostInput.Press("MenuDialogueBoost", "ButtonAct_AdRward");
 		HostInput.Press("MenuDialogueBoost", "ButtonAct_AdRward");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -39,6 +40,9 @@ public abstract class GameTest : IDisposable
 		ItemOptionStatic.dict = null;
 		UIShop._currentPageNum = null;
 		UICreditShop._currentTab = 0;
+		SettingData.Instance = null;
+		foreach (string store in new[] { "m_StoreController", "m_StoreExtensionProvider" })
+			typeof(PurchaseHandler).GetField(store, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		// The server's clock at 10:00 US Pacific, outside the hot-time windows, so no reward dialog opens at boot.
 		DateTime pacific = RestServer.PacificNow();
 		RestServer.ClockOffset = pacific.Date.AddHours(10) - pacific;

@@ -7,7 +7,7 @@ public class PauseTests : GameTest
 
 	void PlayStage()
 	{
-		Do("press fsmMain SendEvent STAGE", "wait 3");
+		StageTests.StartStage();
 		Assert.Equal("waitForTouch", State);
 	}
 

@@ -87,7 +87,7 @@ public class PopupTests : GameTest
 	[InlineData("MsgUnlockVsGame")]
 	public void InAGameTheBackKeyClosesTheLeaveGroupAndLeavesWithTheOthers(string name)
 	{
-		Do("press fsmMain SendEvent STAGE", "wait 2.5");
+		StageTests.StartStage();
 		Assert.Equal("waitForTouch", State);
 		Pop(name, 0);
 		Do("back", "wait 0.4");

@@ -6,15 +6,10 @@ using Xunit;
 /// <summary>The stage result (job 21) and the final stage's result (job 22).</summary>
 public class StageResultTests : GameTest
 {
-	public StageResultTests()
-	{
-		ADSController.gameCount = 0;
-	}
-
-	static void Play(int stageNum, int shots, float off = 0f)
+	static void Play(int stageNum, int shots)
 	{
 		StageTests.StartStage(stageNum);
-		StageTests.Shoot(shots, off);
+		StageTests.Shoot(shots);
 		Do("wait 1.5");
 	}
 

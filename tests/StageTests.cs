@@ -4,12 +4,6 @@ using Xunit;
 /// <summary>Stage play (job 19) and the retry offer (job 20).</summary>
 public class StageTests : GameTest
 {
-	public StageTests()
-	{
-		// Game ends counted by earlier tests would bring up the review prompt.
-		ADSController.gameCount = 0;
-	}
-
 	/// <summary>Starts stage stageNum (made playable) from the main screen and waits past its info screen.</summary>
 	internal static void StartStage(int stageNum = 0)
 	{
@@ -110,18 +104,6 @@ public class StageTests : GameTest
 		}
 		Assert.Equal(after, User.GetFlag("Review"));
 		Assert.Equal(answer == 0, Log.ToString().Contains("market://"));
-	}
-
-	[Theory]
-	[InlineData(2, false)]
-	[InlineData(3, true)]
-	public void WonStageShowsAnInterstitialFromStageFour(int stageNum, bool shown)
-	{
-		StartStage(stageNum);
-		Shoot(6);
-		Do("wait 1.5");
-		Assert.Equal("stageResult", State);
-		Assert.Equal(shown, Log.ToString().Contains("interstitial shown"));
 	}
 
 	[Theory]

@@ -4,7 +4,7 @@ using Xunit;
 
 public class VersusTests : GameTest
 {
-	static void Select(string slot)
+	internal static void Select(string slot)
 	{
 		Do("press fsmMain SendEvent VS", "press " + slot + " ButtonAct_Select");
 	}

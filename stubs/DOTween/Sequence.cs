@@ -55,10 +55,6 @@ namespace DG.Tweening
 			return false;
 		}
 
-		internal override void Startup()
-		{
-		}
-
 		internal override void Render(float p)
 		{
 			float pos = Eased(p) * duration;

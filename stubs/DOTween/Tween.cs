@@ -13,7 +13,8 @@ namespace DG.Tweening
 		internal bool isRelative, unscaled, started, killed;
 		internal Action onComplete;
 
-		internal abstract void Startup();
+		// Reads the start values, when the tween first runs past its delay.
+		internal virtual void Startup() { }
 		internal abstract void Render(float p);
 		internal virtual void NextLoop() { }
 		internal abstract bool TargetGone();
@@ -46,11 +47,7 @@ namespace DG.Tweening
 			float t = elapsed - delay;
 			if (t < 0f)
 				return;
-			if (!started)
-			{
-				started = true;
-				Startup();
-			}
+			Begin();
 			while (t >= duration && (loops < 0 || completedLoops + 1 < loops))
 			{
 				Render(1f);
@@ -81,12 +78,16 @@ namespace DG.Tweening
 			local -= delay;
 			if (local < 0f)
 				return;
-			if (!started)
-			{
-				started = true;
-				Startup();
-			}
+			Begin();
 			Render(duration <= 0f || local >= duration ? 1f : local / duration);
+		}
+
+		void Begin()
+		{
+			if (started)
+				return;
+			started = true;
+			Startup();
 		}
 
 		internal float Eased(float p)

@@ -28,7 +28,6 @@ public class PlayMakerFSM : MonoBehaviour
 
 	void Start()
 	{
-		fsm.Owner = this;
 		fsm.Start();
 	}
 

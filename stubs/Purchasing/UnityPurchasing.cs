@@ -2,7 +2,7 @@
 // listener at once and answers every purchase unpaid (OnPurchaseFailed).
 // ApprovePurchases is a test-only switch: only a test sets it (the example never does). While it is true a
 // purchase is approved: the product gets a receipt and the listener's ProcessPurchase runs. Host.Reset clears
-// the switch and every receipt.
+// the switch.
 using System;
 
 namespace UnityEngine.Purchasing
@@ -10,29 +10,21 @@ namespace UnityEngine.Purchasing
 	public static class UnityPurchasing
 	{
 		public static bool ApprovePurchases;
-		static Store store;
 
 		static UnityPurchasing()
 		{
-			Host.Resetting += () =>
-			{
-				ApprovePurchases = false;
-				if (store != null)
-				{
-					store.products.all.ForEach(p => p.receipt = null);
-				}
-			};
+			Host.Resetting += () => ApprovePurchases = false;
 		}
 
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			store = new Store(listener, builder);
+			Store store = new Store(listener, builder);
 			listener.OnInitialized(store, store);
 		}
 
 		class Store : IStoreController, IExtensionProvider, IAppleExtensions
 		{
-			IStoreListener listener;
+			readonly IStoreListener listener;
 			public ProductCollection products { get; private set; }
 
 			public Store(IStoreListener listener, ConfigurationBuilder builder)
@@ -44,13 +36,6 @@ namespace UnityEngine.Purchasing
 
 			public void InitiatePurchase(Product product, string payload)
 			{
-				// The game keeps the controller in a static field; after Host.Reset the listener it was
-				// given is destroyed, so the purchase goes to the live listener of the same type.
-				var old = listener as Object;
-				if (old is not null && old == null)
-				{
-					listener = (Object.FindObjectOfType(old.GetType()) as IStoreListener) ?? listener;
-				}
 				if (!ApprovePurchases || product == null)
 				{
 					Debug.Log("Store: purchase declined (unpaid) " + (product == null ? "" : product.definition.storeSpecificId));

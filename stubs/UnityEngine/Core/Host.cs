@@ -206,12 +206,7 @@ namespace UnityEngine
 				Debug.LogError("Can't destroy Transform component of '" + o.name + "'.");
 			else if (o is Component c)
 			{
-				if (c is MonoBehaviour mb)
-				{
-					mb.Deactivate();
-					if (mb.awoken)
-						Messages.Call(mb, "OnDestroy");
-				}
+				(c as MonoBehaviour)?.Disable();
 				Forget(c);
 				c.gameObject.components.Remove(c);
 			}
@@ -222,21 +217,20 @@ namespace UnityEngine
 		static void Kill(GameObject go)
 		{
 			foreach (Component c in go.components.ToArray())
-			{
-				if (c is MonoBehaviour mb && mb.awoken)
-					Messages.Call(mb, "OnDestroy");
 				Forget(c);
-			}
 			foreach (Transform t in go.transform.children.ToArray())
 				Kill(t.gameObject);
 			go.destroyed = true;
 			allObjects.Remove(go);
 		}
 
+		// OnDestroy (once awoken), then the component leaves the frame's lists; its coroutines and invokes stop.
 		static void Forget(Component c)
 		{
 			if (c is MonoBehaviour mb)
 			{
+				if (mb.awoken)
+					Messages.Call(mb, "OnDestroy");
 				mb.StopAllCoroutines();
 				mb.CancelInvoke();
 				behaviours.Remove(mb);

@@ -68,7 +68,7 @@ namespace UnityEngine
 				if (go.activeInHierarchy)
 				{
 					yield return go;
-					foreach (Component c in go.components.ToArray())
+					foreach (Component c in go.components)
 						yield return c;
 				}
 		}
