@@ -139,7 +139,7 @@ public static class Fsms
 	// The shooting turn shared by the games: aim on TOUCH, shoot on FIRE, then the trace.
 	static void Turn(Fsm f, string next)
 	{
-		f.AddState("waitForTouch").AddTransition("TOUCH", "aim1");
+		f.AddState("waitForTouch", new DataCall("TrackingAimPoint", "ResetPosition")).AddTransition("TOUCH", "aim1");
 		f.AddState("aim1", Call("GameAim"), Call("AimAnimation"), Call("AimGaugeSTART")).AddTransition("FIRE", "fire").AddTransition("TOUCH", "aim2");
 		f.AddState("aim2", Call("ActiveFieldCam", 2)).AddTransition("FIRE", "fire");
 		f.AddState("fire", Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
@@ -197,7 +197,7 @@ public static class Fsms
 		f.AddState("ready", Close("MenuTimeAttackInfo"), Open("MenuScoreboard-TimeAttack", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady"),
 			Call("BonusTargetStart"), Call("TimeGo")).AddTransition("FINISHED", "bonusAim");
 		f.AddState("bonusAim", Call("AimAnimation")).AddTransition("FIRE", "fire").AddTransition("TIMEOVER", "end");
-		f.AddState("fire", Call("GameFire"), new Wait(0.3f)).AddTransition("FINISHED", "bonusAim").AddTransition("TIMEOVER", "end");
+		f.AddState("fire", Call("GameFire"), new Wait(0.4f)).AddTransition("FINISHED", "bonusAim").AddTransition("TIMEOVER", "end");
 		f.AddState("end", Call("BonusTargetStop"), Test("SaveTimeAttackResult", "SAVED", "SAVED"), Call("ShowInterstitial"),
 			Close("MenuScoreboard-TimeAttack", "MenuAim"), Open("MenuTimeAttackResult")).AddTransition("BACK", "exit");
 		Exits(f);
@@ -210,7 +210,10 @@ public static class Fsms
 			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
 		Turn(f, "check");
-		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
+		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "tie").AddTransition("NEXT", "ready");
+		// A tie after the regular shots plays the two-shot shoot-off, then the result.
+		f.AddState("tie", new PMDataClassIntTest { methodName = "CheckShootOff", parameters = new FsmVar[0], compareTo = new FsmInt[] { 0, 1 },
+			sendEvent = new[] { new FsmEvent("DECIDED"), new FsmEvent("SHOOT_OFF") } }).AddTransition("DECIDED", "end").AddTransition("SHOOT_OFF", "ready");
 		f.AddState("end", Test("SaveVsResult", "WIN", "LOSE")).AddTransition("WIN", "win").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), new Wait(1f)).AddTransition("FINISHED", "result");
 		f.AddState("lose", Call("GameLose"), new Wait(1f)).AddTransition("FINISHED", "result");

@@ -157,10 +157,17 @@ public static class Menus
 		M("MenuScoreboard", null, T(typeof(UIScoreboard)), P("shotPhase", typeof(UIShotPhase)), P("pauseBtn", typeof(UIInGamePauseBtn)));
 		M("MenuStageInfo", DontBack, T(typeof(UIStageInfo)), P("mission", typeof(MissionInfoUI)));
 		// The crosshair: its anchor 10 units before the UI camera, the aim point 15 units before the main camera.
-		TrackingAimPoint aim = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
-			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore))).GetComponentInChildren<TrackingAimPoint>(true);
+		GameObject aimMenu = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
+			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore)));
+		TrackingAimPoint aim = aimMenu.GetComponentInChildren<TrackingAimPoint>(true);
 		aim.depth = 15f;
 		aim.anchor.localPosition = new Vector3(0f, 0f, 10f);
+		// The crosshair's camera stands where the UI camera does; the crosshair is dragged within
+		// the area between the pointers, 600 by 1200 pixels about the screen's centre.
+		aim.cam.gameObject.AddComponent<CamZPosControl>();
+		RectTransform[] area = aimMenu.GetComponent<DragToAimPoint>().pointer;
+		area[0].localPosition = new Vector3(-300f, -600f, 0f);
+		area[1].localPosition = new Vector3(300f, 600f, 0f);
 		Maker.Fill(aim.gaugeObj[1].AddComponent<ScopeAimTime>().gameObject);
 		M("MenuScoreboard-TimeAttack", null, T(typeof(UIScoreboardTimeAttack), typeof(BonusTimeUI)), P("pauseBtn", typeof(UIInGamePauseBtn)));
 		M("MenuTimeAttackInfo", DontBack, T(typeof(UITimeAttackInfo)));

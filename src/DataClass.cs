@@ -99,12 +99,26 @@ public class DataClass : MonoBehaviour
 		userData.BucksRewardCount = 0;
 	}
 
-	// Shots in one play: a stage (and a continue) or a versus match; a final stage has two.
+	// Shots in one play: a stage (and a continue) or a versus match; a final stage and a
+	// shoot-off have two.
 	const int PLAY_SHOTS = 6, FINAL_SHOTS = 2;
 
 	public bool IsShotEnd()
 	{
-		return gameData.currentShotCount >= (IsFinalStage() ? FINAL_SHOTS : PLAY_SHOTS);
+		return gameData.currentShotCount >= (IsFinalStage() || gameData.IsShootOffMode ? FINAL_SHOTS : PLAY_SHOTS);
+	}
+
+	/// <summary>
+	/// After the regular shots of a versus match: a tie starts the shoot-off and gives 1;
+	/// otherwise (also after the shoot-off) 0, and the match goes to its result.
+	/// </summary>
+	public int CheckShootOff()
+	{
+		List<ScoreboardData> board = gameData.scoreboardList;
+		if (gameData.IsShootOffMode || board[0].GetTotalScore() != board[1].GetTotalScore())
+			return 0;
+		gameData.StartShootOff();
+		return 1;
 	}
 
 	/// <summary>

@@ -91,11 +91,12 @@ public class GameData
 
 	Dictionary<string, int> boostLevel = new Dictionary<string, int>();
 	bool isShootOffMode;
+	float wind;
 
-	// Metres; the sign gives the direction. There is no wind model, so it stays calm.
+	// This turn's wind in metres; the sign gives the direction.
 	public float Wind
 	{
-		get { return 0f; }
+		get { return wind; }
 	}
 
 	public bool IsShootOffMode
@@ -134,21 +135,78 @@ public class GameData
 		oldStat.totalScore = currentSeasonData.GetTotalScore();
 		if (gameType == GameType.timeAttack)
 			oldStat.totalScore = user.timeAttackData.GetBestScore(selectedGameMode, currentTimeAttackConst.id);
+		NextWind();
 	}
 
 	/// <summary>
-	/// The scoring hook: one shot of the player, raising the score events.
+	/// The scoring hook: one shot of the player, then one of each rival on the scoreboard (the
+	/// versus opponent, or a final stage's five), each raising the score events; then the next
+	/// turn's wind.
 	/// </summary>
 	public void AddPlayerScore(float score, bool perfect)
 	{
-		ScoreboardData player = scoreboardList[0];
-		player.scoreList.Add(score);
-		player.perfectList.Add(perfect);
-		player.shotCount++;
-		player.lastShotTime = Time.time;
 		currentShotCount++;
+		AddScore(0, score, perfect);
+		int rivals = gameType == GameType.vsGame ? 1 : DataClass.Instance.IsFinalStage() ? 5 : 0;
+		for (int i = 1; i <= rivals; i++)
+		{
+			// No skill data: a shot landing at a random distance from the centre.
+			TargetScore target = currentTargetObj[1].GetComponent<TargetScore>();
+			float rivalScore = target.GetScore(target.transform.position + Vector3.right * Random.Range(0f, target.radius));
+			AddScore(i, rivalScore, rivalScore >= target.maxScore);
+		}
+		NextWind();
+	}
+
+	void AddScore(int index, float score, bool perfect)
+	{
+		ScoreboardData entry = scoreboardList[index];
+		entry.scoreList.Add(score);
+		entry.perfectList.Add(perfect);
+		entry.shotCount++;
+		entry.lastShotTime = Time.time;
 		OnScoreDataChange.doAction();
-		OnScoreDataFinalChange.doAction(0);
+		OnScoreDataFinalChange.doAction(index);
+	}
+
+	/// <summary>
+	/// A versus shoot-off: both entries start again for the shoot-off's shots.
+	/// </summary>
+	public void StartShootOff()
+	{
+		currentShotCount = 0;
+		IsShootOffMode = true;
+		for (int i = 0; i < 2; i++)
+		{
+			scoreboardList[i] = new ScoreboardData(scoreboardList[i].playerName);
+			OnScoreDataChange.doAction();
+			OnScoreDataFinalChange.doAction(i);
+		}
+	}
+
+	/// <summary>
+	/// Each turn's wind: up to half a metre either way on a season's first stage, rising to two over the season.
+	/// </summary>
+	void NextWind()
+	{
+		float max = 0.5f + 1.5f * currentStageData.stageNum / currentSeasonData.stageList.Count;
+		wind = Random.Range(-max, max);
+		OnWindChange.doAction(wind);
+	}
+
+	/// <summary>
+	/// How far the wind moves this turn's shot sideways, in metres: the wind less the equipped
+	/// WindPierce (never below 0), cut by the mode's wind shield share (its option plus the slow
+	/// boost, as UIOptionDisaply adds them).
+	/// </summary>
+	public float GetWindDrift(UserData user)
+	{
+		float drift = Mathf.Max(0f, Mathf.Abs(wind) - user.GetEquippedItemOptionOf(ItemOption.OptionType.WindPierce));
+		ItemOption.OptionType shieldType = selectedGameMode == DCGameMode.Rifle ? ItemOption.OptionType.WindShieldDis : ItemOption.OptionType.WindShieldPre;
+		float shield = user.GetEquippedItemOptionOf(shieldType, selectedGameMode);
+		if (GetBoostLevel("slow") > 0)
+			shield += BoostStatic.dict["slow"].boostValue[GetBoostLevel("slow") - 1] / 100f;
+		return Mathf.Sign(wind) * drift * (1f - Mathf.Clamp01(shield));
 	}
 
 	public float GetTotalScore()

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Fires the shot (GameData.triggerMachine). The shot goes along the aim: the scope camera's
 /// forward axis with the rifle, otherwise from the main camera through the aim point. It lands
 /// where that line passes the best-scoring TargetScore of the current target, or range units
-/// away when there is none.
+/// away when there is none, moved sideways by the wind (GameData.GetWindDrift).
 /// </summary>
 public class TriggerMachine : MonoBehaviour
 {
@@ -36,14 +36,15 @@ public class TriggerMachine : MonoBehaviour
 		if (!scope)
 			dir = (gameData.currentAimpoint1.position - from).normalized;
 
-		Vector3 land = from + dir * range;
+		Vector3 drift = Vector3.right * gameData.GetWindDrift(DataClass.Instance.userData);
+		Vector3 land = from + dir * range + drift;
 		TargetScore hit = null;
 		float best = 0f;
 		foreach (TargetScore ts in gameData.currentTargetObj[0].GetComponentsInChildren<TargetScore>())
 		{
 			// Where the line passes the target's centre plane (the plane facing the shot).
 			float t = Vector3.Dot(ts.transform.position - from, dir);
-			Vector3 p = from + dir * t;
+			Vector3 p = from + dir * t + drift;
 			float score = ts.GetScore(p);
 			if (t > 0f && (hit == null || score > best))
 			{

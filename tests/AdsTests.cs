@@ -10,7 +10,7 @@ public class AdsTests : GameTest
 	static void Play(int stageNum, bool win)
 	{
 		StageTests.StartStage(stageNum);
-		StageTests.Shoot(6, win ? 0f : 2f);
+		StageTests.Shoot(6, win ? 0f : 1.2f);
 		if (!win)
 			Do("press MenuStageRetry ButtonAct_Forgive");
 		Do("wait 1.5");

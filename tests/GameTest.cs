@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -62,6 +63,17 @@ public abstract class GameTest : IDisposable
 	{
 		foreach (string line in lines)
 			HostInput.Exec(line);
+	}
+
+	/// <summary>
+	/// The finger's x that lands a shot off metres right of the target's centre, allowing for the
+	/// wind's drift as a player reading the meter would.
+	/// </summary>
+	protected internal static string AimX(float off)
+	{
+		float distance = Game.currentTargetObj[1].transform.position.z;
+		float metresPerPixel = SettingData.Instance.sensitive * 2f * distance * Mathf.Tan(30f * Mathf.Deg2Rad) / UnityEngine.Screen.height;
+		return (UnityEngine.Screen.width / 2 + (off - Game.GetWindDrift(User)) / metresPerPixel).ToString(CultureInfo.InvariantCulture);
 	}
 
 	protected static string Screen()

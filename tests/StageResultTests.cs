@@ -141,8 +141,12 @@ public class StageResultTests : GameTest
 	{
 		User.seasonList[0].stageList[9].finalRank = 2;
 		StageTests.StartStage(9);
-		Game.scoreboardList[1].scoreList.Add(25f);
-		Game.scoreboardList[2].scoreList.Add(20f);
+		// The rivals' shots land as arranged: Alex 25, Mina level with the player but earlier, the others 0.
+		Game.OnScoreDataFinalChange.OnAction += i =>
+		{
+			for (int r = 1; i == 5 && r <= 5; r++)
+				Game.scoreboardList[r] = new ScoreboardData(Game.scoreboardList[r].playerName) { scoreList = { r == 1 ? 25f : r == 2 ? Game.GetTotalScore() : 0f } };
+		};
 		StageTests.Shoot(2);
 		Do("wait 1.5");
 
@@ -161,13 +165,13 @@ public class StageResultTests : GameTest
 	}
 
 	[Fact]
-	public void FinalWithoutAPlaceShowsTheFailedScreenAndPaysNothing()
+	public void AFinalTotalBelowThreeRivalsShowsTheFailedScreenAndPaysNothing()
 	{
 		StageTests.StartStage(9);
-		StageTests.Shoot(2, 2f);
+		StageTests.Shoot(2, 0.95f);
 		Do("press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
 		Assert.Equal("finalFail", State);
-		Assert.Contains("MenuScoreboardFinal/scoreText0: 0", Screen());
+		Assert.Contains("MenuScoreboardFinal/scoreText0: 2", Screen());
 		Assert.False(Menu<Button>("MenuStageFinalFailed/nextBtn").interactable);
 		Assert.Equal(0, User.seasonList[0].stageList[9].finalRank);
 		Assert.Equal(3000, User.Coin);

@@ -12,12 +12,11 @@ public class StageTests : GameTest
 		Do("press fsmMain SendEvent STAGE", "wait 2.5");
 	}
 
-	/// <summary>Shots with the scope moved off the centre by off: 0 hits the centre (10), 0.95 the outer ring (1), 2 misses.</summary>
+	/// <summary>Shots by touch, landing off metres from the centre: 0 hits the centre (10), 0.95 the outer ring (1), 1.2 misses.</summary>
 	internal static void Shoot(int shots, float off = 0f)
 	{
-		Game.scopeCam.transform.localPosition = new Vector3(off, 0f, 0f);
 		for (int i = 0; i < shots; i++)
-			Do("press fsmStage SendEvent TOUCH", "press fsmStage SendEvent FIRE", "wait 1");
+			Do("touch 384 680", "touch " + AimX(off) + " 680", "touch", "wait 1");
 	}
 
 	[Fact]
@@ -36,12 +35,12 @@ public class StageTests : GameTest
 		Assert.False(Game.currentCharObj.activeSelf);
 		Assert.Contains("shotPhase/shotCountText: 1", Screen());
 
-		Do("press fsmStage SendEvent TOUCH");
+		Do("touch 384 680");
 		Assert.Equal("aim1", State);
 		Assert.Equal(GameData.GameState.Play, Game.gameState);
 		Assert.Equal("aim", Game.currentChat1stOutfit.anim.currentState);
 		GameObject target = Game.currentTargetObj[0];
-		Do("press fsmStage SendEvent FIRE", "wait 1");
+		Do("touch " + AimX(0f) + " 680", "touch", "wait 1");
 		Assert.Equal("waitForTouch", State);
 		Assert.Contains("MenuScoreboard/scoreText0: 10", Screen());
 		Assert.Contains("<size=32>10</size></color>/20", Screen());
@@ -62,7 +61,7 @@ public class StageTests : GameTest
 		StartStage();
 		Shoot(1, 0f);
 		Shoot(1, 0.55f);
-		Shoot(1, 2f);
+		Shoot(1, 1.2f);
 		string s = Screen();
 		Assert.Contains("scoreText0: 10", s);
 		Assert.Contains("scoreText1: 5", s);
@@ -73,15 +72,52 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
+	public void TheDragMovesTheAimByTheSensitivityWithinItsAreaAndTheShotFollows()
+	{
+		StartStage();
+		Transform anchor = Menu<TrackingAimPoint>("MenuAim/tracking").anchor;
+		Do("touch 384 680", "touch 484 680");
+		float moved = anchor.position.x;
+		Assert.True(moved > 0f);
+		SettingData.Instance.sensitive = 0.25f;
+		Do("touch 584 680");
+		Assert.Equal(moved / 2f, anchor.position.x - moved, 1);
+		Do("touch 5000 -5000");
+		Vector3 edge = Menu<TrackingAimPoint>("MenuAim/tracking").cam.WorldToScreenPoint(anchor.position);
+		Assert.Equal(684f, edge.x, 0);
+		Assert.Equal(80f, edge.y, 0);
+		Do("touch", "wait 1");
+		Assert.Equal(0f, Game.GetTotalScore());
+		Assert.True(BulletMove.CurrentBullet.transform.position.x > 1f);
+	}
+
+	[Fact]
+	public void TheWindDriftsEachShotLessTheWindPierceAndCutByTheSlowBoost()
+	{
+		StartStage(19);
+		float wind = Game.Wind;
+		Assert.Contains(string.Format("MenuAim/wind/windText: {0:0.#}<size=18>m", Mathf.Abs(wind)), Screen());
+		Do("touch 384 680", "touch", "wait 1");
+		Assert.Equal(wind, BulletMove.CurrentBullet.transform.position.x, 3);
+		Assert.NotEqual(wind, Game.Wind);
+
+		wind = Game.Wind;
+		User.equippedItemList.Add("bullet02");
+		Game.SetBoostLevel("slow", 3);
+		Do("touch 384 680", "touch", "wait 1");
+		Assert.Equal(Mathf.Sign(wind) * Mathf.Max(0f, Mathf.Abs(wind) - 1f) * 0.7f, BulletMove.CurrentBullet.transform.position.x, 3);
+	}
+
+	[Fact]
 	public void PistolShootsThroughTheCrosshairWithTheAimGauge()
 	{
 		User.recentGameMode = DCGameMode.Pistol;
 		Do("press fsmMain SendEvent STAGE", "wait 1");
 		Assert.Equal("sprite/iconPistol-big", Menu<SpriteRenderer>("MenuStageInfo/typeSprite").sprite.name);
-		Do("wait 1.5", "press fsmStage SendEvent TOUCH");
+		Do("wait 1.5", "touch 384 680");
 		Assert.Equal(DCGameStyle.Pistol, GunControl.Instance.gameStyle);
 		Assert.True(Shown("MenuAim/tracking/gaugeObj1"));
-		Do("press fsmStage SendEvent FIRE", "wait 1");
+		Do("touch " + AimX(0f) + " 680", "touch", "wait 1");
 		Assert.Equal(10f, Game.GetTotalScore());
 	}
 
@@ -135,7 +171,7 @@ public class StageTests : GameTest
 	{
 		User.Bucks = 50;
 		StartStage();
-		Shoot(6, 2f);
+		Shoot(6, 1.2f);
 		Do("press MenuStageRetry ButtonAct_Retry");
 		Assert.True(Shown("MenuDialogue"));
 		Assert.Contains("Not enough bucks", Screen());

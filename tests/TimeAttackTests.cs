@@ -18,7 +18,7 @@ public class TimeAttackTests : GameTest
 
 	static void Fire()
 	{
-		Do("press fsmTimeAttack SendEvent FIRE", "wait 0.4");
+		Do("touch 384 680", "touch", "wait 0.5");
 	}
 
 	[Fact]
@@ -103,7 +103,7 @@ public class TimeAttackTests : GameTest
 		Do("press timeAttackSlot0 ButtonAct_Select", "wait 2");
 		while (Left > 0.15f)
 			Host.Frame(HostInput.FrameTime);
-		Do("press fsmTimeAttack SendEvent FIRE");
+		Do("touch 384 680", "touch");
 		while (Left > 0f)
 			Host.Frame(HostInput.FrameTime);
 		Host.Frame(HostInput.FrameTime);

@@ -15,10 +15,9 @@ public class VersusTests : GameTest
 		Do("press MenuVsStartInfo ButtonAct_Start", "wait 6");
 	}
 
-	static void Shoot(int shots)
+	static void Shoot(int shots, float off = 0f)
 	{
-		for (int i = 0; i < shots; i++)
-			Do("press fsmVs SendEvent TOUCH", "press fsmVs SendEvent FIRE", "wait 1");
+		StageTests.Shoot(shots, off);
 	}
 
 	[Fact]
@@ -40,9 +39,11 @@ public class VersusTests : GameTest
 		Assert.Equal("waitForTouch", State);
 		Assert.Contains("shotPhase/shotCountText: BATTLE", Screen());
 		Shoot(6);
-		int score = (int)Game.GetTotalScore();
-		Assert.True(score > 0);
-		Assert.Contains("MenuScoreboardVS/scoreText0: " + score, Screen());
+		Assert.Contains("MenuScoreboardVS/scoreText0: 60", Screen());
+		int opponent = (int)Game.scoreboardList[1].GetTotalScore();
+		Assert.InRange(opponent, 6, 59);
+		Assert.Contains("MenuScoreboardVS/scoreText1: " + opponent, Screen());
+		Assert.Equal(6, Game.scoreboardList[1].shotCount);
 		Do("wait 1.5");
 		Assert.Contains("MenuVsResult/resultText: You Win!", Screen());
 		Assert.Contains("MenuVsResult/matchRewardCost: 200", Screen());
@@ -121,22 +122,19 @@ public class VersusTests : GameTest
 	}
 
 	[Fact]
-	public void ATieLosesAndRetryHidesWhenAnotherFeeCantBePaid()
+	public void MissesLoseOnTheOpponentsShotsAndRetryHidesWhenAnotherFeeCantBePaid()
 	{
 		User.Coin = 150;
 		Select("selectSlot0");
 		StartMatch();
-		// The opponent has scored as much when the last shot lands.
-		Game.OnScoreDataChange.OnAction += () => Game.scoreboardList[1].scoreList = new List<float> { Game.GetTotalScore() };
-		Shoot(6);
+		Shoot(6, 1.2f);
 		Do("wait 1.5");
 		Assert.Equal("result", State);
-		UIVsResult result = Menu<UIVsResult>("MenuVsResult");
-		Assert.Equal(result.scoreText[0].text, result.scoreText[1].text);
+		Assert.Contains("MenuVsResult/scoreText0: 0", Screen());
 		Assert.Contains("resultText: You Lose", Screen());
 		Assert.Contains("matchRewardCost: 0", Screen());
 		Assert.Equal(50, User.Coin);
-		Assert.False(result.retryBtn.gameObject.activeSelf);
+		Assert.False(Menu<UIVsResult>("MenuVsResult").retryBtn.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -150,10 +148,25 @@ public class VersusTests : GameTest
 		Assert.True(board.shotCountText[1].gameObject.activeSelf);
 		Assert.False(board.shotCountText[2].gameObject.activeSelf);
 		Assert.Equal(Game.scoreboardList[0].GetProperScore(1).ToString(), board.shotCountText[1].text);
-		Game.IsShootOffMode = true;
+		// The opponent keeps level with the player: the regular shots end in a tie, and so does the shoot-off.
+		Game.OnScoreDataFinalChange.OnAction += i =>
+		{
+			if (i == 1)
+				Game.scoreboardList[1].scoreList = new List<float>(Game.scoreboardList[0].scoreList);
+		};
+		Shoot(4);
+		Assert.True(Game.IsShootOffMode);
+		Assert.Equal("waitForTouch", State);
 		Assert.True(board.shootOffModeMark[0].tabs[1].activeSelf);
-		Shoot(1);
 		Assert.False(board.shotCountText[0].gameObject.activeSelf);
-		Assert.True(board.shotCountText[12].gameObject.activeSelf && board.shotCountText[13].gameObject.activeSelf);
+		Assert.Contains("MenuScoreboardVS/scoreText0: 0", Screen());
+		Shoot(1);
+		Assert.True(board.shotCountText[12].gameObject.activeSelf && board.shotCountText[14].gameObject.activeSelf);
+		Assert.False(board.shotCountText[13].gameObject.activeSelf);
+		Shoot(1);
+		Do("wait 1.5");
+		Assert.Equal("result", State);
+		Assert.Contains("MenuVsResult/scoreText0: 20", Screen());
+		Assert.Contains("resultText: You Lose", Screen());
 	}
 }

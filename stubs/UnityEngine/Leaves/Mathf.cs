@@ -13,6 +13,8 @@ namespace UnityEngine
 		public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);
 		public static float Max(float a, float b) => a > b ? a : b;
+		public static float Min(float a, float b) => a < b ? a : b;
+		public static float Sign(float f) => f >= 0f ? 1f : -1f;
 		public static float Abs(float f) => MathF.Abs(f);
 		public static float Tan(float f) => MathF.Tan(f);
 		public static int CeilToInt(float f) => (int)MathF.Ceiling(f);
