@@ -75,7 +75,6 @@ public class OptionTests : GameTest
 	[Fact]
 	public void CouponsPayOnceAndSayWhyNot()
 	{
-		RestServer.AddCoupon("WELCOME", 100, 500);
 		RestServer.AddCoupon("TAKEN", 100, 0);
 		RestServer.UseCoupon("someone-else", "TAKEN", out int b, out int c);
 		Do("press fsmMain SendEvent OPTION");

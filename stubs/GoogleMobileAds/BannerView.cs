@@ -7,12 +7,10 @@ namespace GoogleMobileAds.Api
 	{
 		readonly AdSize size;
 		public bool IsLoaded { get; private set; }
-		public bool IsVisible { get; private set; }
 
 		public BannerView(string adUnitId, AdSize size, AdPosition position)
 		{
 			this.size = size;
-			IsVisible = true;
 		}
 
 		public void LoadAd(AdRequest request)
@@ -22,19 +20,17 @@ namespace GoogleMobileAds.Api
 
 		public void Show()
 		{
-			IsVisible = true;
 			Debug.Log("AdMob: banner shown");
 		}
 
 		public void Hide()
 		{
-			IsVisible = false;
 			Debug.Log("AdMob: banner hidden");
 		}
 
 		public void Destroy()
 		{
-			IsLoaded = IsVisible = false;
+			IsLoaded = false;
 		}
 
 		public float GetHeightInPixels()

@@ -3,7 +3,5 @@ namespace GoogleMobileAds.Api
 {
 	public class Reward : System.EventArgs
 	{
-		public string Type { get; set; }
-		public double Amount { get; set; }
 	}
 }

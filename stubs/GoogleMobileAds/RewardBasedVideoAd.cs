@@ -34,7 +34,7 @@ namespace GoogleMobileAds.Api
 		internal override void Watched()
 		{
 			OnAdStarted?.Invoke(this, EventArgs.Empty);
-			OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+			OnAdRewarded?.Invoke(this, new Reward());
 		}
 	}
 }

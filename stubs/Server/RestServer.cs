@@ -1,9 +1,12 @@
 // Stand-in for the game's REST server, in process with its own state: the US Pacific clock, purchase payloads,
-// user-data backups by user id, a coupon table (single use) and banned player ids.
+// user-data backups by user id, a coupon table (single use, read from coupons.csv beside this file: code, bucks,
+// coin) and banned player ids.
 // Tests and the host may call AddCoupon and Ban, and set Offline (every request fails) or ClockOffset (added to
-// the real clock). Host.Reset clears all of it.
+// the real clock). Host.Reset clears all of it and reads the coupon file again.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using UnityEngine;
 
 namespace GameServer
@@ -26,6 +29,7 @@ namespace GameServer
 
 		static RestServer()
 		{
+			ReadCoupons();
 			Host.Resetting += () =>
 			{
 				Offline = false;
@@ -34,7 +38,17 @@ namespace GameServer
 				backups.Clear();
 				coupons.Clear();
 				banned.Clear();
+				ReadCoupons();
 			};
+		}
+
+		static void ReadCoupons()
+		{
+			foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Server", "coupons.csv")).Skip(1))
+			{
+				string[] f = line.Split(',');
+				AddCoupon(f[0], int.Parse(f[1]), int.Parse(f[2]));
+			}
 		}
 
 		public static DateTime PacificNow()

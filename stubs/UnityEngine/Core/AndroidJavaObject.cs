@@ -1,15 +1,13 @@
-// Stand-in for Unity's AndroidJavaObject: no Java here; it holds the class name and arguments it was given.
+// Stand-in for Unity's AndroidJavaObject: no Java here; it holds the class name it was given.
 namespace UnityEngine
 {
 	public class AndroidJavaObject
 	{
 		public readonly string className;
-		public readonly object[] args;
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
 			this.className = className;
-			this.args = args;
 		}
 
 		public T GetStatic<T>(string fieldName)

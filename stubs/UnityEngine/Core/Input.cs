@@ -13,7 +13,7 @@ namespace UnityEngine
 		// True during the frame after Host.PressKey.
 		public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
-		public static Touch GetTouch(int index) => new Touch { fingerId = index, position = touchPosition };
+		public static Touch GetTouch(int index) => new Touch { position = touchPosition };
 
 		internal static void NextFrame()
 		{

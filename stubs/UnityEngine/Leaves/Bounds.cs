@@ -1,4 +1,4 @@
-// Stand-in for Unity's Bounds: an axis-aligned box given by centre and size.
+// Stand-in for Unity's Bounds: an axis-aligned box; only its size is kept.
 using System;
 
 namespace UnityEngine
@@ -6,12 +6,10 @@ namespace UnityEngine
 	[Serializable]
 	public struct Bounds
 	{
-		public Vector3 center;
 		public Vector3 size;
 
 		public Bounds(Vector3 center, Vector3 size)
 		{
-			this.center = center;
 			this.size = size;
 		}
 	}
