@@ -381,6 +381,7 @@ public class GameControl : MonoBehaviour
 			return;
 		UIDialogue dlg = MenuProvider.Instance.InstanceMenu("MenuDialogue","UIAnchor").GetComponent<UIDialogue>();
 		dlg.Init(Localization.Get("exitGame"),Localization.Get("exitGame1"),Localization.Get("yes"),Localization.Get("no"), CallbackSelect);
+		UIInGamePause.isPause = true;
 	}
 	
 	public static void CallbackSelect(int selectNum)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -165,10 +166,18 @@ public class GameData
 	}
 
 	/// <summary>
-	/// A paid continue: the shots so far stay as a bonus and a second play starts.
+	/// A paid continue: the first play's two best shots stay as a bonus, ahead of the second play's
+	/// shots on the scoreboard, and a second play starts.
 	/// </summary>
 	public void ContinueGameBonusScore()
 	{
+		ScoreboardData player = scoreboardList[0];
+		while (player.scoreList.Count > 2)
+		{
+			int low = player.scoreList.IndexOf(player.scoreList.Min());
+			player.scoreList.RemoveAt(low);
+			player.perfectList.RemoveAt(low);
+		}
 		secondPlay = true;
 		currentShotCount = 0;
 		OnScoreDataChange.doAction();

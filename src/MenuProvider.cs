@@ -226,7 +226,8 @@ public class MenuProvider : MonoBehaviour
         // A destroyed object compares equal to null in Unity, so a stale entry is treated as not
         // found.
         if (menu == null) {
-            return null;
+            menuDict.Remove(name);
+            return OpenMenu(name);
         }
 
         IMenu iMenu = menu.GetComponent<IMenu>();

@@ -8,12 +8,11 @@ public static class UIInGamePause
 
 	public static void PauseGame()
 	{
-		// Same guard as GameControl.PopInGamePause, so the flag is set only when the dialog opens.
+		// Same guard as GameControl.PopInGamePause, which sets the flag when the dialog opens.
 		if (isPause || DataClass.Instance.gameData.isFullScreenAdsDisplayed)
 		{
 			return;
 		}
 		GameControl.Instance.PopInGamePause();
-		isPause = true;
 	}
 }

@@ -14,9 +14,12 @@ public class FreeBucksTests : GameTest
 		Assert.Contains("upperSide/bucksText: X 10", Screen());
 		Assert.Contains("freeBucksBtn/timeGauge/timeText: 5:00", Screen());
 		Assert.False(Game.isFullScreenAdsDisplayed);
+		// Leaving for the shop destroys the pop-up; the next claim opens a new one.
+		Do("press fsmMain SendEvent SHOP", "wait 1", "back", "wait 1", "press upperSide ButtonAct_GetReward");
+		Assert.Contains("MsgGetRewardBucks/bucksText: +10", Screen());
 		Start();
-		Assert.Equal(105, User.Bucks);
-		Assert.Equal(1, User.BucksRewardCount);
+		Assert.Equal(115, User.Bucks);
+		Assert.Equal(2, User.BucksRewardCount);
 	}
 
 	[Fact]

@@ -40,13 +40,15 @@ public class PauseTests : GameTest
 		Do("pause", "resume");
 		Assert.Equal(0, Dialogs("MenuDialogue"));
 		PlayStage();
-		Do("pause", "resume", "pause", "resume");
+		Do("pause", "resume", "pause", "resume", "press pauseBtn ButtonAct_Pause");
 		Assert.Equal(1, Dialogs("MenuDialogue(Clone)"));
 		Assert.Equal(0f, Time.timeScale);
 		Do("back");
 		Assert.Equal(0, Dialogs("MenuDialogue"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("waitForTouch", State);
+		Do("press pauseBtn ButtonAct_Pause");
+		Assert.Equal(1, Dialogs("MenuDialogue(Clone)"));
 	}
 
 	[Fact]

@@ -107,9 +107,9 @@ public class StageTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0f, "<color=yellow>66</color>/20")]
-	[InlineData(2f, "<color=red>6</color>/20")]
-	public void RetryForHundredBucksKeepsTheFirstPlayAndIsOfferedOnce(float secondOff, string result)
+	[InlineData(0f, "10", "<color=yellow>62</color>/20")]
+	[InlineData(2f, "0", "<color=red>2</color>/20")]
+	public void RetryForHundredBucksKeepsTheFirstPlaysTwoBestAndIsOfferedOnce(float secondOff, string shot, string result)
 	{
 		StartStage();
 		Shoot(6, 0.95f);
@@ -126,6 +126,8 @@ public class StageTests : GameTest
 		Assert.False(Shown("MenuStageRetry"));
 		Assert.Equal("stageResult", State);
 		Assert.Contains("targetScoreText: " + result, Screen());
+		TextMesh[] texts = MenuProvider.Instance.GetMenu("MenuScoreboard").GetComponent<UIScoreboard>().scoreText;
+		Assert.Equal(new[] { shot, shot }, new[] { texts[0].text, texts[5].text });
 		Start();
 		Assert.Equal(0, User.Bucks);
 	}
