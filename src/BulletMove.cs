@@ -43,6 +43,7 @@ public class BulletMove : MonoBehaviour
 
 		// A shot that reaches no target still counts, with 0 points.
 		float score = target != null ? target.GetScore(landPos) : 0f;
+		DataClass.Instance.userData.UseBullet();
 		DataClass.Instance.gameData.AddPlayerScore(score, target != null && score >= target.maxScore);
 	}
 }

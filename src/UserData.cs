@@ -158,13 +158,40 @@ public class UserData
 
 	public string GetEquippedItemOf(DCItemType type)
 	{
-		return equippedItemList.Find(n => FindItem(n).itemType == type);
+		return type == DCItemType.Bullet ? GetEquippedBullet() : equippedItemList.Find(n => FindItem(n).itemType == type);
+	}
+
+	/// <summary>
+	/// Bullets are rounds bought in the shop: the one in use is the last of the shop's list that
+	/// has rounds left; null when none has.
+	/// </summary>
+	string GetEquippedBullet()
+	{
+		for (int i = ItemStatic.bulletList.Count - 1; i >= 0; i--)
+		{
+			if (bulletPurchaseCount[i] > 0)
+				return ItemStatic.bulletList[i].itemName;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// A shot uses one round of the bullet in use.
+	/// </summary>
+	public void UseBullet()
+	{
+		string bullet = GetEquippedBullet();
+		if (bullet != null)
+			bulletPurchaseCount[ItemStatic.GetBulletIndex(bullet)]--;
 	}
 
 	public float GetEquippedItemOptionOf(ItemOption.OptionType optionType)
 	{
 		float sum = 0f;
-		foreach (string n in equippedItemList)
+		List<string> equipped = new List<string>(equippedItemList);
+		if (GetEquippedBullet() != null)
+			equipped.Add(GetEquippedBullet());
+		foreach (string n in equipped)
 		{
 			ItemOption option = FindItem(n).itemOption;
 			if (option.optionType == optionType)

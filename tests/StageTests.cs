@@ -92,7 +92,7 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void TheWindDriftsEachShotLessTheWindPierceAndCutByTheSlowBoost()
+	public void TheWindDriftsEachShotLessABulletsWindPierceAndCutByTheSlowBoost()
 	{
 		StartStage(19);
 		float wind = Game.Wind;
@@ -102,10 +102,11 @@ public class StageTests : GameTest
 		Assert.NotEqual(wind, Game.Wind);
 
 		wind = Game.Wind;
-		User.equippedItemList.Add("bullet02");
+		User.bulletPurchaseCount[(int)DCBulletType.bullet01] = 1;
 		Game.SetBoostLevel("slow", 3);
 		Do("touch 384 680", "touch", "wait 1");
-		Assert.Equal(Mathf.Sign(wind) * Mathf.Max(0f, Mathf.Abs(wind) - 1f) * 0.7f, BulletMove.CurrentBullet.transform.position.x, 3);
+		Assert.Equal(Mathf.Sign(wind) * Mathf.Max(0f, Mathf.Abs(wind) - 0.5f) * 0.7f, BulletMove.CurrentBullet.transform.position.x, 3);
+		Assert.Equal(0, User.bulletPurchaseCount[(int)DCBulletType.bullet01]);
 	}
 
 	[Fact]
