@@ -86,12 +86,16 @@ public static class Fsms
 	static void Root()
 	{
 		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
-		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime")).AddTransition("FINISHED", "main");
-		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "init");
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"))
+			.AddTransition("FINISHED", "main");
+		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "reinit");
+		// New user data: the bar and the main screen close, so that main opens them on the new data, and init
+		// runs a frame later, after the sender has hidden the banner.
+		f.AddState("reinit", Close(TopBar, "MenuMain"), new Wait(0.01f)).AddTransition("FINISHED", "init");
 		foreach (string[] s in Screens)
 		{
 			main.AddTransition(s[0], s[1]);
-			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "init");
+			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "reinit");
 		}
 	}
 

@@ -1,5 +1,6 @@
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class AdsTests : GameTest
@@ -54,15 +55,20 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
-	public void AnInterstitialIsShownOnlyOnceLoaded()
+	public void InitLoadsAdMobsVideoThenItsInterstitialAndAnInterstitialIsShownOnlyOnceLoaded()
 	{
+		Advertisement.Show("rewardedVideo", null);
+		Do("press upperSide ButtonAct_GetReward");
+		Assert.Equal(1, Count("AdMob: rewarded video shown"));
+		Assert.Equal(105, User.Bucks);
+		ADSController.EndGameShowAds();
 		ADSController.EndGameShowAds();
 		Assert.Contains("Interstitial is not ready yet", Log.ToString());
 		ADSController.RequestAds();
 		Do("wait 0.1");
 		ADSController.ShowInterstitial();
 		ADSController.ShowInterstitial();
-		Assert.Equal(1, Count("interstitial shown"));
+		Assert.Equal(2, Count("interstitial shown"));
 		Assert.Equal(2, Count("Interstitial is not ready yet"));
 	}
 }

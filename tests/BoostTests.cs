@@ -57,6 +57,7 @@ public class BoostTests : GameTest
 		Assert.False(Shown("MenuDialogueBoost"));
 		Assert.False(Game.isFullScreenAdsDisplayed);
 		Advertisement.Show("rewardedVideo", null);
+		GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Show();
 		Do("press fsmVsSelect SendEvent BOOST_SLOW", "press MenuDialogueBoost ButtonAct_AdRward");
 		Assert.Equal(1, Game.GetBoostLevel("slow"));
 		Assert.False(Shown("MenuDialogueBoost"));

@@ -49,6 +49,7 @@ public class FreeBucksTests : GameTest
 	public void NoAdReadyGivesAToastAndNothingElse()
 	{
 		Advertisement.Show("rewardedVideo", null);
+		GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Show();
 		Do("press upperSide ButtonAct_GetReward");
 		Assert.Contains("msgText: Your ad is not ready yet.", Screen());
 		Do("press fsmMain SendEvent FREE_BUCKS", "press MenuRewardAds ButtonAct_GetReward");

@@ -123,8 +123,10 @@ public class OptionTests : GameTest
 		string uid = User.GetUID();
 		User.Coin = 7;
 		User.purchasedItemList.Add("rifle01");
-		Do("press fsmMain SendEvent OPTION", "press MenuOption ButtonAct_InitData");
+		Do("press fsmMain SendEvent OPTION", "press MenuOption ButtonAct_InitData", "wait 1");
 		Assert.Equal("fsmMain", Top);
+		Assert.Contains("coinText/text: 3000", Screen());
+		Assert.True(UIAnchor.anchor.topAnchor.localPosition.y < 0f);
 		Assert.Equal(3000, User.Coin);
 		Assert.Empty(User.purchasedItemList);
 		Assert.Equal(1, User.isGuest);
