@@ -97,6 +97,8 @@ public static class Fsms
 			main.AddTransition(s[0], s[1]);
 			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "reinit");
 		}
+		// A stage's retry and next stage pop it with STAGE, which pushes it again.
+		f.GetState("fsmStage").AddTransition("STAGE", "fsmStage");
 	}
 
 	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
@@ -140,13 +142,13 @@ public static class Fsms
 		return Prefabs.Find(p => p.name == name).fsm.Fsm;
 	}
 
-	// The shooting turn shared by the games: aim on TOUCH, shoot on FIRE, then the trace.
-	static void Turn(Fsm f, string next)
+	// The shooting turn shared by the games: its shot phase shows until the shot; aim on TOUCH, shoot on FIRE, then the trace.
+	static void Turn(Fsm f, string next, string phase)
 	{
-		f.AddState("waitForTouch").AddTransition("TOUCH", "aim1");
+		f.AddState("waitForTouch", Open(phase)).AddTransition("TOUCH", "aim1");
 		f.AddState("aim1", Call("GameAim"), Call("AimAnimation"), Call("AimGaugeSTART")).AddTransition("FIRE", "fire").AddTransition("TOUCH", "aim2");
 		f.AddState("aim2", Call("ActiveFieldCam", 2)).AddTransition("FIRE", "fire");
-		f.AddState("fire", Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
+		f.AddState("fire", Close(phase), Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
 		f.AddState("traceEnd", Call("SetBulletTraceEnd"), Call("DestroyBulletTrace"), Call("ResetTarget")).AddTransition("FINISHED", next);
 	}
 
@@ -171,24 +173,24 @@ public static class Fsms
 		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim")).AddTransition("FINISHED", "turn");
 		f.AddState("finalReady", Close("MenuFinalInfo"), Open("MenuScoreboardFinal", "MenuAim")).AddTransition("FINISHED", "turn");
 		f.AddState("turn", Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "check");
+		Turn(f, "check", "MenuShotPhase");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "turn");
 		// The result is saved at every end, also before a continue is offered.
 		f.AddState("end", Test("SaveStageResult", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
 		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "turn").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "won");
 		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "lost");
-		f.AddState("won", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalWin").AddTransition("NORMAL", "stageResult");
-		f.AddState("lost", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalFail").AddTransition("NORMAL", "stageResult");
-		f.AddState("stageResult", Open("MenuStageResult"));
-		f.AddState("finalWin", Open("MenuStageFinalResult"));
-		f.AddState("finalFail", Open("MenuStageFinalFailed")).AddTransition("BACK", "exit");
-		// The result screens' retry and next-stage buttons close the results and start over.
+		f.AddState("won", Close("MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalWin").AddTransition("NORMAL", "stageResult");
+		f.AddState("lost", Close("MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalFail").AddTransition("NORMAL", "stageResult");
+		f.AddState("stageResult", Close("MenuScoreboard"), Open("MenuStageResult"));
+		f.AddState("finalWin", Close("MenuScoreboardFinal"), Open("MenuStageFinalResult"));
+		f.AddState("finalFail", Close("MenuScoreboardFinal"), Open("MenuStageFinalFailed")).AddTransition("BACK", "exit");
+		// The result screens' retry and next-stage buttons start the stage over: the game data is reset to the
+		// (next) stage, then the stage FSM is popped and pushed again, as from the main screen.
 		foreach (string s in new[] { "stageResult", "finalWin", "finalFail" })
 			f.GetState(s).AddTransition("RETRY", "retry").AddTransition("NEXT", "next");
-		string[] results = { "MenuStageResult", "MenuStageFinalResult", "MenuStageFinalFailed", "MenuScoreboardFinal" };
-		f.AddState("retry", Close(results)).AddTransition("FINISHED", "init");
-		f.AddState("next", Close(results), Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
+		f.AddState("retry", Game("ResetGame", "@DataClass.userData"), new PMPopFSM { eventName = "STAGE" });
+		f.AddState("next", Test("NextStage", "GO", "GO")).AddTransition("GO", "retry");
 		Exits(f);
 		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
 	}
@@ -213,7 +215,7 @@ public static class Fsms
 		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
 			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "check");
+		Turn(f, "check", "MenuVsShotPhase");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "ready");
 		f.AddState("end", Test("SaveVsResult", "WIN", "LOSE")).AddTransition("WIN", "win").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), new Wait(1f)).AddTransition("FINISHED", "result");

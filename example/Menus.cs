@@ -154,7 +154,8 @@ public static class Menus
 		// In-game screens.
 		M("MenuStageRetry", DontBack, T(typeof(UIStageRetry), typeof(PauseUI)));
 		M("MenuShotgunWord", null, T(typeof(UIMenuShotgunWord)));
-		M("MenuScoreboard", null, T(typeof(UIScoreboard)), P("shotPhase", typeof(UIShotPhase)), P("pauseBtn", typeof(UIInGamePauseBtn)));
+		M("MenuScoreboard", null, T(typeof(UIScoreboard)), P("pauseBtn", typeof(UIInGamePauseBtn)));
+		M("MenuShotPhase", null, T(typeof(UIShotPhase)));
 		M("MenuStageInfo", DontBack, T(typeof(UIStageInfo)), P("mission", typeof(MissionInfoUI)));
 		// The crosshair: its anchor 10 units before the UI camera, the aim point 15 units before the main camera.
 		TrackingAimPoint aim = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
@@ -166,7 +167,8 @@ public static class Menus
 		M("MenuTimeAttackInfo", DontBack, T(typeof(UITimeAttackInfo)));
 		M("MenuTimeAttackResult", Backable, T(typeof(UITimeAttackResult)));
 		M("MenuVsInfo", DontBack, T(typeof(UIVsInfo)));
-		M("MenuScoreboardVS", null, T(typeof(UIScoreboardVS)), P("shotPhase", typeof(UIVsShotPhase)));
+		M("MenuScoreboardVS", null, T(typeof(UIScoreboardVS)));
+		M("MenuVsShotPhase", null, T(typeof(UIVsShotPhase)));
 		foreach (GameObject tab in M("MenuVsResult", DontBack, T(typeof(UIVsResult))).GetComponent<UIVsResult>().winnerSelect.tabs)
 			tab.AddComponent<LocalScaleAnim>();
 		M("MenuFinalInfo", DontBack, T(typeof(UIFinalInfo)));

@@ -117,7 +117,7 @@ public class StageResultTests : GameTest
 		Assert.Equal("finalWin", State);
 		string s = Screen();
 		Assert.Contains("rankList/rankSlot0/nameText: PLAYER", s);
-		Assert.Contains("MenuScoreboardFinal/scoreText0: 20", s);
+		Assert.False(Shown("MenuScoreboardFinal"));
 		Assert.Contains("earnRewardText: 20", s);
 		Assert.Equal(120, User.Bucks);
 		Assert.Equal(1, User.seasonList[0].stageList[9].finalRank);
@@ -130,7 +130,8 @@ public class StageResultTests : GameTest
 		Close("MsgUnlockTimeAttack");
 		Do("press fsmStage SendEvent NEXT", "wait 1");
 		Assert.Contains("MenuStageInfo/stageText: 11", Screen());
-		Assert.False(Shown("MenuScoreboardFinal"));
+		Assert.True(Shown("fsmStage/BG02"));
+		Assert.False(Shown("BG01"));
 		Start();
 		Assert.Equal(1, User.seasonList[0].stageList[9].finalRank);
 		Assert.Equal(120, User.Bucks);
@@ -167,7 +168,7 @@ public class StageResultTests : GameTest
 		StageTests.Shoot(2, 2f);
 		Do("press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
 		Assert.Equal("finalFail", State);
-		Assert.Contains("MenuScoreboardFinal/scoreText0: 0", Screen());
+		Assert.False(Shown("MenuScoreboardFinal"));
 		Assert.False(Menu<Button>("MenuStageFinalFailed/nextBtn").interactable);
 		Assert.Equal(0, User.seasonList[0].stageList[9].finalRank);
 		Assert.Equal(3000, User.Coin);

@@ -34,7 +34,7 @@ public class StageTests : GameTest
 		Assert.False(Shown("MenuStageInfo"));
 		Assert.True(Game.current1stCharObj.activeSelf);
 		Assert.False(Game.currentCharObj.activeSelf);
-		Assert.Contains("shotPhase/shotCountText: 1", Screen());
+		Assert.Contains("MenuShotPhase/shotCountText: 1", Screen());
 
 		Do("press fsmStage SendEvent TOUCH");
 		Assert.Equal("aim1", State);
@@ -45,6 +45,7 @@ public class StageTests : GameTest
 		Assert.Equal("waitForTouch", State);
 		Assert.Contains("MenuScoreboard/scoreText0: 10", Screen());
 		Assert.Contains("<size=32>10</size></color>/20", Screen());
+		Assert.Contains("MenuShotPhase/shotCountText: 2", Screen());
 		Assert.Same(target, Game.currentTargetObj[0]);
 
 		Shoot(5);

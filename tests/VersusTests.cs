@@ -38,7 +38,7 @@ public class VersusTests : GameTest
 		Assert.Contains("MenuVsInfo/vsNameText: " + Game.vsPlayerData.name, Screen());
 		Do("wait 3.4");
 		Assert.Equal("waitForTouch", State);
-		Assert.Contains("shotPhase/shotCountText: BATTLE", Screen());
+		Assert.Contains("MenuVsShotPhase/shotCountText: BATTLE", Screen());
 		Shoot(6);
 		int score = (int)Game.GetTotalScore();
 		Assert.True(score > 0);
