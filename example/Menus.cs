@@ -66,7 +66,7 @@ public static class Menus
 			+ "UIScoreboardVS.shootOffModeMark=2 UIVsResult.scoreText=2 UIScoreboardFinal.nameText=6 "
 			+ "UIScoreboardFinal.scoreText=6 UIScoreboardFinal.shotCountSpr=12 RankListUI.rankTrans=6 RankListUI.rankSlot=6 "
 			+ "UIStageFinalResult.rankSlots=6 UIFinalInfo.bucksRewardTab=3 UIFinalInfo.bucksRewardCost=3 "
-			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2";
+			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2 UIOptionDisaply.optionSlot=11";
 		foreach (string kv in lengths.Split(' '))
 			Maker.Lengths[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
 		Maker.Lengths["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
@@ -93,8 +93,9 @@ public static class Menus
 		foreach (Transform t in us.showcaseAnchor)
 			Maker.Obj("model", t);
 		Transform items = us.mainCategoryTab.tabs[0].transform;
-		foreach (Component c in new Component[] { us.itemNameText, us.costUI, us.optionUI, us.bulletCountAnchor.transform, us.bulletCountText })
+		foreach (Component c in new Component[] { us.itemNameText, us.costUI, us.optionUI, us.bulletCountAnchor.transform })
 			c.transform.SetParent(items, false);
+		us.bulletCountText.transform.SetParent(us.bulletCountAnchor.transform, false);
 		shop.transform.Find("creditShop").SetParent(us.mainCategoryTab.tabs[1].transform, false);
 		UIShopDragControl drag = shop.GetComponent<UIShopDragControl>();
 		OnClickCalls calls = shop.AddComponent<OnClickCalls>();
@@ -158,11 +159,24 @@ public static class Menus
 		M("MenuShotPhase", null, T(typeof(UIShotPhase)));
 		M("MenuStageInfo", DontBack, T(typeof(UIStageInfo)), P("mission", typeof(MissionInfoUI)));
 		// The crosshair: its anchor 10 units before the UI camera, the aim point 15 units before the main camera.
-		TrackingAimPoint aim = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
-			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore))).GetComponentInChildren<TrackingAimPoint>(true);
+		GameObject aimMenu = M("MenuAim", null, T(typeof(DragToAimPoint)), P("tracking", typeof(TrackingAimPoint)), P("wind", typeof(UIWindMeter)),
+			P("optionDisplay", typeof(UIOptionDisaply)), P("popScore", typeof(UIPopScore)));
+		TrackingAimPoint aim = aimMenu.GetComponentInChildren<TrackingAimPoint>(true);
 		aim.depth = 15f;
 		aim.anchor.localPosition = new Vector3(0f, 0f, 10f);
 		Maker.Fill(aim.gaugeObj[1].AddComponent<ScopeAimTime>().gameObject);
+		// The option display: the zoom boost's Distance / Precision, the slow boost's wind shields, then the items'
+		// options, one slot each in a column (each with its text), in percent but wind pierce (in metres).
+		string[] options = "Distance Precision WindShieldDis WindShieldPre WindPierce Accuracy Stability Zoom Zoom2 TimeScale TimeScale2".Split(' ');
+		UIOptionDisaply.OptionSlot[] slots = aimMenu.GetComponentInChildren<UIOptionDisaply>(true).optionSlot;
+		for (int i = 0; i < slots.Length; i++)
+		{
+			slots[i].optionType = (ItemOption.OptionType)Enum.Parse(typeof(ItemOption.OptionType), options[i]);
+			slots[i].isPercent = true;
+			slots[i].slotTrans.name = options[i];
+			slots[i].slotTrans.localPosition = new Vector3(0f, -40f * i, 0f);
+			slots[i].effectText.transform.SetParent(slots[i].slotTrans, false);
+		}
 		M("MenuScoreboard-TimeAttack", null, T(typeof(UIScoreboardTimeAttack), typeof(BonusTimeUI)), P("pauseBtn", typeof(UIInGamePauseBtn)));
 		M("MenuTimeAttackInfo", DontBack, T(typeof(UITimeAttackInfo)));
 		M("MenuTimeAttackResult", Backable, T(typeof(UITimeAttackResult)));

@@ -11,6 +11,7 @@ public class BoostTests : GameTest
 		Do("press fsmVsSelect SendEvent BOOST_ZOOM");
 		Assert.Contains("MenuDialogueBoost(Clone)/firstEffectText: +10<size=36>%</size>", Screen());
 		Assert.Contains("MenuDialogueBoost(Clone)/upgradeCost/amountText: 500", Screen());
+		Assert.Contains("effectDescText: Zooms the scope in for this match.", Screen());
 		Assert.True(GameControl.Instance.boostMenuIsPop);
 		// A second tap before the dialog goes is ignored.
 		HostInput.Press("MenuDialogueBoost", "ButtonAct_Upgrade");

@@ -56,6 +56,7 @@ public class ShopTests : GameTest
 	{
 		Do("press fsmMain SendEvent SHOP", "press MenuShop ButtonAct_Tab 4");
 		Assert.Contains("optionValueText: -0.5m", Screen());
+		Assert.Contains("optionDescText: Less wind drift", Screen());
 		for (int i = 0; i < 2; i++)
 			Do("press MenuShop ButtonAct_PurchaseItem", "press MenuDialogue ButtonActSelect 0");
 		Assert.Equal(2800, User.Coin);
@@ -64,6 +65,8 @@ public class ShopTests : GameTest
 		Assert.Equal(0, ButtonState());
 		Assert.Empty(User.purchasedItemList);
 		Assert.False(Shown("MsgBuyItem"));
+		Do("press MenuShop ButtonAct_Tab 0");
+		Assert.DoesNotContain("bulletCountText", Screen());
 	}
 
 	[Fact]
