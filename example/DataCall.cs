@@ -30,6 +30,13 @@ public class DataCall : FsmStateAction
 
 	public override void OnEnter()
 	{
+		Run();
+		Finish();
+	}
+
+	// Sets the field or property, or calls the method and returns its result.
+	protected object Run()
+	{
 		object obj = Resolve(target);
 		Type t = obj.GetType();
 		const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -43,9 +50,9 @@ public class DataCall : FsmStateAction
 		{
 			MethodInfo m = t.GetMethods(flags).First(x => x.Name == member && x.GetParameters().Length == args.Length);
 			ParameterInfo[] ps = m.GetParameters();
-			m.Invoke(obj, ps.Select((x, i) => Convert(args[i], x.ParameterType)).ToArray());
+			return m.Invoke(obj, ps.Select((x, i) => Convert(args[i], x.ParameterType)).ToArray());
 		}
-		Finish();
+		return null;
 	}
 
 	public static object Resolve(string path)

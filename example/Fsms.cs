@@ -75,6 +75,7 @@ public static class Fsms
 			if (s[2] != null)
 				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
 		}
+		OptionHelp();
 		TimeAttackSelect();
 		VsSelect();
 		Stage();
@@ -86,8 +87,8 @@ public static class Fsms
 	static void Root()
 	{
 		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
-		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"))
-			.AddTransition("FINISHED", "main");
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"),
+			new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
 		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "reinit");
 		// New user data: the bar and the main screen close, so that main opens them on the new data, and init
 		// runs a frame later, after the sender has hidden the banner.
@@ -101,6 +102,9 @@ public static class Fsms
 		f.GetState("fsmStage").AddTransition("STAGE", "fsmStage");
 	}
 
+	// Preloaded at init: the games' own menus, and the help pages laid over the options.
+	static readonly string[] GameMenus = { "MenuScoreboard", "MenuShotPhase", "MenuVsShotPhase", "MenuHelpPages" };
+
 	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
 	static void Screen(string name, string menu, int layer)
 	{
@@ -110,6 +114,14 @@ public static class Fsms
 		f.AddState("close", new PMPopFSM { eventName = "" });
 		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");
+	}
+
+	// The options' HELP lays the help pages over the screen (the back key peels them off).
+	static void OptionHelp()
+	{
+		Fsm f = Find("fsmOption");
+		f.GetState("open").AddTransition("HELP", "help");
+		f.AddState("help", new MenuAction("overlap", "MenuHelpPages")).AddTransition("HELP", "help").AddTransition("BACK", "close");
 	}
 
 	static void TimeAttackSelect()
@@ -125,11 +137,13 @@ public static class Fsms
 		Fsm f = Find("fsmVsSelect");
 		f.GetState("open").AddTransition("SELECT", "startInfo");
 		FsmState info = f.AddState("startInfo", Open("MenuVsStartInfo")).AddTransition("BACK", "back").AddTransition("START", "loading").AddTransition("SHOP", "shop");
-		// The boost buttons under the start info's boost anchor: BOOST_ZOOM and BOOST_SLOW open the boost dialog.
+		// The boost buttons under the start info's boost anchor: BOOST_ZOOM and BOOST_SLOW open the boost dialog
+		// below the last of the catalogue's three levels.
 		foreach (string boost in new[] { "zoom", "slow" })
 		{
 			info.AddTransition("BOOST_" + boost.ToUpper(), boost);
-			f.AddState(boost, new MenuAction("instance", "MenuDialogueBoost"), new DataCall("UIDialogueBoost", "Init", boost, "null")).AddTransition("FINISHED", "startInfo");
+			f.AddState(boost, new IntCompare("DataClass.gameData", "GetBoostLevel", 3, "BELOW", "LAST", boost)).AddTransition("BELOW", boost + "Dialog").AddTransition("LAST", "startInfo");
+			f.AddState(boost + "Dialog", new MenuAction("instance", "MenuDialogueBoost"), new DataCall("UIDialogueBoost", "Init", boost, "null")).AddTransition("FINISHED", "startInfo");
 		}
 		f.AddState("back", Close("MenuVsStartInfo")).AddTransition("FINISHED", "open");
 		f.AddState("loading", new MenuAction("state:loading", "MenuVsStartInfo"), new Wait(1.5f)).AddTransition("FINISHED", "matched");

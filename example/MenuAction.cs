@@ -2,8 +2,8 @@ using System;
 using HutongGames.PlayMaker;
 
 /// <summary>
-/// FSM action for the menus a state shows: "open" (each name), "instance", "close", or "state:&lt;name&gt;"
-/// (MenuProvider.StateChange), then finishes.
+/// FSM action for the menus a state shows: "open" (each name), "instance", "close", "overlap", "preload", or
+/// "state:&lt;name&gt;" (MenuProvider.StateChange), then finishes.
 /// </summary>
 [Serializable]
 public class MenuAction : FsmStateAction
@@ -31,6 +31,10 @@ public class MenuAction : FsmStateAction
 				MenuProvider.Instance.InstanceMenu(name, "UIAnchor");
 			else if (command == "close")
 				MenuProvider.Instance.CloseMenu(name);
+			else if (command == "overlap")
+				MenuProvider.Instance.OverlapMenu(name);
+			else if (command == "preload")
+				MenuProvider.Instance.PreloadMenu(() => { }, name);
 			else if (command.StartsWith("state:"))
 				MenuProvider.Instance.StateChange(name, command.Substring(6));
 		}

@@ -9,7 +9,7 @@ using UnityEngine;
 /// </summary>
 public static class Menus
 {
-	public const string Backable = "UIBackable", Inst = "UIInstance", DontBack = "UIDontBack", Base = "UIBase", Cover = "UICover";
+	public const string Backable = "UIBackable", Inst = "UIInstance", DontBack = "UIDontBack", Base = "UIBase", Cover = "UICover", Overlap = "UIOverlap";
 
 	static Type[] T(params Type[] t)
 	{
@@ -121,6 +121,7 @@ public static class Menus
 			lans[i].id = lanIds[i];
 		M("MenuFlagSelect", Backable, T(typeof(UIFlagSelect)));
 		M("MenuHelp", Backable, T(typeof(UIHelp)));
+		M("MenuHelpPages", Overlap, T(typeof(UIHelp)));
 		M("MenuRewardAds", Backable, T(typeof(UIRewardAds)));
 		UITimeAttackSlot[] ta = M("MenuTimeAttackSelect", Backable, T(typeof(UITimeAttackSelect))).GetComponent<UITimeAttackSelect>().timeAttackSlot;
 		for (int i = 0; i < ta.Length; i++)

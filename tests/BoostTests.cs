@@ -20,9 +20,19 @@ public class BoostTests : GameTest
 		Assert.Equal(1, Game.GetBoostLevel("zoom"));
 		Assert.False(Shown("MenuDialogueBoost"));
 		Assert.False(GameControl.Instance.boostMenuIsPop);
-		Do("press fsmVsSelect SendEvent START", "wait 4");
+		// At the last level the button opens no dialog.
+		for (int i = 0; i < 3; i++)
+			Do("press fsmVsSelect SendEvent BOOST_ZOOM", "press MenuDialogueBoost ButtonAct_Upgrade");
+		Assert.Equal(3, Game.GetBoostLevel("zoom"));
+		Assert.False(Shown("MenuDialogueBoost"));
+		Assert.Equal("startInfo", State);
+		User.equippedItemList.Add("rifle01");
+		Do("press fsmVsSelect SendEvent START", "wait 6");
 		Assert.Equal("fsmVs", Top);
-		Assert.Equal(1, Game.GetBoostLevel("zoom"));
+		Assert.Equal(3, Game.GetBoostLevel("zoom"));
+		Assert.Contains("optionDisplay/Distance/effectText: +30", Screen());
+		Assert.Contains("optionDisplay/Accuracy/effectText: +5%", Screen());
+		Assert.False(Shown("optionDisplay/WindShieldDis"));
 	}
 
 	[Fact]

@@ -15,7 +15,7 @@ public class MenuTests : GameTest
 		Assert.Equal("MenuOption", MenuProvider.GetTopMenu().name);
 		Provider.CloseMenu("MenuHelp");
 		Assert.False(Shown("MenuHelp"));
-		Assert.DoesNotContain(help, MenuProvider.menuActiveList);
+		Assert.DoesNotContain(MenuProvider.menuActiveList, t => t == help);
 		Assert.Same(help, Provider.GetMenu("MenuHelp"));
 		Assert.Null(Provider.OpenMenu("MenuNone"));
 		Assert.Contains("menu recourceLoad failed : menu/MenuNone", Log.ToString());
@@ -33,25 +33,24 @@ public class MenuTests : GameTest
 		Assert.True(second == null);
 		Assert.Same(first.gameObject, MenuProvider.GetTopMenu());
 		Transform toast = Provider.InstanceAndDontAssignMenu("MsgSimpleText", "UIAnchor");
-		Assert.DoesNotContain(toast, MenuProvider.menuActiveList);
+		Assert.DoesNotContain(MenuProvider.menuActiveList, t => t == toast);
 		Assert.Null(Provider.InstanceMenu("MenuNone"));
 	}
 
 	[Fact]
 	public void OverlapHidesOtherMenusAndBackPeelsThemOpenAgain()
 	{
-		Provider.OpenMenu("MenuHelp");
-		Provider.CloseMenu("MenuHelp");
-		Provider.OverlapMenu("MenuHelp", "MenuTopBar");
-		Assert.True(Shown("MenuHelp"));
-		Assert.True(Shown("MenuTopBar"));
-		Assert.False(Shown("MenuMain"));
-		Assert.Contains(Provider.GetMenu("MenuMain"), MenuProvider.menuActiveList);
-		Provider.GetMenu("MenuHelp").tag = "UIOverlap";
+		Do("press fsmMain SendEvent OPTION", "press fsmOption SendEvent HELP");
+		Assert.True(Shown("MenuHelpPages"));
+		Assert.False(Shown("MenuOption"));
+		Assert.Contains(MenuProvider.menuActiveList, t => t == Provider.GetMenu("MenuOption"));
 		Do("back");
-		Assert.False(Shown("MenuHelp"));
-		Assert.True(Shown("MenuMain"));
-		Assert.Equal("fsmMain", Top);
+		Assert.False(Shown("MenuHelpPages"));
+		Assert.True(Shown("MenuOption"));
+		Assert.True(Shown("MenuTopBar"));
+		Assert.Equal("fsmOption", Top);
+		Do("back");
+		Assert.Equal("main", State);
 	}
 
 	[Fact]
