@@ -75,6 +75,7 @@ public static class Fsms
 			if (s[2] != null)
 				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
 		}
+		OptionHelp();
 		TimeAttackSelect();
 		VsSelect();
 		Stage();
@@ -86,14 +87,23 @@ public static class Fsms
 	static void Root()
 	{
 		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
-		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime")).AddTransition("FINISHED", "main");
-		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "init");
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"),
+			new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
+		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "reinit");
+		// New user data: the bar and the main screen close, so that main opens them on the new data, and init
+		// runs a frame later, after the sender has hidden the banner.
+		f.AddState("reinit", Close(TopBar, "MenuMain"), new Wait(0.01f)).AddTransition("FINISHED", "init");
 		foreach (string[] s in Screens)
 		{
 			main.AddTransition(s[0], s[1]);
-			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "init");
+			f.AddState(s[1], new PMPushFSM { fsmName = s[1] }).AddTransition("BACK", "main").AddTransition("GLOBAL_INIT", "reinit");
 		}
+		// A stage's retry and next stage pop it with STAGE, which pushes it again.
+		f.GetState("fsmStage").AddTransition("STAGE", "fsmStage");
 	}
+
+	// Preloaded at init: the games' own menus, and the help pages laid over the options.
+	static readonly string[] GameMenus = { "MenuScoreboard", "MenuShotPhase", "MenuVsShotPhase", "MenuHelpPages" };
 
 	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
 	static void Screen(string name, string menu, int layer)
@@ -104,6 +114,14 @@ public static class Fsms
 		f.AddState("close", new PMPopFSM { eventName = "" });
 		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");
+	}
+
+	// The options' HELP lays the help pages over the screen (the back key peels them off).
+	static void OptionHelp()
+	{
+		Fsm f = Find("fsmOption");
+		f.GetState("open").AddTransition("HELP", "help");
+		f.AddState("help", new MenuAction("overlap", "MenuHelpPages")).AddTransition("HELP", "help").AddTransition("BACK", "close");
 	}
 
 	static void TimeAttackSelect()
@@ -119,11 +137,13 @@ public static class Fsms
 		Fsm f = Find("fsmVsSelect");
 		f.GetState("open").AddTransition("SELECT", "startInfo");
 		FsmState info = f.AddState("startInfo", Open("MenuVsStartInfo")).AddTransition("BACK", "back").AddTransition("START", "loading").AddTransition("SHOP", "shop");
-		// The boost buttons under the start info's boost anchor: BOOST_ZOOM and BOOST_SLOW open the boost dialog.
+		// The boost buttons under the start info's boost anchor: BOOST_ZOOM and BOOST_SLOW open the boost dialog
+		// below the last of the catalogue's three levels.
 		foreach (string boost in new[] { "zoom", "slow" })
 		{
 			info.AddTransition("BOOST_" + boost.ToUpper(), boost);
-			f.AddState(boost, new MenuAction("instance", "MenuDialogueBoost"), new DataCall("UIDialogueBoost", "Init", boost, "null")).AddTransition("FINISHED", "startInfo");
+			f.AddState(boost, new IntCompare("DataClass.gameData", "GetBoostLevel", 3, "BELOW", "LAST", boost)).AddTransition("BELOW", boost + "Dialog").AddTransition("LAST", "startInfo");
+			f.AddState(boost + "Dialog", new MenuAction("instance", "MenuDialogueBoost"), new DataCall("UIDialogueBoost", "Init", boost, "null")).AddTransition("FINISHED", "startInfo");
 		}
 		f.AddState("back", Close("MenuVsStartInfo")).AddTransition("FINISHED", "open");
 		f.AddState("loading", new MenuAction("state:loading", "MenuVsStartInfo"), new Wait(1.5f)).AddTransition("FINISHED", "matched");
@@ -136,13 +156,13 @@ public static class Fsms
 		return Prefabs.Find(p => p.name == name).fsm.Fsm;
 	}
 
-	// The shooting turn shared by the games: aim on TOUCH, shoot on FIRE, then the trace.
-	static void Turn(Fsm f, string next)
+	// The shooting turn shared by the games: its shot phase shows until the shot; aim on TOUCH, shoot on FIRE, then the trace.
+	static void Turn(Fsm f, string next, string phase)
 	{
-		f.AddState("waitForTouch", new DataCall("TrackingAimPoint", "ResetPosition")).AddTransition("TOUCH", "aim1");
+		f.AddState("waitForTouch", Open(phase), new DataCall("TrackingAimPoint", "ResetPosition")).AddTransition("TOUCH", "aim1");
 		f.AddState("aim1", Call("GameAim"), Call("AimAnimation"), Call("AimGaugeSTART")).AddTransition("FIRE", "fire").AddTransition("TOUCH", "aim2");
 		f.AddState("aim2", Call("ActiveFieldCam", 2)).AddTransition("FIRE", "fire");
-		f.AddState("fire", Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
+		f.AddState("fire", Close(phase), Call("AimGaugeSTOP"), Call("GameFire"), Call("SetBulletTrace"), new Wait(0.5f)).AddTransition("FINISHED", "traceEnd");
 		f.AddState("traceEnd", Call("SetBulletTraceEnd"), Call("DestroyBulletTrace"), Call("ResetTarget")).AddTransition("FINISHED", next);
 	}
 
@@ -167,24 +187,24 @@ public static class Fsms
 		f.AddState("ready", Close("MenuStageInfo"), Open("MenuScoreboard", "MenuAim")).AddTransition("FINISHED", "turn");
 		f.AddState("finalReady", Close("MenuFinalInfo"), Open("MenuScoreboardFinal", "MenuAim")).AddTransition("FINISHED", "turn");
 		f.AddState("turn", Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "check");
+		Turn(f, "check", "MenuShotPhase");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "end").AddTransition("NEXT", "turn");
 		// The result is saved at every end, also before a continue is offered.
 		f.AddState("end", Test("SaveStageResult", "WIN", "FAIL")).AddTransition("WIN", "win").AddTransition("FAIL", "continue");
 		f.AddState("continue", Call("CheckContinueGame")).AddTransition("CONTINUE", "turn").AddTransition("LOSE", "lose");
 		f.AddState("win", Call("GameWin"), Call("CheckReview"), Call("ShowUnCondInterstitial"), new Wait(1f)).AddTransition("FINISHED", "won");
 		f.AddState("lose", Call("GameLose"), Call("ShowInterstitial"), new Wait(1f)).AddTransition("FINISHED", "lost");
-		f.AddState("won", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalWin").AddTransition("NORMAL", "stageResult");
-		f.AddState("lost", Close("MenuScoreboard", "MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalFail").AddTransition("NORMAL", "stageResult");
-		f.AddState("stageResult", Open("MenuStageResult"));
-		f.AddState("finalWin", Open("MenuStageFinalResult"));
-		f.AddState("finalFail", Open("MenuStageFinalFailed")).AddTransition("BACK", "exit");
-		// The result screens' retry and next-stage buttons close the results and start over.
+		f.AddState("won", Close("MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalWin").AddTransition("NORMAL", "stageResult");
+		f.AddState("lost", Close("MenuAim"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("FINAL", "finalFail").AddTransition("NORMAL", "stageResult");
+		f.AddState("stageResult", Close("MenuScoreboard"), Open("MenuStageResult"));
+		f.AddState("finalWin", Close("MenuScoreboardFinal"), Open("MenuStageFinalResult"));
+		f.AddState("finalFail", Close("MenuScoreboardFinal"), Open("MenuStageFinalFailed")).AddTransition("BACK", "exit");
+		// The result screens' retry and next-stage buttons start the stage over: the game data is reset to the
+		// (next) stage, then the stage FSM is popped and pushed again, as from the main screen.
 		foreach (string s in new[] { "stageResult", "finalWin", "finalFail" })
 			f.GetState(s).AddTransition("RETRY", "retry").AddTransition("NEXT", "next");
-		string[] results = { "MenuStageResult", "MenuStageFinalResult", "MenuStageFinalFailed", "MenuScoreboardFinal" };
-		f.AddState("retry", Close(results)).AddTransition("FINISHED", "init");
-		f.AddState("next", Close(results), Test("NextStage", "GO", "GO")).AddTransition("GO", "init");
+		f.AddState("retry", Game("ResetGame", "@DataClass.userData"), new PMPopFSM { eventName = "STAGE" });
+		f.AddState("next", Test("NextStage", "GO", "GO")).AddTransition("GO", "retry");
 		Exits(f);
 		Prefabs[Prefabs.Count - 1].GetComponent<LoadStageBGAdd>().bgName = new[] { "bg01", "bg02", "bg03" };
 	}
@@ -209,7 +229,7 @@ public static class Fsms
 		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
 			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
-		Turn(f, "check");
+		Turn(f, "check", "MenuVsShotPhase");
 		f.AddState("check", Test("IsShotEnd", "END", "NEXT")).AddTransition("END", "tie").AddTransition("NEXT", "ready");
 		// A tie after the regular shots plays the two-shot shoot-off, then the result.
 		f.AddState("tie", new PMDataClassIntTest { methodName = "CheckShootOff", parameters = new FsmVar[0], compareTo = new FsmInt[] { 0, 1 },

@@ -11,6 +11,7 @@ public class BoostTests : GameTest
 		Do("press fsmVsSelect SendEvent BOOST_ZOOM");
 		Assert.Contains("MenuDialogueBoost(Clone)/firstEffectText: +10<size=36>%</size>", Screen());
 		Assert.Contains("MenuDialogueBoost(Clone)/upgradeCost/amountText: 500", Screen());
+		Assert.Contains("effectDescText: Zooms the scope in for this match.", Screen());
 		Assert.True(GameControl.Instance.boostMenuIsPop);
 		// A second tap before the dialog goes is ignored.
 		HostInput.Press("MenuDialogueBoost", "ButtonAct_Upgrade");
@@ -19,9 +20,19 @@ public class BoostTests : GameTest
 		Assert.Equal(1, Game.GetBoostLevel("zoom"));
 		Assert.False(Shown("MenuDialogueBoost"));
 		Assert.False(GameControl.Instance.boostMenuIsPop);
-		Do("press fsmVsSelect SendEvent START", "wait 4");
+		// At the last level the button opens no dialog.
+		for (int i = 0; i < 3; i++)
+			Do("press fsmVsSelect SendEvent BOOST_ZOOM", "press MenuDialogueBoost ButtonAct_Upgrade");
+		Assert.Equal(3, Game.GetBoostLevel("zoom"));
+		Assert.False(Shown("MenuDialogueBoost"));
+		Assert.Equal("startInfo", State);
+		User.equippedItemList.Add("rifle01");
+		Do("press fsmVsSelect SendEvent START", "wait 6");
 		Assert.Equal("fsmVs", Top);
-		Assert.Equal(1, Game.GetBoostLevel("zoom"));
+		Assert.Equal(3, Game.GetBoostLevel("zoom"));
+		Assert.Contains("optionDisplay/Distance/effectText: +30", Screen());
+		Assert.Contains("optionDisplay/Accuracy/effectText: +5%", Screen());
+		Assert.False(Shown("optionDisplay/WindShieldDis"));
 	}
 
 	[Fact]
@@ -57,6 +68,7 @@ public class BoostTests : GameTest
 		Assert.False(Shown("MenuDialogueBoost"));
 		Assert.False(Game.isFullScreenAdsDisplayed);
 		Advertisement.Show("rewardedVideo", null);
+		GoogleMobileAds.Api.RewardBasedVideoAd.Instance.Show();
 		Do("press fsmVsSelect SendEvent BOOST_SLOW", "press MenuDialogueBoost ButtonAct_AdRward");
 		Assert.Equal(1, Game.GetBoostLevel("slow"));
 		Assert.False(Shown("MenuDialogueBoost"));

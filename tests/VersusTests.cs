@@ -37,7 +37,7 @@ public class VersusTests : GameTest
 		Assert.Contains("MenuVsInfo/vsNameText: " + Game.vsPlayerData.name, Screen());
 		Do("wait 3.4");
 		Assert.Equal("waitForTouch", State);
-		Assert.Contains("shotPhase/shotCountText: BATTLE", Screen());
+		Assert.Contains("MenuVsShotPhase/shotCountText: BATTLE", Screen());
 		Shoot(6);
 		Assert.Contains("MenuScoreboardVS/scoreText0: 60", Screen());
 		int opponent = (int)Game.scoreboardList[1].GetTotalScore();
@@ -159,6 +159,8 @@ public class VersusTests : GameTest
 		Assert.Equal("waitForTouch", State);
 		Assert.True(board.shootOffModeMark[0].tabs[1].activeSelf);
 		Assert.False(board.shotCountText[0].gameObject.activeSelf);
+		Assert.Contains("MenuVsShotPhase/readyText: " + Localization.Get("shootOff"), Screen());
+		Assert.Contains("MenuVsShotPhase/shotCountText: SHOT<size=80><color=#FFee55> 1</color></size>", Screen());
 		Assert.Contains("MenuScoreboardVS/scoreText0: 0", Screen());
 		Shoot(1);
 		Assert.True(board.shotCountText[12].gameObject.activeSelf && board.shotCountText[14].gameObject.activeSelf);
