@@ -149,10 +149,10 @@ public class GameData
 		currentShotCount++;
 		AddScore(0, score, perfect);
 		int rivals = gameType == GameType.vsGame ? 1 : DataClass.Instance.IsFinalStage() ? 5 : 0;
+		TargetScore target = rivals > 0 ? currentTargetObj[1].GetComponent<TargetScore>() : null;
 		for (int i = 1; i <= rivals; i++)
 		{
 			// No skill data: a shot landing at a random distance from the centre.
-			TargetScore target = currentTargetObj[1].GetComponent<TargetScore>();
 			float rivalScore = target.GetScore(target.transform.position + Vector3.right * Random.Range(0f, target.radius));
 			AddScore(i, rivalScore, rivalScore >= target.maxScore);
 		}
@@ -205,8 +205,9 @@ public class GameData
 		float drift = Mathf.Max(0f, Mathf.Abs(wind) - user.GetEquippedItemOptionOf(ItemOption.OptionType.WindPierce));
 		ItemOption.OptionType shieldType = selectedGameMode == DCGameMode.Rifle ? ItemOption.OptionType.WindShieldDis : ItemOption.OptionType.WindShieldPre;
 		float shield = user.GetEquippedItemOptionOf(shieldType, selectedGameMode);
-		if (GetBoostLevel("slow") > 0)
-			shield += BoostStatic.dict["slow"].boostValue[GetBoostLevel("slow") - 1] / 100f;
+		int slow = GetBoostLevel("slow");
+		if (slow > 0)
+			shield += BoostStatic.dict["slow"].boostValue[slow - 1] / 100f;
 		return Mathf.Sign(wind) * drift * (1f - Mathf.Clamp01(shield));
 	}
 

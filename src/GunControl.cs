@@ -44,6 +44,10 @@ public class GunControl : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
+		// Without a finger on the screen or just lifted, there is nothing to do (and no search for the aim).
+		bool down = Input.touchCount > 0;
+		if (!down && !isTouch)
+			return;
 		TrackingAimPoint aim = FindObjectOfType<TrackingAimPoint>();
 		if (aim == null || limitArea == null)
 		{
@@ -51,7 +55,6 @@ public class GunControl : MonoBehaviour
 			return;
 		}
 		GameData gameData = DataClass.Instance.gameData;
-		bool down = Input.touchCount > 0;
 		if (down && isTouch)
 			MoveAim(aim, Input.GetTouch(0).position - touchPos);
 		if (down)

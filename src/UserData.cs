@@ -189,8 +189,9 @@ public class UserData
 	{
 		float sum = 0f;
 		List<string> equipped = new List<string>(equippedItemList);
-		if (GetEquippedBullet() != null)
-			equipped.Add(GetEquippedBullet());
+		string bullet = GetEquippedBullet();
+		if (bullet != null)
+			equipped.Add(bullet);
 		foreach (string n in equipped)
 		{
 			ItemOption option = FindItem(n).itemOption;
