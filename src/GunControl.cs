@@ -41,9 +41,15 @@ public class GunControl : MonoBehaviour
 	/// The player's part of a shot while the aim menu is up: a finger coming down sends TOUCH to
 	/// the current FSM, its drag moves the aim anchor by the finger's movement times the
 	/// sensitivity (kept inside limitArea), and lifting it sends FIRE. The scope follows the aim.
+	/// While the game is paused (a pause dialog or the retry screen is up), touches are not taken.
 	/// </summary>
 	void Update()
 	{
+		if (GameControl.pauseDepth > 0)
+		{
+			isTouch = false;
+			return;
+		}
 		// Without a finger on the screen or just lifted, there is nothing to do (and no search for the aim).
 		bool down = Input.touchCount > 0;
 		if (!down && !isTouch)

@@ -49,15 +49,15 @@ public class UIOptionDisaply : MonoBehaviour {
 				if (optionType == ItemOption.OptionType.WindPierce)
 				{
 					// Wind pierce is shown as metres taken off the wind.
-					effectText.text = string.Format("-{0}m", valueFromOption);
+					effectText.text = string.Format("-{0:G7}m", valueFromOption);
 				}
 				else if (isPercent)
 				{
-					effectText.text = string.Format("+{0}%", valueFromOption * 100f);
+					effectText.text = string.Format("+{0:G7}%", valueFromOption * 100f);
 				}
 				else
 				{
-					effectText.text = string.Format("+{0}", valueFromOption);
+					effectText.text = string.Format("+{0:G7}", valueFromOption);
 				}
 
 				return true;

@@ -176,13 +176,14 @@ public class UserData
 	}
 
 	/// <summary>
-	/// A shot uses one round of the bullet in use.
+	/// A shot uses one round of the bullet in use. Using its last round changes the bullet in use,
+	/// which the in-game displays hear through OnPlayerStateChangeInGame.
 	/// </summary>
 	public void UseBullet()
 	{
 		string bullet = GetEquippedBullet();
-		if (bullet != null)
-			bulletPurchaseCount[ItemStatic.GetBulletIndex(bullet)]--;
+		if (bullet != null && --bulletPurchaseCount[ItemStatic.GetBulletIndex(bullet)] == 0)
+			DataClass.Instance.OnPlayerStateChangeInGame.doAction();
 	}
 
 	public float GetEquippedItemOptionOf(ItemOption.OptionType optionType)

@@ -30,7 +30,7 @@ public class BoostTests : GameTest
 		Do("press fsmVsSelect SendEvent START", "wait 6");
 		Assert.Equal("fsmVs", Top);
 		Assert.Equal(3, Game.GetBoostLevel("zoom"));
-		Assert.Contains("optionDisplay/Distance/effectText: +30", Screen());
+		Assert.Contains("optionDisplay/Distance/effectText: +30%", Screen());
 		Assert.Contains("optionDisplay/Accuracy/effectText: +5%", Screen());
 		Assert.False(Shown("optionDisplay/WindShieldDis"));
 	}

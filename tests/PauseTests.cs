@@ -23,9 +23,11 @@ public class PauseTests : GameTest
 		Assert.Equal(1, Dialogs("MenuDialogue(Clone)"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("MenuDialogue(Clone)/contentsText: ", Screen());
-		Do("press MenuDialogue ButtonActSelect 1", "wait 1");
+		// A touch under the dialog fires nothing.
+		Do("touch 384 680", "touch", "press MenuDialogue ButtonActSelect 1", "wait 1");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("waitForTouch", State);
+		Assert.Equal(0, Game.currentShotCount);
 		Do("press pauseBtn ButtonAct_Pause", "press MenuDialogue ButtonActSelect 0");
 		Assert.Equal("fsmMain", Top);
 		Assert.Equal("main", State);

@@ -14,14 +14,14 @@ public class ShopTests : GameTest
 	public void BuyingAnItemChargesItAndOwnsAndEquipsIt()
 	{
 		Do("press fsmMain SendEvent SHOP", "press MenuShop ButtonAct_Tab 0");
-		Assert.Contains("itemNameText: rifle01", Screen());
+		Assert.Contains("itemNameText: Hunting Rifle", Screen());
 		Assert.Contains("costUI/amountText: 500", Screen());
 		Assert.Equal(0, ButtonState());
 		Do("press MenuShop ButtonAct_PurchaseItem");
 		Assert.Contains("MenuDialogue(Clone)/contentsText: Do you want to buy this item?", Screen());
 		Do("press MenuDialogue ButtonActSelect 0", "wait 1");
 		Assert.Contains("coinText/text: 2500", Screen());
-		Assert.Contains("MsgBuyItem(Clone)/msgText: You got rifle01!", Screen());
+		Assert.Contains("MsgBuyItem(Clone)/msgText: You got Hunting Rifle!", Screen());
 		Assert.Equal(2, ButtonState());
 		Start();
 		Assert.Equal(2500, User.Coin);
@@ -47,7 +47,7 @@ public class ShopTests : GameTest
 		Assert.True(Shop.mainCategoryTab.tabs[1].activeSelf);
 		// rifle03 needs a licence.
 		Do("press MenuShop ButtonAct_Tab 0", "press MenuShop ButtonAct_Next", "press MenuShop ButtonAct_Next");
-		Assert.Contains("itemNameText: rifle03", Screen());
+		Assert.Contains("itemNameText: Sniper Rifle", Screen());
 		Assert.Equal(3, ButtonState());
 	}
 
@@ -84,7 +84,7 @@ public class ShopTests : GameTest
 		Start();
 		Assert.Equal(new[] { "rifle01" }, User.equippedItemList.ToArray());
 		Do("press fsmMain SendEvent SHOP", "press MenuShop ButtonAct_Tab 0");
-		Assert.Contains("itemNameText: rifle03", Screen());
+		Assert.Contains("itemNameText: Sniper Rifle", Screen());
 	}
 
 	[Fact]
@@ -95,17 +95,17 @@ public class ShopTests : GameTest
 		Assert.True(Shop.nextBtn.activeSelf);
 		// A swipe to the left pages on once per drag, however far it goes.
 		Do("touch 500 600", "press MenuShop EventPointDrag", "touch 400 600", "press MenuShop EventPointDrag", "touch 200 600", "press MenuShop EventPointDrag");
-		Assert.Contains("itemNameText: rifle02", Screen());
+		Assert.Contains("itemNameText: Match Rifle", Screen());
 		Assert.True(Shop.prevBtn.activeSelf);
 		Do("press MenuShop EventPointUp", "touch 300 600", "press MenuShop EventPointDrag", "touch 330 600", "press MenuShop EventPointDrag");
-		Assert.Contains("itemNameText: rifle02", Screen());
+		Assert.Contains("itemNameText: Match Rifle", Screen());
 		Do("touch 400 600", "press MenuShop EventPointDrag", "press MenuShop EventPointUp", "touch");
-		Assert.Contains("itemNameText: rifle01", Screen());
+		Assert.Contains("itemNameText: Hunting Rifle", Screen());
 		Do("press MenuShop ButtonAct_Next", "press MenuShop ButtonAct_SubTab 1");
 		Assert.Equal(5, UIShop._currentTab);
-		Assert.Contains("itemNameText: scope01", Screen());
+		Assert.Contains("itemNameText: Basic Scope", Screen());
 		Do("press MenuShop ButtonAct_SubTab 0");
-		Assert.Contains("itemNameText: rifle02", Screen());
+		Assert.Contains("itemNameText: Match Rifle", Screen());
 		Do("press MenuShop ButtonAct_SubTab 2");
 		Assert.Equal(9, UIShop._currentTab);
 		Assert.True(Shop.packageOptTab.activeSelf);
@@ -117,7 +117,7 @@ public class ShopTests : GameTest
 	{
 		Do("press shotgunBtn ButtonAct_SwitchShotgun");
 		Assert.Equal("fsmShop", Top);
-		Assert.Contains("itemNameText: shotgun01", Screen());
+		Assert.Contains("itemNameText: Field Shotgun", Screen());
 		Assert.True(Shop.shotgunTipObj.activeSelf);
 		PlayMakerFSM fsm = GameControl.Instance.currentFsm;
 		Do("press creditShortcut ButtonAct_Shop");

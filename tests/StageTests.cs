@@ -95,19 +95,22 @@ public class StageTests : GameTest
 	[Fact]
 	public void TheWindDriftsEachShotLessABulletsWindPierceAndCutByTheSlowBoost()
 	{
+		User.bulletPurchaseCount[(int)DCBulletType.bullet01] = 1;
 		StartStage(19);
 		float wind = Game.Wind;
-		Assert.Contains(string.Format("MenuAim/wind/windText: {0:0.#}<size=18>m", Mathf.Abs(wind)), Screen());
+		Assert.Contains("MenuAim/optionDisplay/WindPierce/effectText: -0.5m", Screen());
 		Do("touch 384 680", "touch", "wait 1");
-		Assert.Equal(wind, BulletMove.CurrentBullet.transform.position.x, 3);
+		Assert.Equal(Mathf.Sign(wind) * Mathf.Max(0f, Mathf.Abs(wind) - 0.5f), BulletMove.CurrentBullet.transform.position.x, 3);
 		Assert.NotEqual(wind, Game.Wind);
+		Assert.Equal(0, User.bulletPurchaseCount[(int)DCBulletType.bullet01]);
 
+		// The last round is used: the displays drop the pierce and the full wind drifts the shot.
 		wind = Game.Wind;
-		User.bulletPurchaseCount[(int)DCBulletType.bullet01] = 1;
+		Assert.False(Shown("MenuAim/optionDisplay/WindPierce"));
+		Assert.Contains(string.Format("MenuAim/wind/windText: {0:0.#}<size=18>m", Mathf.Abs(wind)), Screen());
 		Game.SetBoostLevel("slow", 3);
 		Do("touch 384 680", "touch", "wait 1");
-		Assert.Equal(Mathf.Sign(wind) * Mathf.Max(0f, Mathf.Abs(wind) - 0.5f) * 0.7f, BulletMove.CurrentBullet.transform.position.x, 3);
-		Assert.Equal(0, User.bulletPurchaseCount[(int)DCBulletType.bullet01]);
+		Assert.Equal(wind * 0.7f, BulletMove.CurrentBullet.transform.position.x, 3);
 	}
 
 	[Fact]
