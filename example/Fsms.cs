@@ -178,9 +178,10 @@ public static class Fsms
 	static void Stage()
 	{
 		Fsm f = Entity("fsmStage", 2, new string[0], typeof(LoadStageBGAdd));
-		f.AddState("init", Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"), Game("selectedGameMode", "@DataClass.userData.recentGameMode"),
-			Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"),
-			Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("NORMAL", "info").AddTransition("FINAL", "finalInfo");
+		// The game's menus are made anew for each game: their parts set themselves up for its mode and stage when made.
+		f.AddState("init", new MenuAction("destroy", "MenuAim", "MenuStageInfo"), Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"),
+			Game("selectedGameMode", "@DataClass.userData.recentGameMode"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"),
+			Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("NORMAL", "info").AddTransition("FINAL", "finalInfo");
 		// A final stage shows its reward info first and ranks six players on the final scoreboard.
 		f.AddState("info", Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("finalInfo", Open("MenuFinalInfo"), new Wait(2f)).AddTransition("FINISHED", "finalReady");
@@ -212,8 +213,8 @@ public static class Fsms
 	static void TimeAttack()
 	{
 		Fsm f = Entity("fsmTimeAttack", 2, new string[0], typeof(LoadTimeAttackBGAdd));
-		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"),
-			Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
+		f.AddState("init", new MenuAction("destroy", "MenuAim"), Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"),
+			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("ready", Close("MenuTimeAttackInfo"), Open("MenuScoreboard-TimeAttack", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady"),
 			Call("BonusTargetStart"), Call("TimeGo")).AddTransition("FINISHED", "bonusAim");
 		f.AddState("bonusAim", Call("AimAnimation")).AddTransition("FIRE", "fire").AddTransition("TIMEOVER", "end");
@@ -226,7 +227,7 @@ public static class Fsms
 	static void Vs()
 	{
 		Fsm f = Entity("fsmVs", 2, new string[0], typeof(VsFsm), typeof(LoadVsBGAdd));
-		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
+		f.AddState("init", new MenuAction("destroy", "MenuAim"), Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
 			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
 		Turn(f, "check", "MenuVsShotPhase");

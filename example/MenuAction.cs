@@ -2,8 +2,9 @@ using System;
 using HutongGames.PlayMaker;
 
 /// <summary>
-/// FSM action for the menus a state shows: "open" (each name), "instance", "close", "overlap", "preload", or
-/// "state:&lt;name&gt;" (MenuProvider.StateChange), then finishes.
+/// FSM action for the menus a state shows: "open" (each name), "instance", "close", "overlap", "preload",
+/// "destroy" (an opened menu is made anew at its next opening), or "state:&lt;name&gt;" (MenuProvider.StateChange),
+/// then finishes.
 /// </summary>
 [Serializable]
 public class MenuAction : FsmStateAction
@@ -35,6 +36,8 @@ public class MenuAction : FsmStateAction
 				MenuProvider.Instance.OverlapMenu(name);
 			else if (command == "preload")
 				MenuProvider.Instance.PreloadMenu(() => { }, name);
+			else if (command == "destroy" && MenuProvider.Instance.GetMenu(name) != null)
+				MenuProvider.Instance.DestroyMenu(MenuProvider.Instance.GetMenu(name));
 			else if (command.StartsWith("state:"))
 				MenuProvider.Instance.StateChange(name, command.Substring(6));
 		}

@@ -172,6 +172,9 @@ public static class Menus
 		area[0].localPosition = new Vector3(-300f, -600f, 0f);
 		area[1].localPosition = new Vector3(300f, 600f, 0f);
 		Maker.Fill(aim.gaugeObj[1].AddComponent<ScopeAimTime>().gameObject);
+		// The rifle's crosshair shows by default; the pistol's crosshair and gauge show in a pistol game.
+		foreach (GameObject go in new[] { aim.aimImg[1], aim.gaugeObj[0], aim.gaugeObj[1] })
+			go.SetActive(false);
 		// The option display: the zoom boost's Distance / Precision, the slow boost's wind shields, then the items'
 		// options, one slot each in a column (each with its text), in percent but wind pierce (in metres).
 		string[] options = "Distance Precision WindShieldDis WindShieldPre WindPierce Accuracy Stability Zoom Zoom2 TimeScale TimeScale2".Split(' ');

@@ -37,6 +37,7 @@ public class StageResultTests : GameTest
 		Do("press fsmStage SendEvent NEXT", "wait 1");
 		Assert.Contains("MenuStageInfo/stageText: 2", Screen());
 		Assert.Contains("MenuStageInfo/targetScoreText: 22", Screen());
+		Assert.Contains("mission/missionText2: 3. Total score 32", Screen());
 		Assert.False(Shown("MenuStageResult"));
 
 		Start();

@@ -111,14 +111,19 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void PistolShootsThroughTheCrosshairWithTheAimGauge()
+	public void PistolAfterARifleGameShootsThroughItsCrosshairWithTheAimGauge()
 	{
+		StartStage();
+		Assert.True(Shown("MenuAim/tracking/aimImg0") && !Shown("MenuAim/tracking/gaugeObj1"));
+		Do("press fsmStage SendEvent EXIT_GAME", "wait 0.5");
 		User.recentGameMode = DCGameMode.Pistol;
 		Do("press fsmMain SendEvent STAGE", "wait 1");
 		Assert.Equal("sprite/iconPistol-big", Menu<SpriteRenderer>("MenuStageInfo/typeSprite").sprite.name);
-		Do("wait 1.5", "touch 384 680");
+		Do("wait 1.5", "touch 384 680", "wait 1");
 		Assert.Equal(DCGameStyle.Pistol, GunControl.Instance.gameStyle);
-		Assert.True(Shown("MenuAim/tracking/gaugeObj1"));
+		Assert.True(Shown("MenuAim/tracking/aimImg1") && !Shown("MenuAim/tracking/aimImg0"));
+		Assert.True(Menu<ScopeAimTime>("MenuAim/tracking/gaugeObj1").gauge.fillAmount < 1f);
+		Assert.NotEqual(0f, Game.current1stCharObj.transform.Find("anchor").eulerAngles.x);
 		Do("touch " + AimX(0f) + " 680", "touch", "wait 1");
 		Assert.Equal(10f, Game.GetTotalScore());
 	}
