@@ -27,6 +27,8 @@ public static class Fsms
 
 	const string TopBar = "MenuTopBar";
 
+	static readonly string[] StageMenus = { "MenuScoreboard", "MenuScoreboardFinal", "MenuAim" };
+
 	static Fsm Entity(string name, int layer, string[] staticMenus, params Type[] extra)
 	{
 		GameObject go = Maker.Obj(name, null, typeof(PlayMakerFSM), typeof(FsmEntity));
@@ -75,6 +77,9 @@ public static class Fsms
 			if (s[2] != null)
 				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
 		}
+		// The credit shop opens over a stage's scoreboard and aim, which both entities name static: they stay open under
+		// it, so its back returns to the retry with them.
+		Prefabs.Find(p => p.name == "fsmCreditShop").staticMenuNames.AddRange(StageMenus);
 		OptionHelp();
 		TimeAttackSelect();
 		VsSelect();
@@ -177,7 +182,7 @@ public static class Fsms
 
 	static void Stage()
 	{
-		Fsm f = Entity("fsmStage", 2, new string[0], typeof(LoadStageBGAdd));
+		Fsm f = Entity("fsmStage", 2, StageMenus, typeof(LoadStageBGAdd));
 		// The game's menus are made anew for each game: their parts set themselves up for its mode and stage when made.
 		f.AddState("init", new MenuAction("destroy", "MenuAim", "MenuStageInfo"), Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"),
 			Game("selectedGameMode", "@DataClass.userData.recentGameMode"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"),

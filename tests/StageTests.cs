@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>Stage play (job 19) and the retry offer (job 20).</summary>
@@ -175,8 +176,10 @@ public class StageTests : GameTest
 		Assert.Equal(0, User.Bucks);
 	}
 
-	[Fact]
-	public void RetryWithoutBucksOffersTheCreditShopAndGivingUpLoses()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void RetryWithoutBucksOffersTheCreditShopWhoseBackReturnsToTheGameToRetryOrGiveUp(bool buy)
 	{
 		User.Bucks = 50;
 		StartStage();
@@ -188,7 +191,21 @@ public class StageTests : GameTest
 		Assert.Equal("continue", State);
 		Assert.False(Game.secondPlay);
 
-		Do("press MenuDialogue ButtonActSelect 1", "press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
+		Do("press MenuDialogue ButtonActSelect 0", "wait 0.5");
+		Assert.Equal("fsmCreditShop", Top);
+		UnityPurchasing.ApprovePurchases = buy;
+		Do("press MenuCreditShop ButtonAct_GetBucks 0", "wait 1", "back", "wait 0.5");
+		Assert.Equal("continue", State);
+		Assert.True(Shown("MenuStageRetry") && Shown("MenuScoreboard") && Shown("MenuAim"));
+		if (buy)
+		{
+			Do("press MenuStageRetry ButtonAct_Retry", "wait 0.5");
+			Shoot(1);
+			Assert.Equal(200, User.Bucks);
+			Assert.Contains("MenuScoreboard/scoreText0: 10", Screen());
+			return;
+		}
+		Do("press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
 		Assert.False(Shown("MenuStageRetry"));
 		Assert.Equal("stageResult", State);
 		Assert.Equal("lose", Game.currentCharOutfit.anim.currentState);
