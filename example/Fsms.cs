@@ -92,10 +92,11 @@ public static class Fsms
 	static void Root()
 	{
 		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
-		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"),
-			new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
+		// The bar and the main screen open before the hot-time check, so that its reward dialog is the top menu.
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Open(TopBar, "MenuMain"), Call("CheckHotTime"),
+			new DataCall("AdmobHandler", "RequestAllAds"), new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
 		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "reinit");
-		// New user data: the bar and the main screen close, so that main opens them on the new data, and init
+		// New user data: the bar and the main screen close, so that init opens them on the new data, and init
 		// runs a frame later, after the sender has hidden the banner.
 		f.AddState("reinit", Close(TopBar, "MenuMain"), new Wait(0.01f)).AddTransition("FINISHED", "init");
 		foreach (string[] s in Screens)

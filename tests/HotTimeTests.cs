@@ -54,7 +54,7 @@ public class HotTimeTests : GameTest
 	public void PuttingOffOrAnUnreachableServerLeavesTheWindowOpenUntilItIsClaimedThatDay()
 	{
 		CheckAt(6, 5);
-		Do("press " + Dialog + " ButtonActSelect 1");
+		Do("back");
 		Assert.Equal(100, User.Bucks);
 		Assert.False(User.isHotTime1);
 		RestServer.Offline = true;
