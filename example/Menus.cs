@@ -66,7 +66,7 @@ public static class Menus
 			+ "UIScoreboardVS.shootOffModeMark=2 UIVsResult.scoreText=2 UIScoreboardFinal.nameText=6 "
 			+ "UIScoreboardFinal.scoreText=6 UIScoreboardFinal.shotCountSpr=12 RankListUI.rankTrans=6 RankListUI.rankSlot=6 "
 			+ "UIStageFinalResult.rankSlots=6 UIFinalInfo.bucksRewardTab=3 UIFinalInfo.bucksRewardCost=3 "
-			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2 UIOptionDisaply.optionSlot=11";
+			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2 UIOptionDisaply.optionSlot=11 ClipPlayer.openEvents=0";
 		foreach (string kv in lengths.Split(' '))
 			Maker.Lengths[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
 		Maker.Lengths["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
@@ -150,6 +150,8 @@ public static class Menus
 		foreach (Type t in new[] { typeof(MsgGetRewardBucks), typeof(MsgBuyItem), typeof(MsgGetMedal), typeof(MsgLevelUpEvent),
 			typeof(MsgUnlockTimeAttack), typeof(MsgUnlockVsGame), typeof(MsgGetHotTimeBucks), typeof(MenuLevelUpEvent) })
 			M(t.Name, DontBack, t.GetMethod("SoundPop") == null ? T(t, typeof(SoundPopInAnim)) : T(t), P("sound", typeof(SoundPop))).GetComponentInChildren<SoundPop>(true).sndName = "uiPop";
+		// The level-up pop-up's open clip shows the old level, then the new one.
+		Resources.Load<GameObject>("menu/MsgLevelUpEvent").GetComponent<ClipPlayer>().openEvents = new[] { "SetOldLevel", "SetNewLevel" };
 		M("MenuStageResult", DontBack, T(typeof(MenuStageResult), typeof(UIStageResult)));
 		M("MenuStageFinalResult", DontBack, T(typeof(MenuStageFinalResult), typeof(UIStageFinalResult)), P("rankList", typeof(RankListUI)));
 

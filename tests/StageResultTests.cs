@@ -86,8 +86,10 @@ public class StageResultTests : GameTest
 		Assert.True(Shown("MenuStageResult/newLevel"));
 		Assert.True(Shown("MenuStageResult/btnTab/tabs1"));
 
-		Do("press MenuStageResult ButtonAct_EventStart", "wait 0.5");
-		Assert.True(Shown("MsgLevelUpEvent"));
+		Do("press MenuStageResult ButtonAct_EventStart");
+		Assert.Contains("MsgLevelUpEvent/levelText: 4", Screen());
+		Do("wait 0.5");
+		Assert.Contains("MsgLevelUpEvent/levelText: 5", Screen());
 		Assert.True(PlayService.IsUnlocked("ACHIEVEMENT_ID_LEVEL_5"));
 		Assert.False(PlayService.IsUnlocked("ACHIEVEMENT_ID_LEVEL_10"));
 		Close("MsgLevelUpEvent");
