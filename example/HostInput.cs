@@ -29,7 +29,8 @@ public static class HostInput
 
 	/// <summary>
 	/// press &lt;object&gt; &lt;method&gt; [int|string], back, wait &lt;seconds&gt;, screen, quit; also
-	/// touch [x y] (a finger down at x,y, or lifted) and pause/resume (the app leaving or coming back).
+	/// touch [x y] (a finger down at x,y, or lifted), slide &lt;object&gt; &lt;value&gt; (a slider moved to
+	/// value) and pause/resume (the app leaving or coming back).
 	/// Returns false once the input or the game has ended.
 	/// </summary>
 	public static bool Exec(string line)
@@ -60,6 +61,13 @@ public static class HostInput
 			bool down = w.Length > 2 && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
 				& float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y);
 			Host.SetTouch(down ? 1 : 0, down ? new Vector2(x, y) : Vector2.zero);
+			return Host.Frame(FrameTime);
+		case "slide":
+			float v;
+			GameObject slider = w.Length > 2 ? Find(w[1]) : null;
+			if (slider == null || slider.GetComponent<UnityEngine.UI.Slider>() == null || !float.TryParse(w[2], NumberStyles.Float, CultureInfo.InvariantCulture, out v))
+				break;
+			slider.GetComponent<UnityEngine.UI.Slider>().value = v;
 			return Host.Frame(FrameTime);
 		case "pause":
 		case "resume":

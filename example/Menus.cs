@@ -113,7 +113,10 @@ public static class Menus
 		flight.spawnCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(0.5f, 0f));
 		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), creditShop.GetComponent<UICreditShop>() })
 			cs.popPtc = pop;
-		M("MenuOption", Backable, T(typeof(UIOption)));
+		GameObject option = M("MenuOption", Backable, T(typeof(UIOption)));
+		OnClickCalls slide = option.AddComponent<OnClickCalls>();
+		slide.sliders = new[] { option.GetComponent<UIOption>().sensitiveSlider };
+		slide.sliderMethods = new[] { "Slider_SensitiveChange" };
 		Title(M("MenuGPG", Backable, T(typeof(UIGPG))), "GAME SERVICE");
 		UILangSelect.LanEntity[] lans = Title(M("MenuLangSelect", Backable, T(typeof(UILangSelect))), "LANGUAGE").GetComponent<UILangSelect>().lanEntity;
 		string[] lanIds = { "english", "korean", "japanese" };

@@ -23,8 +23,7 @@ public class OptionTests : GameTest
 		Assert.True(Option.bgmSlot.xMarkObj.activeSelf);
 		Assert.False(Option.effectSlot.xMarkObj.activeSelf);
 		Assert.Contains("MenuOption/langaugeText: 한국어", Screen());
-		Option.sensitiveSlider.value = 0.8f;
-		Do("press MenuOption Slider_SensitiveChange", "back");
+		Do("slide sensitiveSlider 0.8", "back");
 		Start();
 		Assert.Equal(0f, SettingData.Instance.musicVolume);
 		Assert.Equal(1f, SettingData.Instance.effectVolume);
