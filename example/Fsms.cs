@@ -27,6 +27,8 @@ public static class Fsms
 
 	const string TopBar = "MenuTopBar";
 
+	static readonly string[] StageMenus = { "MenuScoreboard", "MenuScoreboardFinal", "MenuAim" };
+
 	static Fsm Entity(string name, int layer, string[] staticMenus, params Type[] extra)
 	{
 		GameObject go = Maker.Obj(name, null, typeof(PlayMakerFSM), typeof(FsmEntity));
@@ -75,6 +77,9 @@ public static class Fsms
 			if (s[2] != null)
 				Screen(s[1], s[2], s[1] == "fsmCreditShop" ? 3 : 1);
 		}
+		// The credit shop opens over a stage's scoreboard and aim, which both entities name static: they stay open under
+		// it, so its back returns to the retry with them.
+		Prefabs.Find(p => p.name == "fsmCreditShop").staticMenuNames.AddRange(StageMenus);
 		OptionHelp();
 		TimeAttackSelect();
 		VsSelect();
@@ -87,10 +92,11 @@ public static class Fsms
 	static void Root()
 	{
 		Fsm f = Entity("fsmMain", 0, new[] { TopBar }, typeof(MainFsm));
-		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Call("CheckHotTime"), new DataCall("AdmobHandler", "RequestAllAds"),
-			new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
+		// The bar and the main screen open before the hot-time check, so that its reward dialog is the top menu.
+		f.AddState("init", Call("DataInit"), Call("ShowNotice"), Call("ShowBanner"), Open(TopBar, "MenuMain"), Call("CheckHotTime"),
+			new DataCall("AdmobHandler", "RequestAllAds"), new MenuAction("preload", GameMenus)).AddTransition("FINISHED", "main");
 		FsmState main = f.AddState("main", Open(TopBar, "MenuMain")).AddTransition("GLOBAL_INIT", "reinit");
-		// New user data: the bar and the main screen close, so that main opens them on the new data, and init
+		// New user data: the bar and the main screen close, so that init opens them on the new data, and init
 		// runs a frame later, after the sender has hidden the banner.
 		f.AddState("reinit", Close(TopBar, "MenuMain"), new Wait(0.01f)).AddTransition("FINISHED", "init");
 		foreach (string[] s in Screens)
@@ -177,10 +183,11 @@ public static class Fsms
 
 	static void Stage()
 	{
-		Fsm f = Entity("fsmStage", 2, new string[0], typeof(LoadStageBGAdd));
-		f.AddState("init", Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"), Game("selectedGameMode", "@DataClass.userData.recentGameMode"),
-			Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"),
-			Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("NORMAL", "info").AddTransition("FINAL", "finalInfo");
+		Fsm f = Entity("fsmStage", 2, StageMenus, typeof(LoadStageBGAdd));
+		// The game's menus are made anew for each game: their parts set themselves up for its mode and stage when made.
+		f.AddState("init", new MenuAction("destroy", "MenuAim", "MenuStageInfo"), Game("gameType", "stage"), Game("ResetGame", "@DataClass.userData"),
+			Game("selectedGameMode", "@DataClass.userData.recentGameMode"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"),
+			Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Test("IsFinalStage", "FINAL", "NORMAL")).AddTransition("NORMAL", "info").AddTransition("FINAL", "finalInfo");
 		// A final stage shows its reward info first and ranks six players on the final scoreboard.
 		f.AddState("info", Open("MenuStageInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("finalInfo", Open("MenuFinalInfo"), new Wait(2f)).AddTransition("FINISHED", "finalReady");
@@ -212,8 +219,8 @@ public static class Fsms
 	static void TimeAttack()
 	{
 		Fsm f = Entity("fsmTimeAttack", 2, new string[0], typeof(LoadTimeAttackBGAdd));
-		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"), Call("HideBanner"), Call("RequestInterstitial"),
-			Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
+		f.AddState("init", new MenuAction("destroy", "MenuAim"), Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("EnableInGamePause"),
+			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("SetBonusTarget"), Open("MenuTimeAttackInfo"), new Wait(2f)).AddTransition("FINISHED", "ready");
 		f.AddState("ready", Close("MenuTimeAttackInfo"), Open("MenuScoreboard-TimeAttack", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady"),
 			Call("BonusTargetStart"), Call("TimeGo")).AddTransition("FINISHED", "bonusAim");
 		f.AddState("bonusAim", Call("AimAnimation")).AddTransition("FIRE", "fire").AddTransition("TIMEOVER", "end");
@@ -226,7 +233,7 @@ public static class Fsms
 	static void Vs()
 	{
 		Fsm f = Entity("fsmVs", 2, new string[0], typeof(VsFsm), typeof(LoadVsBGAdd));
-		f.AddState("init", Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
+		f.AddState("init", new MenuAction("destroy", "MenuAim"), Game("ResetGame", "@DataClass.userData"), Game("gameFlag", "1"), Call("CosumeGameFee"), Call("EnableInGamePause"),
 			Call("HideBanner"), Call("RequestInterstitial"), Call("GameInit"), Call("ResetTarget"), Open("MenuVsInfo")).AddTransition("START", "ready");
 		f.AddState("ready", Close("MenuVsInfo"), Open("MenuScoreboardVS", "MenuAim"), Call("GameShotInfo"), Call("GameAimReady")).AddTransition("FINISHED", "waitForTouch");
 		Turn(f, "check", "MenuVsShotPhase");

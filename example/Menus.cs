@@ -66,7 +66,7 @@ public static class Menus
 			+ "UIScoreboardVS.shootOffModeMark=2 UIVsResult.scoreText=2 UIScoreboardFinal.nameText=6 "
 			+ "UIScoreboardFinal.scoreText=6 UIScoreboardFinal.shotCountSpr=12 RankListUI.rankTrans=6 RankListUI.rankSlot=6 "
 			+ "UIStageFinalResult.rankSlots=6 UIFinalInfo.bucksRewardTab=3 UIFinalInfo.bucksRewardCost=3 "
-			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2 UIOptionDisaply.optionSlot=11";
+			+ "UIFinalInfo.rewardCost=3 UIVsSelectSlot.levelText=2 UIWindMeter.windTextPos=2 UIOptionDisaply.optionSlot=11 ClipPlayer.openEvents=0";
 		foreach (string kv in lengths.Split(' '))
 			Maker.Lengths[kv.Split('=')[0]] = int.Parse(kv.Split('=')[1]);
 		Maker.Lengths["UIFlagSelect.flagSelect"] = Enum.GetValues(typeof(FlagCodeEnum)).Length;
@@ -113,7 +113,10 @@ public static class Menus
 		flight.spawnCurve = new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(0.5f, 0f));
 		foreach (UICreditShop cs in new[] { shop.GetComponentInChildren<UICreditShop>(true), creditShop.GetComponent<UICreditShop>() })
 			cs.popPtc = pop;
-		M("MenuOption", Backable, T(typeof(UIOption)));
+		GameObject option = M("MenuOption", Backable, T(typeof(UIOption)));
+		OnClickCalls slide = option.AddComponent<OnClickCalls>();
+		slide.sliders = new[] { option.GetComponent<UIOption>().sensitiveSlider };
+		slide.sliderMethods = new[] { "Slider_SensitiveChange" };
 		Title(M("MenuGPG", Backable, T(typeof(UIGPG))), "GAME SERVICE");
 		UILangSelect.LanEntity[] lans = Title(M("MenuLangSelect", Backable, T(typeof(UILangSelect))), "LANGUAGE").GetComponent<UILangSelect>().lanEntity;
 		string[] lanIds = { "english", "korean", "japanese" };
@@ -150,6 +153,8 @@ public static class Menus
 		foreach (Type t in new[] { typeof(MsgGetRewardBucks), typeof(MsgBuyItem), typeof(MsgGetMedal), typeof(MsgLevelUpEvent),
 			typeof(MsgUnlockTimeAttack), typeof(MsgUnlockVsGame), typeof(MsgGetHotTimeBucks), typeof(MenuLevelUpEvent) })
 			M(t.Name, DontBack, t.GetMethod("SoundPop") == null ? T(t, typeof(SoundPopInAnim)) : T(t), P("sound", typeof(SoundPop))).GetComponentInChildren<SoundPop>(true).sndName = "uiPop";
+		// The level-up pop-up's open clip shows the old level, then the new one.
+		Resources.Load<GameObject>("menu/MsgLevelUpEvent").GetComponent<ClipPlayer>().openEvents = new[] { "SetOldLevel", "SetNewLevel" };
 		M("MenuStageResult", DontBack, T(typeof(MenuStageResult), typeof(UIStageResult)));
 		M("MenuStageFinalResult", DontBack, T(typeof(MenuStageFinalResult), typeof(UIStageFinalResult)), P("rankList", typeof(RankListUI)));
 
@@ -172,6 +177,9 @@ public static class Menus
 		area[0].localPosition = new Vector3(-300f, -600f, 0f);
 		area[1].localPosition = new Vector3(300f, 600f, 0f);
 		Maker.Fill(aim.gaugeObj[1].AddComponent<ScopeAimTime>().gameObject);
+		// The rifle's crosshair shows by default; the pistol's crosshair and gauge show in a pistol game.
+		foreach (GameObject go in new[] { aim.aimImg[1], aim.gaugeObj[0], aim.gaugeObj[1] })
+			go.SetActive(false);
 		// The option display: the zoom boost's Distance / Precision, the slow boost's wind shields, then the items'
 		// options, one slot each in a column (each with its text), in percent but wind pierce (in metres).
 		string[] options = "Distance Precision WindShieldDis WindShieldPre WindPierce Accuracy Stability Zoom Zoom2 TimeScale TimeScale2".Split(' ');

@@ -37,6 +37,7 @@ public class StageResultTests : GameTest
 		Do("press fsmStage SendEvent NEXT", "wait 1");
 		Assert.Contains("MenuStageInfo/stageText: 2", Screen());
 		Assert.Contains("MenuStageInfo/targetScoreText: 22", Screen());
+		Assert.Contains("mission/missionText2: 3. Total score 32", Screen());
 		Assert.False(Shown("MenuStageResult"));
 
 		Start();
@@ -85,8 +86,10 @@ public class StageResultTests : GameTest
 		Assert.True(Shown("MenuStageResult/newLevel"));
 		Assert.True(Shown("MenuStageResult/btnTab/tabs1"));
 
-		Do("press MenuStageResult ButtonAct_EventStart", "wait 0.5");
-		Assert.True(Shown("MsgLevelUpEvent"));
+		Do("press MenuStageResult ButtonAct_EventStart");
+		Assert.Contains("MsgLevelUpEvent/levelText: 4", Screen());
+		Do("wait 0.5");
+		Assert.Contains("MsgLevelUpEvent/levelText: 5", Screen());
 		Assert.True(PlayService.IsUnlocked("ACHIEVEMENT_ID_LEVEL_5"));
 		Assert.False(PlayService.IsUnlocked("ACHIEVEMENT_ID_LEVEL_10"));
 		Close("MsgLevelUpEvent");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>Stage play (job 19) and the retry offer (job 20).</summary>
@@ -114,14 +115,19 @@ public class StageTests : GameTest
 	}
 
 	[Fact]
-	public void PistolShootsThroughTheCrosshairWithTheAimGauge()
+	public void PistolAfterARifleGameShootsThroughItsCrosshairWithTheAimGauge()
 	{
+		StartStage();
+		Assert.True(Shown("MenuAim/tracking/aimImg0") && !Shown("MenuAim/tracking/gaugeObj1"));
+		Do("press fsmStage SendEvent EXIT_GAME", "wait 0.5");
 		User.recentGameMode = DCGameMode.Pistol;
 		Do("press fsmMain SendEvent STAGE", "wait 1");
 		Assert.Equal("sprite/iconPistol-big", Menu<SpriteRenderer>("MenuStageInfo/typeSprite").sprite.name);
-		Do("wait 1.5", "touch 384 680");
+		Do("wait 1.5", "touch 384 680", "wait 1");
 		Assert.Equal(DCGameStyle.Pistol, GunControl.Instance.gameStyle);
-		Assert.True(Shown("MenuAim/tracking/gaugeObj1"));
+		Assert.True(Shown("MenuAim/tracking/aimImg1") && !Shown("MenuAim/tracking/aimImg0"));
+		Assert.True(Menu<ScopeAimTime>("MenuAim/tracking/gaugeObj1").gauge.fillAmount < 1f);
+		Assert.NotEqual(0f, Game.current1stCharObj.transform.Find("anchor").eulerAngles.x);
 		Do("touch " + AimX(0f) + " 680", "touch", "wait 1");
 		Assert.Equal(10f, Game.GetTotalScore());
 	}
@@ -173,8 +179,10 @@ public class StageTests : GameTest
 		Assert.Equal(0, User.Bucks);
 	}
 
-	[Fact]
-	public void RetryWithoutBucksOffersTheCreditShopAndGivingUpLoses()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void RetryWithoutBucksOffersTheCreditShopWhoseBackReturnsToTheGameToRetryOrGiveUp(bool buy)
 	{
 		User.Bucks = 50;
 		StartStage();
@@ -186,7 +194,21 @@ public class StageTests : GameTest
 		Assert.Equal("continue", State);
 		Assert.False(Game.secondPlay);
 
-		Do("press MenuDialogue ButtonActSelect 1", "press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
+		Do("press MenuDialogue ButtonActSelect 0", "wait 0.5");
+		Assert.Equal("fsmCreditShop", Top);
+		UnityPurchasing.ApprovePurchases = buy;
+		Do("press MenuCreditShop ButtonAct_GetBucks 0", "wait 1", "back", "wait 0.5");
+		Assert.Equal("continue", State);
+		Assert.True(Shown("MenuStageRetry") && Shown("MenuScoreboard") && Shown("MenuAim"));
+		if (buy)
+		{
+			Do("press MenuStageRetry ButtonAct_Retry", "wait 0.5");
+			Shoot(1);
+			Assert.Equal(200, User.Bucks);
+			Assert.Contains("MenuScoreboard/scoreText0: 10", Screen());
+			return;
+		}
+		Do("press MenuStageRetry ButtonAct_Forgive", "wait 1.5");
 		Assert.False(Shown("MenuStageRetry"));
 		Assert.Equal("stageResult", State);
 		Assert.Equal("lose", Game.currentCharOutfit.anim.currentState);
