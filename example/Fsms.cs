@@ -111,12 +111,15 @@ public static class Fsms
 	// Preloaded at init: the games' own menus, and the help pages laid over the options.
 	static readonly string[] GameMenus = { "MenuScoreboard", "MenuShotPhase", "MenuVsShotPhase", "MenuHelpPages" };
 
-	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens.
+	// A screen: its menu over the top bar; BACK pops it, SHOP and CREDIT_SHOP move to those screens. The credit shop
+	// opens over a game, so the bar's credit shortcut (SHOP) keeps the player there, with the game under it.
 	static void Screen(string name, string menu, int layer)
 	{
 		Fsm f = Entity(name, layer, new[] { TopBar });
 		FsmState open = f.AddState("open", Open(TopBar, menu));
-		open.AddTransition("BACK", "close").AddTransition("SHOP", "shop").AddTransition("CREDIT_SHOP", "creditShop");
+		open.AddTransition("BACK", "close").AddTransition("CREDIT_SHOP", "creditShop");
+		if (name != "fsmCreditShop")
+			open.AddTransition("SHOP", "shop");
 		f.AddState("close", new PMPopFSM { eventName = "" });
 		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");

@@ -52,7 +52,9 @@ public class CreditShopTests : GameTest
 		Assert.Equal(90, User.Bucks);
 		Assert.Equal(4000, User.Coin);
 		Assert.Contains("contentsText: Not enough bucks. Go to the shop?", Screen());
-		// Outside a game the shop's credit tab opens.
+		// Outside a game, in the shop's own credit shop, the shop turns to its credit tab.
+		Do("press MenuDialogue ButtonActSelect 1", "back", "press fsmMain SendEvent SHOP", "press creditShop ButtonAct_GetCoins 3");
+		Assert.Equal(4000, User.Coin);
 		Do("press MenuDialogue ButtonActSelect 0");
 		Assert.Equal("fsmShop", Top);
 		Assert.Equal(7, UIShop._currentTab);

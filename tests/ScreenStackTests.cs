@@ -37,10 +37,10 @@ public class ScreenStackTests : GameTest
 		Assert.Equal(2, Depth);
 		Assert.False(Shown("fsmOption"));
 		Assert.False(Shown("MenuOption"));
-		Do("press fsmShop SendEvent CREDIT_SHOP", "press fsmCreditShop SendEvent SHOP");
+		Do("back", "press fsmMain SendEvent CLAY", "press fsmClay SendEvent SHOP");
 		Assert.Equal("fsmShop", Top);
 		Assert.Equal(2, Depth);
-		Assert.False(Shown("fsmCreditShop"));
+		Assert.False(Shown("fsmClay"));
 		Do("back");
 		Assert.Equal("main", State);
 		Assert.Equal(1, Depth);

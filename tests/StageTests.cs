@@ -196,6 +196,9 @@ public class StageTests : GameTest
 
 		Do("press MenuDialogue ButtonActSelect 0", "wait 0.5");
 		Assert.Equal("fsmCreditShop", Top);
+		Do("press creditShortcut ButtonAct_Shop");
+		Assert.Equal("fsmCreditShop", Top);
+		Assert.Contains(GameControl.Instance.fsmStack, e => e.name == "fsmStage");
 		UnityPurchasing.ApprovePurchases = buy;
 		Do("press MenuCreditShop ButtonAct_GetBucks 0", "wait 1", "back", "wait 0.5");
 		Assert.Equal("continue", State);
