@@ -119,9 +119,11 @@ public static class Fsms
 		FsmState open = f.AddState("open", Open(TopBar, menu));
 		open.AddTransition("BACK", "close").AddTransition("CREDIT_SHOP", "creditShop");
 		if (name != "fsmCreditShop")
+		{
 			open.AddTransition("SHOP", "shop");
+			f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
+		}
 		f.AddState("close", new PMPopFSM { eventName = "" });
-		f.AddState("shop", new PMPushFSM { fsmName = "fsmShop" });
 		f.AddState("creditShop", new PMPushFSM { fsmName = "fsmCreditShop" }).AddTransition("BACK", "open");
 	}
 
