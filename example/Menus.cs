@@ -198,8 +198,11 @@ public static class Menus
 		M("MenuVsInfo", DontBack, T(typeof(UIVsInfo)));
 		M("MenuScoreboardVS", null, T(typeof(UIScoreboardVS)));
 		M("MenuVsShotPhase", null, T(typeof(UIVsShotPhase)));
-		foreach (GameObject tab in M("MenuVsResult", DontBack, T(typeof(UIVsResult))).GetComponent<UIVsResult>().winnerSelect.tabs)
+		UIVsResult vsResult = M("MenuVsResult", DontBack, T(typeof(UIVsResult))).GetComponent<UIVsResult>();
+		foreach (GameObject tab in vsResult.winnerSelect.tabs)
 			tab.AddComponent<LocalScaleAnim>();
+		vsResult.retryBtn.localPosition = new Vector3(-150f, -400f, 0f);
+		vsResult.exitBtn.localPosition = new Vector3(150f, -400f, 0f);
 		M("MenuFinalInfo", DontBack, T(typeof(UIFinalInfo)));
 		M("MenuScoreboardFinal", null, T(typeof(UIScoreboardFinal)));
 		M("MenuStageFinalFailed", Backable, T(typeof(UIStageFinalFailed)));

@@ -64,9 +64,9 @@ public class AdmobHandler : MonoBehaviour
 		RequestRewardVideo();
 
 
-		// The interstitial is requested only after the rewarded video reports loaded, so the two
-		// loads never overlap. Until then this polls every frame.
-		while (!RewardBasedVideoAd.Instance.IsLoaded()) {
+		// The interstitial is requested only after the rewarded video's request ends, loaded or
+		// failed, so the two loads never overlap. Until then this polls every frame.
+		while (loadedReward) {
 			yield return null;
 		}
 
@@ -131,6 +131,7 @@ public class AdmobHandler : MonoBehaviour
 	
 		if (bannerView != null) {
 			bannerView.Destroy ();
+			bannerView = null;
 		}
 	}
 
@@ -192,6 +193,11 @@ public class AdmobHandler : MonoBehaviour
 		}
 
 		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+
+		// The shown or failed interstitial is released before its replacement is made.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 
 		interstitial = new InterstitialAd(adUnitId);
 

@@ -28,7 +28,7 @@ public class CamZPosControl : MonoBehaviour {
 
         float bigSize = Mathf.Max(defaultScreenSize.y, defaultScreenSize.x / Screen.width * Screen.height);
         
-        myTrans.localPosition = new Vector3(0, 0, -1 * (bigSize * 0.5f) * Mathf.Tan(Mathf.Deg2Rad * cam.fieldOfView));
+        myTrans.localPosition = new Vector3(0, 0, -1 * (bigSize * 0.5f) / Mathf.Tan(Mathf.Deg2Rad * cam.fieldOfView * 0.5f));
     }
 
 

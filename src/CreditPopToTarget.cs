@@ -147,7 +147,8 @@ public class CreditPopToTarget : MonoBehaviour
 			}
 		}
 
-		for (int i = 0; i < creditUnit.Count; i++)
+		// Backwards, because a unit that arrives removes itself from the list.
+		for (int i = creditUnit.Count - 1; i >= 0; i--)
 		{
 			creditUnit[i].UpdateUI();
 		}

@@ -60,18 +60,15 @@ public class MenuDialogue : MonoBehaviour, IMenu {
         animProp.effect.gameObject.SetActive(false);
 
         animSeq
-            .Append(animProp.anchor.DOScale(1f, animProp.sTime))
-            .SetEase(animProp.popEase)
+            .Append(animProp.anchor.DOScale(1f, animProp.sTime).SetEase(animProp.popEase))
             .AppendCallback(() => {
                 animProp.effect.gameObject.SetActive(true);
             })
             .SetUpdate(true);
 
         animSeq
-            .Append(animProp.effect.DOScale(animProp.effectEndScale, animProp.eTime))
-            .SetEase(animProp.effectEase)
-            .Join(animProp.effectRenderer.DOColor(animProp.effectEndColor, animProp.eTime))
-            .SetEase(animProp.ColorEase);
+            .Append(animProp.effect.DOScale(animProp.effectEndScale, animProp.eTime).SetEase(animProp.effectEase))
+            .Join(animProp.effectRenderer.DOColor(animProp.effectEndColor, animProp.eTime).SetEase(animProp.ColorEase));
 
         // Hides the flash once the sequence ends, leaving only the scaled-up panel.
         animSeq.OnComplete(() =>

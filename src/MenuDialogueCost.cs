@@ -62,18 +62,15 @@ public class MenuDialogueCost : MonoBehaviour, IMenu
         animProp.effect.gameObject.SetActive(false);
 
         animSeq
-            .Append(animProp.anchor.DOScale(1f, animProp.sTime))
-            .SetEase(animProp.popEase)
+            .Append(animProp.anchor.DOScale(1f, animProp.sTime).SetEase(animProp.popEase))
             .AppendCallback(() => {
                 animProp.effect.gameObject.SetActive(true);
             })
             .SetUpdate(true);
 
         animSeq
-            .Append(animProp.effect.DOScale(animProp.effectEndScale, animProp.eTime))
-            .SetEase(animProp.effectEase)
-            .Join(animProp.effectRenderer.DOColor(animProp.effectEndColor, animProp.eTime))
-            .SetEase(animProp.ColorEase);
+            .Append(animProp.effect.DOScale(animProp.effectEndScale, animProp.eTime).SetEase(animProp.effectEase))
+            .Join(animProp.effectRenderer.DOColor(animProp.effectEndColor, animProp.eTime).SetEase(animProp.ColorEase));
 
         animSeq.OnComplete(() =>
         {
@@ -155,7 +152,7 @@ public class MenuDialogueCost : MonoBehaviour, IMenu
                 {
                     _callback(selectNum);
                 }
-                else if (costType == 1 && DataClass.Instance.userData.ConsumeCost(_costArr.Cost[selectNum]))
+                else if (costType == 1 && DataClass.Instance.userData.ConsumeCost(_costArr.Cost))
                 {
                     _callback(selectNum);
                 }

@@ -439,7 +439,8 @@ public class MenuProvider : MonoBehaviour
     /// </summary>
     public void CloseAllMenu(bool isForced = false) {
         for (int i = 0; i < menuList.Count; i++) {
-            if (menuList[i] != null && menuList[i].tag == "MOExp") {
+            // Destroyed menus stay listed and are skipped.
+            if (menuList[i] == null || menuList[i].tag == "MOExp") {
                 continue;
             }
 
@@ -468,7 +469,7 @@ public class MenuProvider : MonoBehaviour
         int endIndex = menuActiveList.Count - 1;
 
         for (int i = endIndex; i >= 0; i--) {
-            GameObject menu = menuActiveList[i].gameObject;
+            GameObject menu = menuActiveList[i] == null ? null : menuActiveList[i].gameObject;
 
             if (menu == null) {
                 continue;

@@ -47,10 +47,13 @@ public class TrackingAimPoint : MonoBehaviour {
 		Vector3 worldPos = DataClass.Instance.gameData.mainCam.ViewportToWorldPoint(screenPoint);
 		target.position = worldPos;
 		
-		gunTrans.LookAt(target);
-		// LookAt replaces the whole rotation, so this 2-degree tilt about the local x axis must
-		// come after it every frame.
-		gunTrans.transform.Rotate(2.0f, 0f, 0f);
+		// As in ResetPosition, a character without an "anchor" child moves only the target.
+		if(gunTrans != null) {
+			gunTrans.LookAt(target);
+			// LookAt replaces the whole rotation, so this 2-degree tilt about the local x axis must
+			// come after it every frame.
+			gunTrans.transform.Rotate(2.0f, 0f, 0f);
+		}
 	}
 	
 	public void ResetPosition () {

@@ -124,7 +124,10 @@ public class UIOption : MonoBehaviour
         {
             RalvarenRestManager.Instance.RequestUserDataBackup(DataClass.Instance.userData.GetUID(), (success) =>
             {
-                ToasterMessage.Instance.SetSimpleMessage(Localization.Get("saved"), string.Empty);
+                if (success)
+                {
+                    ToasterMessage.Instance.SetSimpleMessage(Localization.Get("saved"), string.Empty);
+                }
             });
         }
         else
@@ -157,8 +160,8 @@ public class UIOption : MonoBehaviour
 				//서버 데이터 불러오기
 				RalvarenRestManager.Instance.RequestUserDataRestore(DataClass.Instance.userData.GetUID(), (detail, success1) =>
 				{
-					// If the restore fails, nothing happens and the local data stays as it was.
-					if (success1)
+					// If the restore fails or is empty, nothing happens and the local data stays as it was.
+					if (success1 && !string.IsNullOrEmpty(detail))
 					{
 						UserData userData = DCFileManager.StringToObject<UserData>(detail);
 						// The restored data replaces the "userData" file body and then becomes the

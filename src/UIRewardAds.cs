@@ -73,6 +73,8 @@ public class UIRewardAds : MonoBehaviour
 
 	public void ButtonAct_GetReward()
 	{
+		// Every tier of the last page is claimed, so no ad is offered until the tiers restart.
+		if (DataClass.Instance.userData.BucksRewardCount >= AppData.Instance.adRewards.Length) return;
 		if (ADSController.IsVideoReady())
 		{
 			ADSController.ShowVideo((success) =>

@@ -73,6 +73,7 @@ public class UISimpleShare : MonoBehaviour {
         DataClass.Instance.userData.AddCost(DCCostType.Bucks, 100);
         DataClass.Instance.SaveUserData();
         freeBucksObj.SetActive(false);
+        this.twitterObj.SetActive(false);
         this.facebookBtnObj.SetActive(false);
 
         Transform mMenu = MenuProvider.Instance.OpenMenu("MsgGetRewardBucks");

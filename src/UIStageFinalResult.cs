@@ -134,8 +134,9 @@ public class UIStageFinalResult : MonoBehaviour {
 		
 		
 		
-		// The medal popup is queued every time this screen opens, so the tab below starts on 1.
-		_showMedal = true;
+		// The medal popup is queued only for a clear (a top-three place), and then the tab below
+		// starts on 1.
+		_showMedal = _stageClear;
 		_showTimeAttackUnlock = _newTimeAttackUnlockFlag;
 		_showVsUnlock = _newVsUnlockFlag;
 		_showLevelUp = _newLevel;

@@ -33,10 +33,13 @@ public class UIVsResult : MonoBehaviour
 	private void OnEnable()
 	{
 		if (DataClass.Instance == null || !StartFlag.isStart) return;
-		// Button positions are cached before UpdateUI can move the exit button, so the midpoint
-		// uses these positions.
-		posRetryBtn = this.retryBtn.localPosition;
-		posExitBtn = this.exitBtn.localPosition;
+		// Button positions are cached only while retry shows, before UpdateUI has moved the exit
+		// button, so the midpoint and the way back use the original positions.
+		if (this.retryBtn.gameObject.activeSelf)
+		{
+			posRetryBtn = this.retryBtn.localPosition;
+			posExitBtn = this.exitBtn.localPosition;
+		}
 		UpdateUI();
 	}
 
@@ -98,12 +101,17 @@ public class UIVsResult : MonoBehaviour
 		}
 
 		// If the player can't pay another entry fee, retry is hidden and exit moves halfway
-		// between the two button positions.
+		// between the two button positions; otherwise both are shown where they were.
 		if(DataClass.Instance.userData.IsExistCost(DataClass.Instance.gameData.currentVsGameConst.gameFee) == false)
 		{
 			retryBtn.gameObject.SetActive(false);
 
 			exitBtn.localPosition = Vector3.Lerp(this.posRetryBtn, this.posExitBtn, 0.5f);
+		}
+		else
+		{
+			retryBtn.gameObject.SetActive(true);
+			exitBtn.localPosition = posExitBtn;
 		}
 	}
 

@@ -142,6 +142,26 @@ public class UserData
 		return true;
 	}
 
+	/// <summary>
+	/// Spends every entry only when all are affordable together; false leaves the balance untouched.
+	/// </summary>
+	public bool ConsumeCost(DCCost[] costs)
+	{
+		int coinNeed = 0, bucksNeed = 0;
+		foreach (DCCost cost in costs)
+		{
+			if (cost.type == DCCostType.Coin)
+				coinNeed += cost.amount;
+			else
+				bucksNeed += cost.amount;
+		}
+		if (coin < coinNeed || bucks < bucksNeed)
+			return false;
+		AddCost(DCCostType.Coin, -coinNeed);
+		AddCost(DCCostType.Bucks, -bucksNeed);
+		return true;
+	}
+
 	static ItemStatic FindItem(string itemName)
 	{
 		return ItemStatic.list.Find(i => i.itemName == itemName);

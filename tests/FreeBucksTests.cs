@@ -41,7 +41,9 @@ public class FreeBucksTests : GameTest
 		Assert.Equal(5, User.BucksRewardCount);
 		Assert.False(ads.timerAnchor.gameObject.activeSelf);
 		Assert.True(ads.slots[4].bgSpr.color == UnityEngine.Color.white);
-		Do("back", "wait 0.5", "back");
+		// With every tier claimed, neither button offers another ad.
+		Do("press MenuRewardAds ButtonAct_GetReward", "back", "wait 0.5", "back", "press upperSide ButtonAct_GetReward");
+		Assert.Equal(10, System.Text.RegularExpressions.Regex.Matches(Log.ToString(), "video opened").Count);
 		Assert.Equal("fsmMain", Top);
 		DCTab gauge = Menu<UIFreeBucksBtn>("freeBucksBtn").gaugeTab;
 		Assert.True(gauge.tabs[2].activeSelf);

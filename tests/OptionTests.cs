@@ -36,10 +36,16 @@ public class OptionTests : GameTest
 	[Fact]
 	public void SignInRestoresTheServerBackupAndSignOutEndsIt()
 	{
+		// An empty backup restores nothing, and a backup the server doesn't take says nothing.
+		RestServer.Backup(User.GetUID(), "");
 		Do("press fsmMain SendEvent OPTION", "press MenuOption ButtonAct_serverSave");
 		Assert.True(PlayService.IsSignedIn);
 		Assert.Equal("fsmOption", Top);
 		Assert.Equal(3000, User.Coin);
+		RestServer.Offline = true;
+		Do("press MenuOption ButtonAct_serverSave");
+		Assert.DoesNotContain("msgText: Saved.", Screen());
+		RestServer.Offline = false;
 		Do("press MenuOption ButtonAct_serverSave");
 		Assert.Contains("msgText: Saved.", Screen());
 		User.Coin = 10;

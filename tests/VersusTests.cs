@@ -134,7 +134,19 @@ public class VersusTests : GameTest
 		Assert.Contains("resultText: You Lose", Screen());
 		Assert.Contains("matchRewardCost: 0", Screen());
 		Assert.Equal(50, User.Coin);
-		Assert.False(Menu<UIVsResult>("MenuVsResult").retryBtn.gameObject.activeSelf);
+		UIVsResult result = Menu<UIVsResult>("MenuVsResult");
+		Assert.False(result.retryBtn.gameObject.activeSelf);
+		Assert.Equal(new Vector3(0f, -400f, 0f), result.exitBtn.localPosition);
+		// The next result, with the fee to spare, shows retry again and exit back in its place.
+		User.Coin = 3000;
+		Do("back", "wait 0.6", "back", "wait 0.6");
+		Select("selectSlot0");
+		StartMatch();
+		Shoot(6, 1.2f);
+		Do("wait 1.5");
+		Assert.Equal("result", State);
+		Assert.True(result.retryBtn.gameObject.activeSelf);
+		Assert.Equal(new Vector3(150f, -400f, 0f), result.exitBtn.localPosition);
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
-// Stand-in for AdMob's interstitial: loading and showing as in FullScreenAd (opening, then closed).
+// Stand-in for AdMob's interstitial: loading and showing as in FullScreenAd (opening, then closed); Destroy has
+// no native ad to release.
 namespace GoogleMobileAds.Api
 {
 	public class InterstitialAd : FullScreenAd
@@ -10,6 +11,10 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			Request();
+		}
+
+		public void Destroy()
+		{
 		}
 	}
 }
