@@ -53,7 +53,7 @@ public class FsmEntity : MonoBehaviour
 	/// </summary>
 	public FsmEntity InstaceFsmObj(Transform parent)
 	{
-		GameObject fsmObj = (GameObject)Instantiate(fsm.gameObject);
+		GameObject fsmObj = Instantiate(fsm.gameObject);
 		fsmObj.transform.SetParent(parent);
 		fsmObj.name = fsmObj.name.Replace("(Clone)",string.Empty);
 		return fsmObj.GetComponent<FsmEntity>();
@@ -199,7 +199,7 @@ public class FsmEntity : MonoBehaviour
 	
 	public void TimeGo()
 	{
-		((Component)MenuProvider.Instance.GetMenu("MenuScoreboard-TimeAttack")).GetComponent<BonusTimeUI>().PlayTime();
+		MenuProvider.Instance.GetMenu("MenuScoreboard-TimeAttack").GetComponent<BonusTimeUI>().PlayTime();
 	}
 	
 	public void TargetMoveSTART()
@@ -318,15 +318,15 @@ public class FsmEntity : MonoBehaviour
 
         if (string.IsNullOrEmpty(item))
         {
-            traceObj = (GameObject)Instantiate(AppData.Instance.bulletTrace[UnityEngine.Random.Range(0, AppData.Instance.bulletTrace.Length)]);
+            traceObj = Instantiate(AppData.Instance.bulletTrace[UnityEngine.Random.Range(0, AppData.Instance.bulletTrace.Length)]);
         }
         else
         {
-            traceObj = (GameObject)Instantiate(AppData.Instance.bulletTraceSpecial[UnityEngine.Random.Range(0, AppData.Instance.bulletTraceSpecial.Length)]);
+            traceObj = Instantiate(AppData.Instance.bulletTraceSpecial[UnityEngine.Random.Range(0, AppData.Instance.bulletTraceSpecial.Length)]);
         }
 
 		traceObj.transform.position = BulletMove.CurrentBullet.transform.position;
-        GameObject effect = (GameObject)Instantiate(AppData.Instance.bulletTraceEffectPrafab);
+        GameObject effect = Instantiate(AppData.Instance.bulletTraceEffectPrafab);
 
         effect.transform.position = BulletMove.CurrentBullet.transform.position;
 	}

@@ -269,7 +269,7 @@ public class MenuProvider : MonoBehaviour
     /// "Foo(Clone)" becomes "Foo".
     /// </summary>
     public Transform InstanceMenuAndAssign(GameObject menuObj, bool isStored = false) {
-        GameObject newMenu = (GameObject)Instantiate(menuObj);
+        GameObject newMenu = Instantiate(menuObj);
         newMenu.name = newMenu.name.Replace("(Clone)", string.Empty);
 
         Transform menuTm = newMenu.transform;
@@ -551,7 +551,7 @@ public class MenuProvider : MonoBehaviour
 
         Transform trans = UIAnchor.GetUIAnchorTranform(anchorName);
 
-        Transform menuTm = ((GameObject)Instantiate(menuPrefab)).transform;
+        Transform menuTm = Instantiate(menuPrefab).transform;
         RectTransform menuRectTm = menuPrefab.GetComponent<RectTransform>();
 
         InsertMenuToActiveList(menuTm);
@@ -590,7 +590,7 @@ public class MenuProvider : MonoBehaviour
 
         Transform trans = UIAnchor.GetUIAnchorTranform(anchorName);
 
-        Transform menuTm = ((GameObject)Instantiate(menuPrefab)).transform;
+        Transform menuTm = Instantiate(menuPrefab).transform;
         RectTransform menuRectTm = menuPrefab.GetComponent<RectTransform>();
 
         menuTm.SetParentAndReset(trans, true, true, true);

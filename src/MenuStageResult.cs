@@ -32,7 +32,7 @@ public class MenuStageResult : MonoBehaviour, IMenu {
 	public void PopPtc (int num) {
 		// Spawns prefab[num] under the UI anchor at pos[num]'s position and scale, so both arrays
 		// must line up by index.
-		Transform tf = ((GameObject)Instantiate(prefab[num])).transform;
+		Transform tf = Instantiate(prefab[num]).transform;
 		Transform anchor = UIAnchor.GetUIAnchor("UIAnchor").transform;
 		tf.SetParent(anchor);
 		tf.position = pos[num].position;

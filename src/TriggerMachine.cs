@@ -56,7 +56,7 @@ public class TriggerMachine : MonoBehaviour
 
 		if (BulletMove.CurrentBullet != null)
 			Destroy(BulletMove.CurrentBullet.gameObject);
-		GameObject bullet = (GameObject)Instantiate(bulletPrefab);
+		GameObject bullet = Instantiate(bulletPrefab);
 		BulletMove move = bullet.GetComponent<BulletMove>();
 		bullet.transform.position = from;
 		move.Shoot(land, hit);

@@ -41,10 +41,10 @@ public class UIGPG : MonoBehaviour
 								// Restored data replaces both the "userData" file body and
 								// DataClass.userData. The id and guest state are set before
 								// DataInit, the day check and the save.
-								object data = DCFileManager.StringToObject<UserData>(detail);
+								UserData data = DCFileManager.StringToObject<UserData>(detail);
 
 								DCFileData userFileData = DCFileManager.getFileData("userData");
-								userFileData.FileBody = data as UserData;
+								userFileData.FileBody = data;
 								DataClass.Instance.userData = userFileData.FileBody as UserData;
 								DataClass.Instance.userData.igaworksUserId = GameServiceManager.Instance.playerInfo.id;
 								DataClass.Instance.userData.isGuest = 2;

@@ -99,7 +99,7 @@ public class UIStageFinalResult : MonoBehaviour {
 		
 		for (int i = 0; i < rankSlots.Length; i++) {
 			// Slots are filled in rank order, and the second argument marks the player's own slot.
-			rankSlots[i].Init((int)(rankRecord[i].index), (rankRecord[i].index == 0));
+			rankSlots[i].Init(rankRecord[i].index, (rankRecord[i].index == 0));
 		}
 		
 		
@@ -176,7 +176,7 @@ public class UIStageFinalResult : MonoBehaviour {
 		btnTab.TabSelect(_showMedal || _newLevel || _newTimeAttackUnlockFlag || _newVsUnlockFlag ? 1 : 0);
 		_state = _showMedal || _newLevel || _newTimeAttackUnlockFlag || _newVsUnlockFlag ? 1 : 0;
 
-		stageNumText.text = ((int)(sd.stageNum) + 1).ToString();
+		stageNumText.text = (sd.stageNum + 1).ToString();
 		targetScoreText.text = gd.GetTotalScore().ToString();
 		modeSprite.sprite = SpriteProvider.GetSprite(gd.selectedGameMode == DCGameMode.Pistol ? "iconPistol-big" : "iconRifle-big");
 		

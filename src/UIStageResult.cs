@@ -135,7 +135,7 @@ public class UIStageResult : MonoBehaviour {
 		btnTab.TabSelect(_newLevel || _newTimeAttackUnlockFlag || _newVsUnlockFlag ? 1 : 0);
 		_state = _newLevel || _newTimeAttackUnlockFlag || _newVsUnlockFlag ? 1 : 0;
 		
-		stageNumText.text = ((int)(sd.stageNum) + 1).ToString();
+		stageNumText.text = (sd.stageNum + 1).ToString();
 		targetScoreText.text = string.Format("<color=yellow>{0}</color>/{1}", gd.GetTotalScore (), _targetScore);
 		modeSprite.sprite = SpriteProvider.GetSprite(gd.selectedGameMode == DCGameMode.Pistol ? "iconPistol-big" : "iconRifle-big");
 		

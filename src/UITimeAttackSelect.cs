@@ -30,8 +30,8 @@ public class UITimeAttackSelect : MonoBehaviour {
 		var ud = DataClass.Instance.userData;
 		var gd = DataClass.Instance.gameData;
 
-		// A recentGameMode of 0 selects tab 0; any other value selects tab 1.
-		modeTab.TabSelect((int)ud.recentGameMode == 0 ? 0 : 1);
+		// Rifle selects tab 0; any other mode selects tab 1.
+		modeTab.TabSelect(ud.recentGameMode == DCGameMode.Rifle ? 0 : 1);
 		
 		var gmn = ud.GetLastPlayableStageNum();
 		// A slot is playable once the last playable stage reaches its stageLockNum.
@@ -48,7 +48,7 @@ public class UITimeAttackSelect : MonoBehaviour {
 		var ud = DataClass.Instance.userData;
 		var gd = DataClass.Instance.gameData;
 		
-		if ((int)ud.recentGameMode == 0)
+		if (ud.recentGameMode == DCGameMode.Rifle)
 			ud.recentGameMode = DCGameMode.Pistol;
 		else
 			ud.recentGameMode = DCGameMode.Rifle;
