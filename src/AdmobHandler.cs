@@ -75,9 +75,8 @@ public class AdmobHandler : MonoBehaviour
 
 	public AdRequest CreateAdRequest ()
 	{
-		AdRequest adRequest =  new AdRequest.Builder ()	
+		return new AdRequest.Builder ()	
 			.Build ();
-		return adRequest;
 	}
 
 	#region Initialize

@@ -70,7 +70,6 @@ public class FsmEntity : MonoBehaviour
 	/// </summary>
 	public void GameInit()
 	{
-		AppData appData = AppData.Instance;
 		GameData gameData = DataClass.Instance.gameData;
 		
 		GameObject charObj = AppData.Instance.GetCharObj(gameData.selectedGameMode);

@@ -250,9 +250,7 @@ public class MenuProvider : MonoBehaviour
             DCLog.Log("menu recourceLoad failed : " + path);
             return null;
         }
-        Transform menu = InstanceMenuAndAssign(menuObj);
-
-        return menu;
+        return InstanceMenuAndAssign(menuObj);
     }
 
     public void OpenMenuLoadAsync(string path, UnityEngine.Object menuObj) {

@@ -1,11 +1,7 @@
-using System;
 using UnityEngine;
 
 public static class NotEnoughCredit
 {
-    private static Action<int> auc;
-    private static Action<int> aud;
-
     /// <summary>
     /// Cost types other than Coin and Bucks show nothing.
     /// </summary>

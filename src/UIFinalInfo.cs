@@ -23,7 +23,6 @@ public class UIFinalInfo : MonoBehaviour
 
 	void UpdateUI ()
 	{
-		AppData ad = AppData.Instance;
 		StageData sd = DataClass.Instance.gameData.currentStageData;
 		UserData ud = DataClass.Instance.userData;
 		SeasonStatic ss = DataClass.Instance.gameData.currentSeasonStatic;

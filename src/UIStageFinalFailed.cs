@@ -18,12 +18,6 @@ public class UIStageFinalFailed : MonoBehaviour
     void UpdateUI()
     {
         UserData uData = DataClass.Instance.userData;
-        GameData gData = DataClass.Instance.gameData;
-
-        StageData sData = gData.currentStageData;
-
-        SeasonStatic sSTatic = gData.currentSeasonStatic;
-        SeasonData sData2 = gData.currentSeasonData;
 
         var list = uData.GetSeasonData()[uData.GetRecentSeasonNum()].stageList;
 

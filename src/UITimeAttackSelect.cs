@@ -28,7 +28,6 @@ public class UITimeAttackSelect : MonoBehaviour {
 
 	void UpdateUI() {
 		var ud = DataClass.Instance.userData;
-		var gd = DataClass.Instance.gameData;
 
 		// Rifle selects tab 0; any other mode selects tab 1.
 		modeTab.TabSelect(ud.recentGameMode == DCGameMode.Rifle ? 0 : 1);
@@ -46,7 +45,6 @@ public class UITimeAttackSelect : MonoBehaviour {
 	// Button event SwitchMode
 	public void ButtonAct_SwitchMode() {
 		var ud = DataClass.Instance.userData;
-		var gd = DataClass.Instance.gameData;
 		
 		if (ud.recentGameMode == DCGameMode.Rifle)
 			ud.recentGameMode = DCGameMode.Pistol;

@@ -48,16 +48,14 @@ public class UITimeAttackSlot : MonoBehaviour {
 		try {
 			// An object that is not a Sprite becomes null through `as`, which leaves the renderer
 			// without a sprite.
-			var sp =  spr as Sprite;
-			bgActiveSpr.sprite = sp;
+			bgActiveSpr.sprite = spr as Sprite;
 		}
 		catch {}
 	}
 	
 	void LoadDeactiveSpr(string path, UnityEngine.Object spr) {
 		try {
-			var sp =  spr as Sprite;
-			bgDeactiveSpr.sprite = sp;
+			bgDeactiveSpr.sprite = spr as Sprite;
 		}
 		catch {}
 	}

@@ -33,7 +33,6 @@ public class UIVsSelect : MonoBehaviour
     private void UpdateUI()
     {
         var uData = DataClass.Instance.userData;
-        var gData = DataClass.Instance.gameData;
         // Tab 0 is rifle; any other mode shows tab 1.
         modeTab.TabSelect((uData.recentGameMode == DCGameMode.Rifle) ? 0 : 1);
 
@@ -49,7 +48,6 @@ public class UIVsSelect : MonoBehaviour
     public void ButtonAct_SwitchMode()
     {
         var uData = DataClass.Instance.userData;
-        var gData = DataClass.Instance.gameData;
         if (uData.recentGameMode == DCGameMode.Rifle)
         {
             uData.recentGameMode = DCGameMode.Pistol;

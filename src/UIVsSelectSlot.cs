@@ -49,8 +49,7 @@ public class UIVsSelectSlot : MonoBehaviour
     {
         try
         {
-            var s = spr as Sprite;
-            activeBgSpr.sprite = s;
+            activeBgSpr.sprite = spr as Sprite;
         }
         catch
         {
@@ -61,8 +60,7 @@ public class UIVsSelectSlot : MonoBehaviour
     {
         try
         {
-            var s = spr as Sprite;
-            deactiveBgSpr.sprite = s;
+            deactiveBgSpr.sprite = spr as Sprite;
         }
         catch
         {
