@@ -29,9 +29,9 @@ public class LoadStageBGAdd : MonoBehaviour
 	{
 		// Each run of ten stages shares a background, cycling: stages 0–9 use index 0, 10–19 index
 		// 1; with three names stage 35 uses 3 % 3 = 0.
-		int rand = (DataClass.Instance.gameData.currentStageData.stageNum / 10) % bgName.Length;
+		int bgIndex = (DataClass.Instance.gameData.currentStageData.stageNum / 10) % bgName.Length;
 		
-		BGEnvConst bge = ConstData<BGEnvConst>.dict[bgName[rand]];
+		BGEnvConst bge = ConstData<BGEnvConst>.dict[bgName[bgIndex]];
 		
 		// Additive, so the gameplay scene stays; the added scene finishes loading on a later
 		// frame.

@@ -59,12 +59,12 @@ public class MsgGetRewardBucks : MonoBehaviour, IMenu
 
     public void PopPtc()
     {
-        var mDeathDecal = GameObject.Instantiate<GameObject>(prefab).transform;
-        var anchorDepth = UIAnchor.GetUIAnchor("UIAnchor").transform;
-        mDeathDecal.SetParent(anchorDepth);
-        mDeathDecal.position = pos.position;
-        mDeathDecal.localScale = pos.localScale;
-        mDeathDecal.rotation = Quaternion.identity;
+        var effect = GameObject.Instantiate<GameObject>(prefab).transform;
+        var anchor = UIAnchor.GetUIAnchor("UIAnchor").transform;
+        effect.SetParent(anchor);
+        effect.position = pos.position;
+        effect.localScale = pos.localScale;
+        effect.rotation = Quaternion.identity;
     }
 
     public void SetOldLevel()

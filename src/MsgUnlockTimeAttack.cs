@@ -72,12 +72,12 @@ public class MsgUnlockTimeAttack : MonoBehaviour, IMenu
     /// </summary>
     public void PopPtc(int num)
     {
-        var mDeathDecal = GameObject.Instantiate<GameObject>(prefab[num]).transform;
-        var anchorDepth = UIAnchor.GetUIAnchor("UIAnchor").transform;
-        mDeathDecal.SetParent(anchorDepth);
-        mDeathDecal.position = pos[num].position;
-        mDeathDecal.localScale = pos[num].localScale;
-        mDeathDecal.rotation = Quaternion.identity;
+        var effect = GameObject.Instantiate<GameObject>(prefab[num]).transform;
+        var anchor = UIAnchor.GetUIAnchor("UIAnchor").transform;
+        effect.SetParent(anchor);
+        effect.position = pos[num].position;
+        effect.localScale = pos[num].localScale;
+        effect.rotation = Quaternion.identity;
     }
 
     public void ButtonAct_Close()

@@ -36,8 +36,8 @@ public class UIGPG : MonoBehaviour
 					// isGuest 2 skips the server restore. A successful restore sets isGuest to 2
 					// itself.
 					if (DataClass.Instance.userData.isGuest != 2) {
-						RalvarenRestManager.Instance.RequestUserDataRestore(DataClass.Instance.userData.GetUID(), delegate (string detail, bool success1) {
-							if (success1 && !string.IsNullOrEmpty(detail)) {
+						RalvarenRestManager.Instance.RequestUserDataRestore(DataClass.Instance.userData.GetUID(), delegate (string detail, bool restored) {
+							if (restored && !string.IsNullOrEmpty(detail)) {
 								// Restored data replaces both the "userData" file body and
 								// DataClass.userData. The id and guest state are set before
 								// DataInit, the day check and the save.

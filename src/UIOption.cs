@@ -158,10 +158,10 @@ public class UIOption : MonoBehaviour
 			else if (success)
             {
 				//서버 데이터 불러오기
-				RalvarenRestManager.Instance.RequestUserDataRestore(DataClass.Instance.userData.GetUID(), (detail, success1) =>
+				RalvarenRestManager.Instance.RequestUserDataRestore(DataClass.Instance.userData.GetUID(), (detail, restored) =>
 				{
 					// If the restore fails or is empty, nothing happens and the local data stays as it was.
-					if (success1 && !string.IsNullOrEmpty(detail))
+					if (restored && !string.IsNullOrEmpty(detail))
 					{
 						UserData userData = DCFileManager.StringToObject<UserData>(detail);
 						// The restored data replaces the "userData" file body and then becomes the
@@ -292,11 +292,11 @@ public class UIOption : MonoBehaviour
         {
             if (num == 0)
             {
-                RalvarenRestManager.Instance.RequestConfirmCoupon(DataClass.Instance.userData.GetUID(), coupon, (success, bucks, coin) =>
+                RalvarenRestManager.Instance.RequestConfirmCoupon(DataClass.Instance.userData.GetUID(), coupon, (resultCode, bucks, coin) =>
                 {
                     // Result codes: 0 granted, 1 already used, 2 used by this user, 3 not
                     // registered. Any other code shows nothing.
-                    switch (success)
+                    switch (resultCode)
                     {
                         case 0:
                             var result = string.Empty;

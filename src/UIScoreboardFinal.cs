@@ -40,15 +40,15 @@ public class UIScoreboardFinal : MonoBehaviour {
 		}
 	}
 
-	void UpdateUI(int playerCount)
+	void UpdateUI(int playerIndex)
 	{
 		var game = DataClass.Instance.gameData;
 
-		var result = game.scoreboardList[playerCount];
+		var result = game.scoreboardList[playerIndex];
 		
-		scoreText[playerCount].text = result.GetTotalScore().ToString("0");
+		scoreText[playerIndex].text = result.GetTotalScore().ToString("0");
 		// A negative shot count turns the total red.
-		scoreText[playerCount].color = result.shotCount >= 0 ? Color.white : Color.red;
+		scoreText[playerIndex].color = result.shotCount >= 0 ? Color.white : Color.red;
 
 		for (int i = 0; i < 2; ++i)
 		{
@@ -56,11 +56,11 @@ public class UIScoreboardFinal : MonoBehaviour {
 			{
 				// Two markers per player: shot i of player p is at i + p*2, so player 3 shot 1 is
 				// marker 7.
-				shotCountSpr[i + playerCount * 2].color = result.IsPerfectShot(i) ? Color.yellow : Color.white;
+				shotCountSpr[i + playerIndex * 2].color = result.IsPerfectShot(i) ? Color.yellow : Color.white;
 			}
 			else
 			{
-				shotCountSpr[i + playerCount * 2].color = new Color(0.45f, 0.45f, 0.45f);
+				shotCountSpr[i + playerIndex * 2].color = new Color(0.45f, 0.45f, 0.45f);
 			}
 		}
 	}

@@ -81,15 +81,15 @@ public class UIScoreboardVS : MonoBehaviour {
 	/// Indices 12-15 hold two shoot-off shots per player (12 + i + p*2), so player 1 shoot-off shot
 	/// 0 is 14.
 	/// </summary>
-	void UpdateUI(int playerCount)
+	void UpdateUI(int playerIndex)
 	{
 		var game = DataClass.Instance.gameData;
 
-		var result = game.scoreboardList[playerCount];
+		var result = game.scoreboardList[playerIndex];
 
-		scoreText[playerCount].text = result.GetTotalScore().ToString();
+		scoreText[playerIndex].text = result.GetTotalScore().ToString();
 		// A negative shot count turns the total red.
-		scoreText[playerCount].color = result.shotCount >= 0 ? Color.white : Color.red;
+		scoreText[playerIndex].color = result.shotCount >= 0 ? Color.white : Color.red;
 
 		if (isShootOffMode)
 		{
@@ -97,13 +97,13 @@ public class UIScoreboardVS : MonoBehaviour {
 			// together.
 			for (int i = 0; i < 6; ++i)
 			{
-				shotCountText[i + playerCount * 6].gameObject.SetActive(false);
+				shotCountText[i + playerIndex * 6].gameObject.SetActive(false);
 			}
 
 			int shotCountIndex = 0;
 			for (int i = 0; i < 2; ++i)
 			{
-				shotCountIndex = 12 + i + playerCount * 2;
+				shotCountIndex = 12 + i + playerIndex * 2;
 				if (i < result.shotCount)
 				{
 					shotCountText[shotCountIndex].gameObject.SetActive(true);
@@ -120,13 +120,13 @@ public class UIScoreboardVS : MonoBehaviour {
 		{
 			for (int i = 0; i < 2; ++i)
 			{
-				shotCountText[12 + i + playerCount * 2].gameObject.SetActive(false);
+				shotCountText[12 + i + playerIndex * 2].gameObject.SetActive(false);
 			}
 
 			int shotCountIndex = 0;
 			for (int i = 0; i < 6; ++i)
 			{
-				shotCountIndex = i + playerCount * 6;
+				shotCountIndex = i + playerIndex * 6;
 				if (i < result.shotCount)
 				{
 					shotCountText[shotCountIndex].gameObject.SetActive(true);

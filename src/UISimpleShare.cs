@@ -14,20 +14,20 @@ public class UISimpleShare : MonoBehaviour {
     void OnEnable()
     {
          // A "Visit" flag below zero means the reward has not been taken.
-         bool recived = (DataClass.Instance.userData.GetFlag("Visit") < 0);
+         bool rewardAvailable = (DataClass.Instance.userData.GetFlag("Visit") < 0);
         
         // Japanese shows only the first share button. Other languages show only the second.
         if (SettingData.Instance.language.Equals("japanese"))
         {
-            this.twitterObj.SetActive(recived);
+            this.twitterObj.SetActive(rewardAvailable);
             this.facebookBtnObj.SetActive(false);
         }
         else
         {
             this.twitterObj.SetActive(false);
-            this.facebookBtnObj.SetActive(recived);
+            this.facebookBtnObj.SetActive(rewardAvailable);
         }
-        this.freeBucksObj.SetActive(recived);
+        this.freeBucksObj.SetActive(rewardAvailable);
     }
 
     public void ButtonAct_visit()

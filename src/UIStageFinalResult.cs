@@ -237,13 +237,13 @@ public class UIStageFinalResult : MonoBehaviour {
 		}
 		else if (_showTimeAttackUnlock) {
 			_showTimeAttackUnlock = false;
-			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
-			s2.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
+			var unlockTimeAttack = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
+			unlockTimeAttack.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 		}
 		else if (_showVsUnlock) {
 			_showVsUnlock = false;
-			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
-			s2.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
+			var unlockVsGame = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
+			unlockVsGame.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
 		}
 		else {
 			_state = 0;

@@ -103,8 +103,6 @@ public class UIStageResult : MonoBehaviour {
 	}
 	
 	private void UpdateUI() {
-		const bool b = true;
-		
 		if (_stageClear) {
 			DCUtility.soundPopAtOrigin ("win");
 			DCUtility.soundPopAtOrigin ("win2");
@@ -125,7 +123,7 @@ public class UIStageResult : MonoBehaviour {
 		
 		for (int i = 0; i < 3; i++) {
 			// A star is new when its mission was not cleared before this run but is cleared now.
-			newStar[i].SetActive(oldStat.GetMission(i) == false && sd.missionClearFlag[i] == b);
+			newStar[i].SetActive(oldStat.GetMission(i) == false && sd.missionClearFlag[i] == true);
 		}
 		
 		newTargetScore.SetActive(sd.maxScore > oldStat.score);
@@ -167,7 +165,7 @@ public class UIStageResult : MonoBehaviour {
 		totalScoreText.text = ssd.GetTotalScore().ToString("0");
 		
 		// The length check keeps the next-stage index in range.
-		_nextStageAvailable = stageData.Count > (ud.GetRecentStageNum() + 1) && stageData[ud.GetRecentStageNum() + 1].isPlayable == b;
+		_nextStageAvailable = stageData.Count > (ud.GetRecentStageNum() + 1) && stageData[ud.GetRecentStageNum() + 1].isPlayable == true;
 		nextBtn.interactable = _nextStageAvailable;
 
 	}
@@ -225,13 +223,13 @@ public class UIStageResult : MonoBehaviour {
 		
 		else if (_showTimeAttackUnlock) {
 			_showTimeAttackUnlock = false;
-			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
-			s2.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
+			var unlockTimeAttack = MenuProvider.Instance.OpenMenu("MsgUnlockTimeAttack").GetComponent<MsgUnlockTimeAttack>();
+			unlockTimeAttack.Init(_timeAttackNum, ButtonAct_EventStart, _showVsUnlock ? 0 : _nextStageAvailable ? 1 : 2);
 		}
 		else if (_showVsUnlock) {
 			_showVsUnlock = false;
-			var s2 = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
-			s2.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
+			var unlockVsGame = MenuProvider.Instance.OpenMenu("MsgUnlockVsGame").GetComponent<MsgUnlockVsGame>();
+			unlockVsGame.Init(_vsNum, ButtonAct_EventStart, _nextStageAvailable ? 1 : 2);
 		}
 		else {
 			_state = 0;

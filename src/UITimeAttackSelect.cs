@@ -32,13 +32,13 @@ public class UITimeAttackSelect : MonoBehaviour {
 		// Rifle selects tab 0; any other mode selects tab 1.
 		modeTab.TabSelect(ud.recentGameMode == DCGameMode.Rifle ? 0 : 1);
 		
-		var gmn = ud.GetLastPlayableStageNum();
+		var lastPlayableStage = ud.GetLastPlayableStageNum();
 		// A slot is playable once the last playable stage reaches its stageLockNum.
 		for (int i = 0; i < timeAttackSlot.Length; i++) {
 			var tConst = ConstData<TimeAttackConst>.dict[timeAttackSlot[i].timeAttackId];
 			timeAttackSlot[i].Init(
 				ud.recentGameMode,
-				gmn >= tConst.stageLockNum);
+				lastPlayableStage >= tConst.stageLockNum);
 		}
 	}
 	
