@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The stage result (job 21) and the final stage's result (job 22).</summary>
+/// <summary>The stage result and the final stage's result.</summary>
 public class StageResultTests : GameTest
 {
 	static void Play(int stageNum, int shots)

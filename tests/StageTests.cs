@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>Stage play (job 19) and the retry offer (job 20).</summary>
+/// <summary>Stage play and the retry offer.</summary>
 public class StageTests : GameTest
 {
 	/// <summary>Starts stage stageNum (made playable) from the main screen and waits past its info screen.</summary>
